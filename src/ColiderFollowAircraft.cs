@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ColiderFollowAircraft : MonoBehaviour {
+
+    public GameObject objeto;
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+        if (objeto != null)
+        {
+            transform.position = objeto.transform.position;
+            transform.rotation = objeto.transform.rotation;
+        }
+	}
+}

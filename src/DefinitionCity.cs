@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class DefinitionCity : ObjectDefinition {
+
+    public string name;
+    public string displayName;
+    public int menuOrder;
+    public bool owned;
+    public string price;
+
+    public override void SetValue(string parameterName, string value)
+    {
+        if (parameterName == "name")
+        {
+            name = value;
+        }
+        else if (parameterName == "displayName")
+        {
+            displayName = value;
+        }
+        else if (parameterName == "menuOrder")
+        {
+            menuOrder = int.Parse(value);
+        }
+        else if (parameterName == "price")
+        {
+            price = value;
+        }
+        else if (parameterName == "owned")
+        {
+            owned = value.ToLower().Trim() == "true";
+        }
+        else
+        {
+            throw new System.Exception("Variable name : " + parameterName + " not expected.");
+        }
+    }
+
+}

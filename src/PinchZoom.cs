@@ -1,0 +1,7 @@
+#pragma warning disable 649
+using UnityEngine;
+
+public class PinchZoom : MonoBehaviour {
+
+
+}

@@ -1,0 +1,340 @@
+using UnityEngine.UI;
+using System;
+using UnityEngine;
+
+public class ScreenShotGenerator : MonoBehaviour
+{
+	public GameObject[] airplanes;
+
+    private GameObject obj;
+    private int count = 0;
+    // Start is called before the first frame update
+    void Start()
+    {
+        CreateAirplane();
+    }
+
+    private void CreateAirplane()
+    {
+        Camera.main.GetComponent<AudioListener>().enabled = false;
+        obj = Instantiate(airplanes[count]) as GameObject;
+        obj.GetComponent<TGAircraftCreator>().install();
+        obj.GetComponent<Rigidbody>().isKinematic = true;
+        Rigidbody[] objs = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
+        for(int i = 0; i < objs.Length; i++)
+        {
+            objs[i].isKinematic = true;
+        }
+        Invoke("ProcessAirplane", 0.1f);
+    }
+
+    private void ProcessAirplane()
+    {
+        Camera.main.GetComponent<AudioListener>().enabled = true;
+        GearManager gm = obj.GetComponent<GearManager>();
+        gm.CloseGearNow();
+
+        if(FindObjectOfType<ShadowManager>() != null)
+        {
+            FindObjectOfType<ShadowManager>().gameObject.SetActive(false);
+        }
+        LightBlinking[] sms = obj.GetComponentsInChildren<LightBlinking>();
+        foreach(LightBlinking sm in sms)
+        {
+            sm.gameObject.SetActive(false);
+        }
+        
+        obj.GetComponentInChildren<GameCamera>().gameObject.SetActive(false);
+        Invoke("SaveScreenShot", 0.65f);
+        
+    }
+
+    private void SaveScreenShot()
+    {
+        MeshRenderer[] meshList = FindObjectsOfType<MeshRenderer>();
+        float maxY = 0;
+        if (meshList.Length > 0)
+        {
+            maxY = meshList[0].bounds.size.y;
+            foreach (MeshRenderer mr in meshList)
+            {
+                if (mr.bounds.size.y > maxY) { maxY = mr.bounds.size.y; };
+            }
+            foreach (MeshRenderer mr in meshList)
+            {
+                if (mr.bounds.size.z > maxY) { maxY = mr.bounds.size.z; };
+            }
+        }
+        SkinnedMeshRenderer[] smeshList = FindObjectsOfType<SkinnedMeshRenderer>();
+        if(smeshList.Length > 0)
+        {
+            foreach (SkinnedMeshRenderer mr in smeshList)
+            {
+                if (mr.bounds.size.y > maxY) { maxY = mr.bounds.size.y; };
+            }
+
+        }
+
+        GameObject[] list = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        AircraftInfo info = FindObjectOfType(typeof(AircraftInfo)) as AircraftInfo;
+        if (Camera.main.name == "AirplaneButtons")
+        {
+            for (int i = 0; i < list.Length; i++)
+            {
+                if (list[i].name.Contains("[PIVOT_CENTER_OF_GRAVITY]"))
+                {
+                    switch (info.aircraftType)
+                    {
+                        case AircraftBuilder.AircraftPadrao.WW2:
+                            Camera.main.transform.LookAt(list[i].transform);
+
+                            maxY /= 2.5f;
+                            if(obj.name.Contains("foker") || obj.name.Contains("richtofe"))
+                            {
+                                obj.transform.position = -new Vector3(-0.75f, 0.5f, 0);
+                            }
+                            else
+                            {
+                                obj.transform.position -= new Vector3(1, 1, 0);
+                            }
+                        
+                            break;
+                        case AircraftBuilder.AircraftPadrao.Cessna:
+                            Camera.main.transform.LookAt(list[i].transform);
+                            if(obj.name.Contains("bart_g58"))
+                            {
+                                Debug.Log("ACHOU");
+                                maxY /= 4;
+                                obj.transform.position -= new Vector3(1, 1, 0);
+                            }
+                            else
+                            {
+                                maxY /= 2f;
+                                obj.transform.position -= new Vector3(1, 2, 0);
+                            }
+                            break;
+                        case AircraftBuilder.AircraftPadrao.Fighter:
+                            Camera.main.transform.LookAt(list[i].transform);
+                            obj.transform.position -= new Vector3(1, 1, 0);
+                            maxY /= 2.2f; 
+                            if(obj.name.Contains("fighter_15"))
+                            {
+                                obj.transform.position -= new Vector3(6, 6, 0);
+                            }
+                            break;
+                        case AircraftBuilder.AircraftPadrao.Jato:
+                            maxY /= 3;
+                            if (obj.name.Contains("space"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(4, 6, 0);
+                            }
+                            else if (obj.name.Contains("leerjet"))
+                            {
+                                obj.transform.position = - list[i].transform.position - new Vector3(1, 1, 0);
+                                maxY *= 0.775f;
+                            }
+                            else if (obj.name.Contains("arbus_380"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(28, 25, 0);
+                            }
+                            else if (obj.name.Contains("drone"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(6, 3.5f, 0);
+                                maxY *= 1.15f;
+                            }
+                            else if (obj.name.Contains("boing_777_300_america"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(14, 18f, 0);
+                                maxY *= 3f;
+                            }
+                            else if (obj.name.Contains("embrar"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(9, 8f, 0);
+                                maxY *= 0.8f;
+                            }
+                            else if (obj.name.Contains("_777"))
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(14, 18f, 0);
+                            }
+                            else
+                            {
+                                obj.transform.position = -list[i].transform.position - new Vector3(9, 10f, 0);
+                            }
+                            
+                            break;
+                    }
+                }
+            }
+
+        }
+
+        Camera.main.clearFlags = CameraClearFlags.Depth;
+        Camera.main.backgroundColor = new Color(0, 0, 0, 0);
+        if(Camera.main.name == "AirplanePreviews")
+        {
+            TakeScreenShot(obj.name, 2048, 1024); //2.048x1.024
+        }
+        else
+        {
+            Camera.main.orthographicSize = maxY * 1.25f;
+            TakeScreenShot(obj.name, 444, 238); //444x238
+        }
+        Camera.main.clearFlags = CameraClearFlags.Skybox;
+        if (count < airplanes.Length - 1)
+        {
+            DestroyImmediate(obj);
+            DestroyImmediate(GameObject.Find("Joystick"));
+            DestroyImmediate(GameObject.Find("AircraftShadow(Clone)"));
+            DestroyImmediate(GameObject.Find("ATCFakeAudios(Clone)"));
+            count++;
+            Invoke("CreateAirplane", 0.1f);
+        }
+    }
+
+
+    public enum ImageFilterMode : int
+    {
+        Nearest = 0,
+        Bilinear = 1,
+        Average = 2
+    }
+
+    public string ScreenShotName(string name, int width, int height)
+    {
+        string dir = Camera.main.name == "AirplanePreviews" ? "preview" : "menu";
+        return string.Format("Assets/Gizmos/Menu/Textures/"+ Camera.main.name+"/"+ dir+"_{0}.png",
+            name
+            );
+    }
+    public void TakeScreenShot(string foldername, int width, int height)
+    {
+        Camera.main.clearStencilAfterLightingPass = true;
+
+        RenderTexture rt = new RenderTexture(width, height, 32);
+        rt.anisoLevel = 16;
+        rt.antiAliasing = 8;
+        Camera.main.targetTexture = rt;
+        
+        Texture2D screenShot = new Texture2D(width, height, TextureFormat.ARGB32, true);
+        Camera.main.Render();
+        RenderTexture.active = rt;
+        screenShot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
+        Camera.main.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(rt);
+
+    }
+
+    public static Texture2D ResizeTexture(Texture2D pSource, ImageFilterMode pFilterMode, int newWidth, int newHeight)
+    {
+        //*** Variables
+        int i;
+
+        //*** Get All the source pixels
+        Color[] aSourceColor = pSource.GetPixels(0);
+        Vector2 vSourceSize = new Vector2(pSource.width, pSource.height);
+
+        //*** Calculate New Size
+        float xWidth = (float)(newWidth);
+        float xHeight = (float)(newHeight);
+
+        //*** Make New
+        Texture2D oNewTex = new Texture2D((int)xWidth, (int)xHeight, TextureFormat.RGBA32, false);
+
+        //*** Make destination array
+        int xLength = (int)xWidth * (int)xHeight;
+        Color[] aColor = new Color[xLength];
+
+        Vector2 vPixelSize = new Vector2(vSourceSize.x / xWidth, vSourceSize.y / xHeight);
+
+        //*** Loop through destination pixels and process
+        Vector2 vCenter = new Vector2();
+        for (i = 0; i < xLength; i++)
+        {
+            //*** Figure out x&y
+            float xX = (float)i % xWidth;
+            float xY = Mathf.Floor((float)i / xWidth);
+
+            //*** Calculate Center
+            vCenter.x = (xX / xWidth) * vSourceSize.x;
+            vCenter.y = (xY / xHeight) * vSourceSize.y;
+
+            //*** Do Based on mode
+
+            //*** Nearest neighbour (testing)
+            if (pFilterMode == ImageFilterMode.Nearest)
+            {
+
+                //*** Nearest neighbour (testing)
+                vCenter.x = Mathf.Round(vCenter.x);
+                vCenter.y = Mathf.Round(vCenter.y);
+
+                //*** Calculate source index
+                int xSourceIndex = (int)((vCenter.y * vSourceSize.x) + vCenter.x);
+
+                //*** Copy Pixel
+                aColor[i] = aSourceColor[xSourceIndex];
+            }
+
+            //*** Bilinear
+            else if (pFilterMode == ImageFilterMode.Bilinear)
+            {
+
+                //*** Get Ratios
+                float xRatioX = vCenter.x - Mathf.Floor(vCenter.x);
+                float xRatioY = vCenter.y - Mathf.Floor(vCenter.y);
+
+                //*** Get Pixel index's
+                int xIndex1 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Floor(vCenter.x));
+                int xIndex2 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Ceil(vCenter.x));
+                int xIndex3 = (int)(Mathf.Ceil(vCenter.y) * vSourceSize.x + Mathf.Floor(vCenter.x));
+                int xIndex4 = (int)(Mathf.Ceil(vCenter.y) * vSourceSize.x + Mathf.Ceil(vCenter.x));
+
+                //*** Calculate Color
+                aColor[i] = Color.Lerp(
+                    Color.Lerp(aSourceColor[xIndex1], aSourceColor[xIndex2], xRatioX),
+                    Color.Lerp(aSourceColor[xIndex3], aSourceColor[xIndex4], xRatioX),
+                    xRatioY
+                );
+            }
+
+            //*** Average
+            else if (pFilterMode == ImageFilterMode.Average)
+            {
+
+                //*** Calculate grid around point
+                int xXFrom = (int)Mathf.Max(Mathf.Floor(vCenter.x - (vPixelSize.x * 0.5f)), 0);
+                int xXTo = (int)Mathf.Min(Mathf.Ceil(vCenter.x + (vPixelSize.x * 0.5f)), vSourceSize.x);
+                int xYFrom = (int)Mathf.Max(Mathf.Floor(vCenter.y - (vPixelSize.y * 0.5f)), 0);
+                int xYTo = (int)Mathf.Min(Mathf.Ceil(vCenter.y + (vPixelSize.y * 0.5f)), vSourceSize.y);
+
+                //*** Loop and accumulate
+                Color oColorTemp = new Color();
+                float xGridCount = 0;
+                for (int iy = xYFrom; iy < xYTo; iy++)
+                {
+                    for (int ix = xXFrom; ix < xXTo; ix++)
+                    {
+
+                        //*** Get Color
+                        oColorTemp += aSourceColor[(int)(((float)iy * vSourceSize.x) + ix)];
+
+                        //*** Sum
+                        xGridCount++;
+                    }
+                }
+
+                //*** Average Color
+                aColor[i] = oColorTemp / (float)xGridCount;
+            }
+        }
+
+        //*** Set Pixels
+        oNewTex.SetPixels(aColor);
+        oNewTex.Apply();
+
+        //*** Return
+        return oNewTex;
+    }
+
+}

@@ -1,0 +1,16 @@
+/*
+ * Pins the object's world height to oceanHeight every frame and leaves x and z free.
+ */
+using UnityEngine;
+
+public class TGFixedOceanHeight : MonoBehaviour 
+{
+    public float oceanHeight;
+
+    void Update() 
+    {
+        var position = transform.position;
+        position.y = oceanHeight;
+        transform.position = position;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TGShadow : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+}
