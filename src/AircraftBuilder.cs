@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-using TGTools;
+using static TGTools;
 
 
 using Debug = UnityEngine.Debug;
@@ -12,7 +12,7 @@ public class AircraftBuilder : MonoBehaviour {
 
 
 	public	enum	EngineType { Helice2, Helice4 ,Turbina, TurbinaJato , Helice3  }
-	public	enum	AircraftPadrao { Cessna, Fighter, Jato, WW2 }
+	public	enum	AircraftPadrao { Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1 }
 
 	//DEF
 	public	GameObject[]	aircraftPadraoPrefabs;

@@ -1,6 +1,5 @@
 using UnityEngine;
-using TGTools;
-using Common;
+using static TGTools;
 
 public class AircraftsPrefab : MonoBehaviour {
 	

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TGTools;
-using TG.Shop;
+using static TGTools;
 
 
 public class ButtonOffers : MonoBehaviour {

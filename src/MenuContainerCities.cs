@@ -161,7 +161,7 @@ public class MenuContainerCities : MonoBehaviour
 		}
 		else if (!owned)
 		{
-			BrilaNia.Billing.StartItemPurchase(itemName);
+			TGTools.Billing.StartItemPurchase(itemName);
 		}
 		else if (downloaded)
 		{

@@ -7,8 +7,11 @@ public class TGGameManager : MonoBehaviour
 
     public static DefinitionMission currentMission;
     public static DefinitionAirplane currentAirplane;
+    public static TGGameManager Instance;
+    public string moon = "ailerontrainner";
     void Awake()
     {
+        Instance = this;
         HUDControl.instantiateTheHUD();
     }
     // Use this for initialization

@@ -1,6 +1,6 @@
 /*
- * Extension methods that set a particle system's start lifetime and constant emission rate through
- * its modules.
+ * Extension methods that set a particle system's start lifetime, constant emission rate and
+ * emission on or off through its modules.
  */
 using UnityEngine;
 
@@ -17,5 +17,11 @@ public static class TGParticleSystemExtension
     {
         var module = particle.emission;
         module.rateOverTime = emissionRate;
+    }
+
+    public static void SetEmissionEnabled(this ParticleSystem particle, bool enabled) 
+    {
+        var module = particle.emission;
+        module.enabled = enabled;
     }
 }

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// The cockpit gear lever (objects named BuilderVARIABLES.LEVER_GEAR); the menu preview removes it.
+public class LEVERGear : MonoBehaviour {
+}

@@ -1,0 +1,3 @@
+// An aileron: the control surface whose deflection the extras (TGExtra) limit or widen.
+public class TGAileron : TGControlSurface {
+}
