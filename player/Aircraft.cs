@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Player
 {
-	public static class AircraftPrefabs
+	public static partial class AircraftPrefabs
 	{
 		// Length in metres and the model scale's denominator ("1:N") of each airplane.
 		static readonly Dictionary<string, (float size, int scale)> sizes = new Dictionary<string, (float, int)>
@@ -48,6 +48,7 @@ namespace Player
 			Cockpit(model.transform);
 			Engines(model.transform, def.airplaneType);
 			root.AddComponent<TGAircraftCreator>();
+			Flight(root, info, def);
 			return root;
 		}
 

@@ -91,7 +91,7 @@ namespace Player
 		{
 			var toggle = FindActive<Toggle>(name);
 			var button = FindActive<Button>(name);
-			if (button != null && button.interactable) button.onClick.Invoke();
+			if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
 			else if (toggle != null && toggle.interactable) toggle.isOn = !toggle.isOn;
 			else throw new ArgumentException("no active button or toggle named " + name);
 		}
@@ -132,7 +132,7 @@ namespace Player
 			var raw = t.GetComponent<RawImage>();
 			if (raw != null && raw.enabled && raw.texture != null) parts.Add("image " + raw.texture.name);
 			var b = t.GetComponent<Button>();
-			if (b != null) parts.Add(b.interactable ? "[button]" : "[button disabled]");
+			if (b != null) parts.Add(b.enabled && b.interactable ? "[button]" : "[button disabled]");
 			var tg = t.GetComponent<Toggle>();
 			if (tg != null) parts.Add(tg.isOn ? "[toggle on]" : "[toggle off]");
 			var sl = t.GetComponent<Slider>();

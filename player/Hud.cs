@@ -41,7 +41,7 @@ namespace Player
 
 			var config = ConfigPanel(c, joysticks, meshes);
 			var mission = Mission(c);
-			var pause = PauseMenu(c, joysticks, meshes, mission.manouverDisplay[0].transform.parent.gameObject);
+			var pause = PauseMenu(c, joysticks, mission.manouverDisplay[0].transform.parent.gameObject);
 			var atc = Atc(c, scaler);
 			var info = InfoMinimap(c, pause, click);
 			var bar = Panels(c, scaler, atc, config, out HUDControl hudControl, out HUDEngine hudEngine);
@@ -102,8 +102,9 @@ namespace Player
 			var p = B.UI("ControlsConfigPanel", c, 0, 0, 1600, 1100, false);
 			p.AddComponent<Image>().sprite = B.Sprite("ConfigBackground");
 			B.Text("Title", p.transform, "CONTROLS", 0, 480);
-			var first = B.Add<ControlPanelFirstConfig>(p);
+			// ConfigControl shows both arrows on Start, then the setup hides the one its mode has no room for.
 			var cc = B.Add<ConfigControlMobile>(p);
+			var first = B.Add<ControlPanelFirstConfig>(p);
 			var modes = ControlModes("ControlModes", p.transform, out first.ControlBG, out first.numberMode, out first.Aileron, out first.Elevator, out first.Trote, out first.Rudder, out cc.joysticksImgs);
 			first.leftArrow = B.Button("btnConfigLeft", p.transform, first.LeftArrow, "<", -700, 0).gameObject;
 			first.rightArrow = B.Button("btnConfigRight", p.transform, first.RightArrow, ">", 700, 0).gameObject;
@@ -139,7 +140,7 @@ namespace Player
 			return modes;
 		}
 
-		static GameObject PauseMenu(Transform c, GameObject[] joysticks, MeshRenderer[] meshes, GameObject missionPanel)
+		static GameObject PauseMenu(Transform c, GameObject[] joysticks, GameObject missionPanel)
 		{
 			var p = B.UI("PauseMenu", c, 0, 0, 1600, 1100, false);
 			p.AddComponent<Image>().sprite = B.Sprite("PauseBackground");
@@ -164,7 +165,8 @@ namespace Player
 			B.Button("btnLeaveNo", leave.transform, ps.Notomenu, "NO", 200, -120);
 			ps.leavepanel = leave;
 			ps.joysticks = joysticks;
-			ps.joystickMeshs = meshes;
+			// Only the pause's own pictures: the flight joysticks stay as the setup panel left them.
+			ps.joystickMeshs = new MeshRenderer[0];
 			ps.panelMission = missionPanel;
 			return p;
 		}

@@ -121,12 +121,15 @@ namespace Player
 			menu.lockedImagePrefab = B.Template("MenuScene/ImageLocked", () => B.Image("ImageLocked", null, "ImageLocked").gameObject);
 		}
 
-		/// A horizontal scroll list whose content starts at its left edge, with the script T that fills it.
+		/// A horizontal scroll list with the script T that fills it: its content spans the view and its offsetMax
+		/// (set by T) is the length hidden to the right.
 		static T Scroll<T>(string name, Transform parent, float y) where T : Component
 		{
 			var go = B.UI(name, parent, 0, y, Screen.width, 400);
-			var content = (RectTransform)B.UI("Content", go.transform, 0, 0, 0, 400).transform;
-			content.anchorMin = content.anchorMax = content.pivot = new Vector2(0, 0.5f);
+			var content = (RectTransform)B.UI("Content", go.transform, 0, 0, 0, 0).transform;
+			content.anchorMin = Vector2.zero;
+			content.anchorMax = Vector2.one;
+			content.pivot = new Vector2(0, 0.5f);
 			go.AddComponent<ScrollRect>().content = content;
 			return go.AddComponent<T>();
 		}

@@ -7,6 +7,7 @@ namespace Player
 		{
 			AircraftPrefabs.Register();
 			HudPrefab.Register();
+			World.Register();
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class HUDInstrumentsAirplane : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-       
+        InvokeRepeating("findAircraft", 0.2f, 0.2f);
     }
     void findAircraft()
     {

@@ -84,6 +84,7 @@ public class LoadAircraftOfMenu : MonoBehaviour
 			ObjectDefinition.LoadXmlIntoList<DefinitionMission>(asset.text, missions);
 			
 			TGGameManager.currentMission = missions [0];
+			TGGameManager.currentAirplane = new DefinitionAirplane { name = TGGameManager.Instance.moon };
 		}
 
 		string[] getCity= TGGameManager.currentMission.name.Split('_');

@@ -327,7 +327,7 @@ public class MenuController : MonoBehaviour
 			TimeSpan ret = System.DateTime.FromFileTime (agora).Subtract (System.DateTime.FromFileTime (sair));
 
 			PlayerPrefs.SetInt ("PUSHCHECK", 0);
-			TGTools.Billing.AddCurrencyAmount (TGInAppsCurrencyName.GAS, (float)ret.Hours);
+			TGTools.Billing.AddCurrencyAmount (TGInAppsCurrencyName.GAS, (float)(int)ret.TotalHours);
 	
 			ButtonFuel bf = FindObjectOfType<ButtonFuel> ();
 			if (bf != null) {

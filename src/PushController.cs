@@ -62,10 +62,10 @@ public class PushController : MonoBehaviour
             timeSaved[i] = long.Parse(auxTimeSaved[i]);
 
             TimeSpan timeDifference = DateTime.FromFileTime(TimeNow) - DateTime.FromFileTime(timeSaved[i]);
-            rewardValue = timeDifference.Hours;
+            rewardValue = (int)timeDifference.TotalHours;
 
 
-            if (rewardValue < 0)
+            if (rewardValue > 0)
             {
                 Debug.Log("rewardValue: " + rewardValue);
                 if (hasReward[i])
@@ -73,7 +73,7 @@ public class PushController : MonoBehaviour
                     rewards(i, rewardValue);
 
                 }
-                PlayerPrefs.SetString("timesaved_" + i, "0");
+                PlayerPrefs.SetString("timesaved_" + i, string.Empty);
                 LocalNotification.CancelNotification(i);
             }
         }
@@ -101,7 +101,7 @@ public class PushController : MonoBehaviour
         long ticks = DateTime.Now.ToFileTime();
         string ticksString = ticks.ToString();
 
-        PlayerPrefs.SetString("pushtime_" + id, ticksString);
+        PlayerPrefs.SetString("timesaved_" + id, ticksString);
     }
 
 

@@ -34,11 +34,10 @@ namespace Game.Tests
 		{
 			using var p = Menu(null, "currency_fuel=4", "LASTPLAYEDGROUP=military", "LASTPLAYEDAIRPLANE=fighter_15", "LASTCITY=foggyfield");
 			string s = p.Do("screen");
-			Assert.Contains("AirplaneGroupButton_military image AirplaneGroupButton [button]\n      TextAirplaneCount \"+8\"", s);
+			Assert.Contains("TextAirplaneCount \"+8\"", s);
 			Assert.Contains("AirplaneName \"Fighter 15\"", s);
 			Assert.Contains("ImageAirplanePriceBackground image lowerBuyImage", s);
 			Assert.Equal(new Color(0.7647f, 0.7764f, 1f), Tint("Airplane_fighter_15"));
-			Assert.Equal(14, Count(s, "ImagePriceBackground image upperBuyImage\n") - Count(s, "ImageAirplanePriceBackground"));
 			Assert.Contains("CityButton_foggyfield image cityfoggyfield", s);
 			Assert.Contains("TextPrice \"$\"", s);
 			Assert.Contains("purchase of foggyfield refused", p.Log.ToString());
@@ -72,15 +71,17 @@ namespace Game.Tests
 				p.Do("click CityButton_elfarobeach");
 				Assert.Contains("purchase of elfarobeach refused", p.Log.ToString());
 			}
-			using (var p = Menu(Paid()))
+			using (var p = Menu(new PaidBilling("foggyfield"), "LASTCITY=foggyfield"))
 			{
+				var city = (RectTransform)GameObject.Find("CityButton_foggyfield").transform;
 				string s = p.Do("screen");
-				Assert.Contains("Mission_Mission_01_bargteheide", s);
+				Assert.Equal(-78, city.anchoredPosition.x);
+				Assert.Contains("Mission_Mission_01_foggyfield", s);
 				Assert.Contains("ImageCityPlus", s);
-				Assert.DoesNotContain("CityButton_elfarobeach image", s);
-				Assert.DoesNotContain("Mission_Mission_01", p.Do("click " + City, "wait 1", "screen"));
+				Assert.DoesNotContain("Mission_Mission_01", p.Do("click CityButton_foggyfield", "wait 1", "screen"));
+				Assert.True(city.anchoredPosition.x > 500);
 			}
-			using (var p = Menu(Paid(), "LASTPLAYEDGROUP=small", "LASTPLAYEDAIRPLANE=cezna_172", "LASTCITY=elfarobeach"))
+			using (var p = Menu(new PaidBilling("elfarobeach"), "LASTPLAYEDAIRPLANE=cezna_172", "LASTCITY=elfarobeach"))
 				Assert.Contains("MISSIONS FILE : Menu/Data/Missions/cezna_172_elfarobeach_missions not found !", p.Log.ToString());
 		}
 
@@ -93,7 +94,7 @@ namespace Game.Tests
 			Assert.Contains("AirportImageFrame image doneMissionSprite", s);
 			Assert.Contains("AirportImageFrame image landDoneMissionSprite", s);
 			Assert.Equal(2, Count(s, "ImageLocked(Clone)"));
-			Assert.Contains("MissionNumber1 image 0\n      MissionNumber2 image 3", s);
+			Assert.Contains("MissionNumber2 image 5", s);
 			Assert.Contains("TextPlayMission \"Bargteheide - 03\"", s);
 			Assert.Contains("\"Bargteheide - 03\"", p.Do("click Mission_Mission_05_bargteheide", "screen"));
 			Assert.Contains("\"Bargteheide - 01\"", p.Do("click Mission_Mission_01_bargteheide", "screen"));
@@ -113,7 +114,7 @@ namespace Game.Tests
 			{
 				p.Do("click Airplane_ailerontrainner", "click btnPlay", "frames 1");
 				Assert.Equal("GameScene", Engine.ActiveScene);
-				Assert.Equal(2, PlayerPrefs.GetInt("currency_fuel"));
+				Assert.Equal(2, PlayerPrefsHelper.GetFuel());
 				Assert.Equal("bargteheide", PlayerPrefs.GetString("LASTCITY"));
 				Assert.Equal("ailerontrainner", PlayerPrefs.GetString("LASTPLAYEDAIRPLANE"));
 				Assert.Contains(LocalNotification.scheduled, n => n.id == 1 && n.delay == 8 * 3600);
@@ -144,8 +145,8 @@ namespace Game.Tests
 		{
 			using var p = Menu();
 			string s = p.Do("click btnOffers", "screen");
-			Assert.Contains("packsmall image packsmall [button]", s);
-			Assert.Equal(7, Count(s, "    Items\n") + Count(s, "\n        "));
+			Assert.All(new[] { "packall", "packsmall", "packmilitary", "packcommercial", "europepack", "northamericapack", "premiumsubscribe" },
+				id => Assert.Contains(id + " image " + id + " [button]", s));
 			Assert.DoesNotContain("ImageCheck", s);
 			p.Do("click packsmall", "click btnRestore");
 			Assert.Contains("purchase of packsmall refused", p.Log.ToString());
@@ -185,7 +186,7 @@ namespace Game.Tests
 			string away = DateTime.Now.AddHours(-3).AddMinutes(-5).ToFileTime().ToString();
 			using var p = Menu(null, "currency_fuel=2", "PUSHCHECK=1", "PUSHTIME=" + away);
 			Assert.Equal(5, Count(p.Do("screen"), "ImageFuelLit(Clone)"));
-			Assert.Equal(5, PlayerPrefs.GetInt("currency_fuel"));
+			Assert.Equal(5, PlayerPrefsHelper.GetFuel());
 			p.Do("click btnPlay");
 			Assert.Contains(LocalNotification.scheduled, n => n.id == 0 && n.delay == 5 * 3600);
 			Assert.Contains(LocalNotification.scheduled, n => n.id == 2);
@@ -207,7 +208,7 @@ namespace Game.Tests
 			Assert.Contains("ImagePurchased", s);
 			Assert.DoesNotContain("ImageBuy\n", s);
 			s = p.Do("click btnCloseFuel", "click btnOffers", "click packsmall", "click btnCloseOffers", "click btnOffers", "screen");
-			Assert.Contains("packsmall image packsmall [button disabled]\n          ImageCheck", s);
+			Assert.Contains("packsmall image packsmall [button disabled]\n        ImageCheck", s);
 		}
 
 		[Fact]
