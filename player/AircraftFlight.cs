@@ -18,14 +18,15 @@ namespace Player
 			{ "arbus_380_neo_emarites", 400000 }, { "boing_747_8i_lifthanza", 350000 },
 		};
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
-		// top speed (m/s), span / length, engines, the height of the thrust line under the centre of mass (/ length).
+		// top speed (m/s), span / length, engines, the lift of the thrust line's moment at full power, hands off (/ weight).
 		static readonly float[] thrustRatio = { 0.35f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
 		static readonly float[] liftOffSpeed = { 26, 70, 60, 40, 45, 55, 20 };
 		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
+		static readonly float[] stickLift = { 0.8f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] thrustLine = { 0.06f, 0.05f, 0.09f, 0.06f, 0.06f, 0.09f, 0.05f };
-		const float TailPitch = 15f, CpBehind = 0.03f, TailShare = 0.25f, Compression = 0.4f;
+		static readonly float[] thrustLift = { 0.2f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		const float TailPitch = 15f, CpBehind = 0.1f, TailShare = 0.25f, Compression = 0.4f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
 		{
@@ -44,7 +45,8 @@ namespace Player
 			// Wheels (about the centre of mass, in lengths): mains, then the nose or tail wheel, and where the centre
 			// of mass sits in the root so that the wheels stand on the ground at the start point (the root's height;
 			// a tail-wheel airplane is raised there 15 degrees and 0.75 down by TGPlaneControl).
-			Vector3 main = tail ? new Vector3(0.16f, -0.22f, 0.07f) * L : new Vector3(0.14f, -0.16f, -0.07f) * L;
+			// (A nose wheel's mains stand far enough behind the centre of mass that the stick lifts the nose near liftOffSpeed.)
+			Vector3 main = tail ? new Vector3(0.16f, -0.22f, 0.07f) * L : new Vector3(0.14f, -0.16f, -0.12f) * L;
 			Vector3 third = new Vector3(0, main.y, (tail ? -0.55f : 0.32f) * L);
 			float cs = Mathf.Cos(TailPitch * Mathf.Deg2Rad), sn = Mathf.Sin(TailPitch * Mathf.Deg2Rad), ground = 0.75f * cs;
 			if (tail) third.y += (main.z - third.z) * sn / cs;
@@ -56,8 +58,8 @@ namespace Player
 
 			// Flight model: lift is the damping of the vertical airflow at the tail (A1) and the wings, which lie a little
 			// ahead of the centre of mass, so that the centre of lift is CpBehind behind it; lift equals weight at
-			// liftOffSpeed and 8 degrees.
-			float K = W / (vr * vr * Mathf.Sin(8 * Mathf.Deg2Rad)), lt = 0.45f * L, yw = 0.35f * span;
+			// liftOffSpeed and 6 degrees.
+			float K = W / (vr * vr * Mathf.Sin(6 * Mathf.Deg2Rad)), lt = 0.45f * L, yw = 0.35f * span;
 			float zw = (CpBehind * L - TailShare * lt) / (1 - TailShare);
 			var refs = B.Obj("_refs", t).transform;
 			B.Obj("A1", refs, P(0, 0.06f, -0.45f));
@@ -75,10 +77,10 @@ namespace Player
 			pc.inertiaTensors = new Vector3(0.16f * 0.16f, 0.2f * 0.2f, 0.2f * 0.2f * spanRatio[k] * spanRatio[k]) * (L * L * 6f);
 			pc.forwardStab = 50 * TailShare * K;
 			pc.aileronDamp = 30 * (1 - TailShare) * K / 2;
-			pc.aileronForce = 45 * K * yw;
+			pc.aileronForce = 30 * K * yw;
 			pc.elevatorThreshold = 30;
-			// Full stick lifts 1.6 weights at liftOffSpeed (the lift an elevator force makes is (lt / cp - 1) times it).
-			pc.elevatorForce = 30 * 1.6f * W / ((lt / (CpBehind * L) - 1) * vr) / (1 - trim);
+			// Full stick adds stickLift weights at liftOffSpeed (the lift an elevator force makes is (lt / cp - 1) times it).
+			pc.elevatorForce = 30 * stickLift[k] * W / ((lt / (CpBehind * L) - 1) * vr) / (1 - trim);
 			pc.vertStabForce = 0.4f * m;
 			pc.rudderForce = 3.5f * pc.vertStabForce;
 			pc.horizStabDamp = pc.aileronDamp;
@@ -95,7 +97,7 @@ namespace Player
 			var em = root.AddComponent<TGEnginesManager>();
 			em.engines = new TGEngine[n];
 			B.Obj("pointer", t, com);
-			float he = -thrustLine[k];
+			float he = -thrustLift[k] * W * CpBehind / T;
 			for (int i = 0; i < n; i++)
 			{
 				float side = n == 1 ? 0 : (i % 2 == 0 ? -1 : 1);

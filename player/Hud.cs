@@ -294,8 +294,9 @@ namespace Player
 			group.allowSwitchOff = true;
 			hb.scaler = scaler;
 			string[] tabs = { "TabCameras", "TabLights", "TabAutoPilot", "TabComms", "TabEngine", "TabControls" };
+			// A tab tells clicked the name of its panel ("TabCameras": "PainelCameras"), which activate brings to the front.
 			for (int i = 0; i < tabs.Length; i++)
-				On(B.Toggle(tabs[i], bar.transform, false, null, 0, 250 - 100 * i), hb, "clicked", tabs[i]).group = group;
+				On(B.Toggle(tabs[i], bar.transform, false, null, 0, 250 - 100 * i), hb, "clicked", "Painel" + tabs[i].Substring(3)).group = group;
 			hb.painelCameras = CamerasPanel(bar.transform, 300);
 			hb.painelLight = LightsPanel(bar.transform, 180);
 			hb.painelAutoPilot = AutoPilotPanel(bar.transform, 60);

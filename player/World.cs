@@ -3,7 +3,6 @@
 // flight's scripts expect inside it: the camera rig, the parts it breaks into and its shadow.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Player
 {
@@ -137,6 +136,8 @@ namespace Player
 			cockpit.cabine = Mesh("Cabin", root.transform, new Vector3(0, 0.08f * s, 0.15f * s), new Vector3(0.12f, 0.1f, 0.2f) * s, "Cabin").gameObject;
 			cockpit.cabineLow = Mesh("CabinLow", root.transform, new Vector3(0, 0.08f * s, 0.15f * s), new Vector3(0.12f, 0.1f, 0.2f) * s, "CabinLow").gameObject;
 			cockpit.cabine.SetActive(false);
+			// The canopy (TGAircraftCreator lists the parts named GLASS), which the cockpit view hides.
+			Mesh("GLASS", root.transform, new Vector3(0, 0.13f * s, 0.15f * s), new Vector3(0.12f, 0.05f, 0.2f) * s, "Glass");
 			var orbit = View<CameraOrbit>("Orbit", Vector3.zero, Vector3.zero);
 			orbit.gameObject.AddComponent<TGSmoothLookAt>().target = root.transform;
 			var mo = orbit.gameObject.AddComponent<TGMouseOrbit>();

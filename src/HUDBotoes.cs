@@ -87,6 +87,7 @@ public class HUDBotoes : HUDScript {
         painelComms.toBack();
         painelEngine.toBack();
         painelControls.toBack();         
+        if (paineis != null) foreach (HUDPainel p in paineis) if (p != null && p.name == toActivate) p.toFront();
     }
 
     public void clicked(string name)

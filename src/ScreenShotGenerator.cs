@@ -44,7 +44,7 @@ public class ScreenShotGenerator : MonoBehaviour
             sm.gameObject.SetActive(false);
         }
         
-        obj.GetComponentInChildren<GameCamera>().gameObject.SetActive(false);
+        FindObjectOfType<GameCamera>().gameObject.SetActive(false);
         Invoke("SaveScreenShot", 0.65f);
         
     }

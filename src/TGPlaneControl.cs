@@ -306,6 +306,7 @@ public class TGPlaneControl : MonoBehaviour {
         // Speed is signed: rolling backward makes it negative, which reverses every force below
         // that is scaled by Speed.
         Speed = FusAeroZ; //VELOCIDADE FRENTE DA NAVE ADICIONADO EM "SPEED"
+        AngleOfAttack = Mathf.Atan2(-FusAeroY, FusAeroZ) * Mathf.Rad2Deg;
         // The cast truncates, so 50 m/s gives 97.
         IAS = (int)(Speed * 1.94f); //IAS = VELOCIDADE FRENTE DA NAVE MULTIPLICADO POR 1.94 PARA COVERSÃO DE VELOCIDADE INDICADA - KNOTS
 

@@ -29,11 +29,11 @@ namespace Game.Tests
 
 		static bool Active(string name) { return Host.FindActive<Transform>(name) != null; }
 
-		/// The aircraft (the default airplane) stands at the city's start point, heading as the city says.
-		static void AtStart(Vector3 point, float heading)
+		/// The aircraft AIRPLANE stands at the city's start point, heading as the city says.
+		static void AtStart(string airplane, Vector3 point, float heading)
 		{
 			var plane = Object.FindObjectOfType<TGPlaneControl>().transform;
-			Assert.Equal("ailerontrainner", plane.name);
+			Assert.Equal(airplane, plane.name);
 			Assert.InRange(Vector3.Distance(plane.position, point), 0f, 0.5f);
 			Assert.InRange(plane.eulerAngles.y, heading - 1, heading + 1);
 		}
@@ -49,21 +49,22 @@ namespace Game.Tests
 				Assert.Contains("btnPause", s);
 				Assert.Equal(0f, Time.timeScale);
 				Assert.Contains("ailerontrainner/_model/Body [MeshRenderer]", w);
-				AtStart(new Vector3(-23, -0.1f, 63), 70);
+				AtStart("ailerontrainner", new Vector3(-23, -0.1f, 63), 70);
 				Assert.Contains("Tower/Main Camera [camera] pos (-30.0, 20.0, 30.0)", w);
 				Assert.Contains("bargteheide(Clone)/Sky [MeshRenderer]", w);
 				Assert.Equal("Ground_bargteheide", Object.FindObjectOfType<TerrainScript>().GetComponent<MeshRenderer>().sharedMaterial.name);
+				Assert.Equal(0, Engine.ExceptionCount);
 			}
 			// From the menu (M5, paid): the chosen mission's objectives and objects, the chosen airplane.
-			TGTools.Billing = new PaidBilling("bargteheide", "ailerontrainner");
-			using (var p = new Play("MenuScene", q => File.WriteAllLines(q.Prefs, new[] { "currency_fuel=3", "ailerontrainner_Mission_04_bargteheide=1" })))
+			TGTools.Billing = new PaidBilling("bargteheide", "cezna_172");
+			using (var p = new Play("MenuScene", q => File.WriteAllLines(q.Prefs, new[] { "currency_fuel=3", "LASTPLAYEDAIRPLANE=cezna_172", "cezna_172_Mission_04_bargteheide=1" })))
 			{
 				p.Do("wait 2", "click Mission_Mission_04_bargteheide", "click btnPlay", "wait 1");
 				string s = p.Do("screen"), w = p.Do("world");
 				Assert.Contains("Name \"Balloon\"\n        Count \"0/2\"", s);
 				Assert.Contains("Name \"Ring\"\n        Count \"0/2\"", s);
 				Assert.Equal(2, w.Split("Ring(Clone)/RingMesh [MeshRenderer]").Length - 1);
-				AtStart(new Vector3(-23, -0.1f, 63), 70);
+				AtStart("cezna_172", new Vector3(-23, -0.1f, 63), 70);
 			}
 		}
 

@@ -21,9 +21,37 @@ namespace Game.Tests
 		static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, expected + " expected, got " + actual); }
 
 		[Fact]
-		public void T1_ResizeTextureFilters()
+		public void T1_ScreenShotsAndResizeTexture()
 		{
-			// A 4x4 texture whose red rises with x and green with y (0, 1/3, 2/3, 1), made 3x3.
+			Camera cam = null;
+			Scene(() =>
+			{
+				var c = new GameObject("AirplaneButtons") { tag = "MainCamera" };
+				(cam = c.AddComponent<Camera>()).orthographic = true;
+				c.AddComponent<AudioListener>();
+				new GameObject("Generator").AddComponent<ScreenShotGenerator>().airplanes = new[] { Resources.Load<GameObject>("Aircrafts/cezna_172"), Resources.Load<GameObject>("Aircrafts/fighter_15") };
+			}, true);
+			Engine.Frames(10);
+			var cezna = GameObject.Find("cezna_172(Clone)");
+			Assert.True(cezna.GetComponent<Rigidbody>().isKinematic);
+			Assert.Equal(100f, cezna.GetComponentInChildren<Animation>()["Gear"].speed);
+			Assert.True(UnityEngine.Object.FindObjectOfType<GameCamera>() == null);
+			// Each shot sizes the orthographic camera to the airplane's length (8.3, 19.4) over its type's divisor.
+			Engine.Frames(50);
+			Assert.True(cezna == null);
+			Assert.Equal(8.3f / 2 * 1.25f, cam.orthographicSize, 3);
+			Engine.Wait(1);
+			var fighter = GameObject.Find("fighter_15(Clone)");
+			Assert.Equal(100f, fighter.GetComponentInChildren<Animation>(true)["Gear"].speed);
+			Assert.Equal(19.4f / 2.2f * 1.25f, cam.orthographicSize, 3);
+			// A fighter: the camera looks at its centre of gravity, then the airplane moves down and left by 7.
+			Vector3 pivot = fighter.transform.Find("Cog/[PIVOT_CENTER_OF_GRAVITY]").position + new Vector3(7, 7, 0);
+			Near(new Vector3(-7, -7, 0), fighter.transform.position);
+			Near((pivot - cam.transform.position).normalized, cam.transform.forward);
+			Assert.True(cam.clearFlags == CameraClearFlags.Skybox && cam.targetTexture == null);
+
+			// A 4x4 texture whose red rises with x and green with y (0, 1/3, 2/3, 1), made 3x3: each new pixel samples
+			// the source at 0, 4/3, 8/3; nearest rounds that to a pixel, bilinear interpolates, average takes the cells around.
 			var src = new Texture2D(4, 4);
 			for (int y = 0; y < 4; y++) for (int x = 0; x < 4; x++) src.SetPixel(x, y, new Color(x / 3f, y / 3f, 0));
 			var expected = new Dictionary<ScreenShotGenerator.ImageFilterMode, float[]>
@@ -44,8 +72,8 @@ namespace Game.Tests
 			}
 		}
 
-		[Fact]
-		public void T2_DebugSceneInstallsPrefabAtOrigin()
+		/// The maker's debug scene: DebugSceneScript with an airplane prefab placed away from the origin.
+		static void DebugScene()
 		{
 			Scene(() =>
 			{
@@ -53,10 +81,25 @@ namespace Game.Tests
 				prefab.transform.position = new Vector3(5, 5, 5);
 				new GameObject("Debug").AddComponent<DebugSceneScript>().prefabToInstall = prefab;
 			}, true);
-			Engine.Frames(2);
+			Engine.Frame();
+		}
+
+		[Fact]
+		public void T2_DebugSceneInstallsPrefabAtOrigin()
+		{
+			DebugScene();
 			var plane = GameObject.Find("cezna_172(Clone)");
-			Assert.Equal(Vector3.zero, plane.transform.position);
-			Assert.True(plane.GetComponent<TGAircraftCreator>().eixoDistancia >= 8.3f);
+			Near(Vector3.zero, plane.transform.position);
+			Assert.Equal(8.3f, plane.GetComponent<TGAircraftCreator>().eixoDistancia, 3);
+		}
+
+		/// The engine's rule: a script made during another's Start is started before its first Update
+		/// (TGPlaneSoundControl.Start makes the engine sound, whose Update reads what its Start finds).
+		[Fact]
+		public void T2_ScriptMadeInStartIsStartedBeforeItsUpdate()
+		{
+			DebugScene();
+			Assert.Equal(0, Engine.ExceptionCount);
 		}
 
 		[Fact]

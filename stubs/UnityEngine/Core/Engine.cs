@@ -261,20 +261,24 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.InFixedStep(true);
-				foreach (var c in LiveComponents()) if (Runs(c)) Call(c, "FixedUpdate");
+				foreach (var c in LiveComponents()) { StartIfNeeded(c); if (Runs(c)) Call(c, "FixedUpdate"); }
 				foreach (var c in LiveComponents()) if (Runs(c)) c.EngineFixedUpdate(Time.fixedDeltaTime);
 				Physics.Simulate(Time.fixedDeltaTime);
 				Time.InFixedStep(false);
 			}
-			foreach (var c in LiveComponents()) StartIfNeeded(c);
-			foreach (var c in LiveComponents()) if (Runs(c)) Call(c, "Update");
+			foreach (var c in LiveComponents()) { StartIfNeeded(c); if (Runs(c)) Call(c, "Update"); }
 			RunInvokes();
 			RunCoroutines();
 			foreach (var c in LiveComponents()) if (Runs(c)) c.EngineUpdate(Time.deltaTime);
-			foreach (var c in LiveComponents()) if (Runs(c)) Call(c, "LateUpdate");
+			foreach (var c in LiveComponents()) if (Runs(c) && c.started) Call(c, "LateUpdate");
 			GUI.drawn.Clear();
-			foreach (var c in LiveComponents()) if (Runs(c)) Call(c, "OnGUI");
+			foreach (var c in LiveComponents()) if (Runs(c) && c.started) Call(c, "OnGUI");
 			EndFrame();
+		}
+		/// The application gains or loses focus (the host's window or the phone's app switcher).
+		public static void Focus(bool focus)
+		{
+			foreach (var c in LiveComponents()) Call(c, "OnApplicationFocus", focus);
 		}
 		public static void Frames(int n) { for (int i = 0; i < n && !QuitRequested; i++) Frame(); }
 		public static void Wait(float seconds) { Frames(Mathf.RoundToInt(seconds * 60f)); }
