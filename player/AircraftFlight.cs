@@ -223,7 +223,7 @@ namespace Player
 			LightAt(t, BuilderVARIABLES.LIGHT_TRANSPONDER, P(0, 0.09f, 0), false, false);
 			LightAt(t, BuilderVARIABLES.LIGHT_BLINK, P(0, -0.06f, -0.15f), true, true);
 			var farol = LightAt(t, BuilderVARIABLES.LIGHT_FAROL, P(0, -0.05f, 0.4f), false, true);
-			var beam = B.Obj("LandingFlare", farol);
+			var beam = B.Obj("LandingFlare", farol.GetChild(0));
 			beam.AddComponent<LightManager>().isFarol = true;
 			B.Obj("LandingLight", beam.transform).AddComponent<Light>().range = 4 * L;
 

@@ -91,14 +91,6 @@ namespace Game.Tests
 			var plane = GameObject.Find("cezna_172(Clone)");
 			Near(Vector3.zero, plane.transform.position);
 			Assert.Equal(8.3f, plane.GetComponent<TGAircraftCreator>().eixoDistancia, 3);
-		}
-
-		/// The engine's rule: a script made during another's Start is started before its first Update
-		/// (TGPlaneSoundControl.Start makes the engine sound, whose Update reads what its Start finds).
-		[Fact]
-		public void T2_ScriptMadeInStartIsStartedBeforeItsUpdate()
-		{
-			DebugScene();
 			Assert.Equal(0, Engine.ExceptionCount);
 		}
 
