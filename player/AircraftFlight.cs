@@ -18,15 +18,16 @@ namespace Player
 			{ "arbus_380_neo_emarites", 400000 }, { "boing_747_8i_lifthanza", 350000 },
 		};
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
-		// top speed (m/s), span / length, engines, the lift of the thrust line's moment at full power, hands off (/ weight).
+		// top speed (m/s), span / length, engines, the lift (/ weight) of full stick at liftOffSpeed and of the thrust line's
+		// moment at full power.
 		static readonly float[] thrustRatio = { 0.35f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
-		static readonly float[] liftOffSpeed = { 26, 70, 60, 40, 45, 55, 20 };
+		static readonly float[] liftOffSpeed = { 26, 60, 60, 40, 45, 55, 20 };
 		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
-		static readonly float[] stickLift = { 0.8f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
+		static readonly float[] stickLift = { 0.8f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
 		static readonly float[] thrustLift = { 0.2f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
-		const float TailPitch = 15f, CpBehind = 0.1f, TailShare = 0.25f, Compression = 0.4f;
+		const float TailPitch = 15f, TailShare = 0.25f, Compression = 0.4f, Cp = 0.1f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
 		{
@@ -56,11 +57,15 @@ namespace Player
 			var rb = root.AddComponent<Rigidbody>();
 			rb.mass = m; rb.angularDrag = 0.5f;
 
-			// Flight model: lift is the damping of the vertical airflow at the tail (A1) and the wings, which lie a little
-			// ahead of the centre of mass, so that the centre of lift is CpBehind behind it; lift equals weight at
-			// liftOffSpeed and 6 degrees.
+			// Flight model: lift is the damping of the vertical airflow at the tail (A1) and the wings (K in all: weight at
+			// liftOffSpeed and 6 degrees), which lie a little ahead of the centre of mass so that the centre of lift is
+			// Cp behind it. The elevator and the thrust line under the centre of mass pitch the nose up until the lift
+			// meets their moments: the stick adds lift growing with speed (stickLift at liftOffSpeed), full power a
+			// constant thrustLift.
 			float K = W / (vr * vr * Mathf.Sin(6 * Mathf.Deg2Rad)), lt = 0.45f * L, yw = 0.35f * span;
-			float zw = (CpBehind * L - TailShare * lt) / (1 - TailShare);
+			float zw = (Cp - TailShare * 0.45f) / (1 - TailShare) * L;
+			float trim = type == AircraftBuilder.AircraftPadrao.Fighter ? 0.32f : type == AircraftBuilder.AircraftPadrao.Jato ? 0.12f
+				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			var refs = B.Obj("_refs", t).transform;
 			B.Obj("A1", refs, P(0, 0.06f, -0.45f));
 			B.Obj("A2", refs, P(0, -0.04f, -0.3f));
@@ -71,37 +76,36 @@ namespace Player
 			B.Obj("[PIVOT_CENTER_OF_GRAVITY]", B.Obj("Cog", t, com).transform);
 
 			var pc = root.AddComponent<TGPlaneControl>();
-			float trim = type == AircraftBuilder.AircraftPadrao.Fighter ? 0.32f : type == AircraftBuilder.AircraftPadrao.Jato ? 0.12f
-				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			// Moments of inertia (pitch, yaw, roll) over the unit box's m/6 that the Rigidbody gives without solid colliders.
 			pc.inertiaTensors = new Vector3(0.16f * 0.16f, 0.2f * 0.2f, 0.2f * 0.2f * spanRatio[k] * spanRatio[k]) * (L * L * 6f);
 			pc.forwardStab = 50 * TailShare * K;
 			pc.aileronDamp = 30 * (1 - TailShare) * K / 2;
 			pc.aileronForce = 30 * K * yw;
 			pc.elevatorThreshold = 30;
-			// Full stick adds stickLift weights at liftOffSpeed (the lift an elevator force makes is (lt / cp - 1) times it).
-			pc.elevatorForce = 30 * stickLift[k] * W / ((lt / (CpBehind * L) - 1) * vr) / (1 - trim);
+			// Full stick less the trim AirplaneController sets for some types (nose down) gives stickLift; the lift an
+			// elevator force makes is (lt / Cp - 1) times it.
+			pc.elevatorForce = pc.elevatorThreshold * stickLift[k] * W / ((lt / (Cp * L) - 1) * vr) / (1 - trim);
 			pc.vertStabForce = 0.4f * m;
 			pc.rudderForce = 3.5f * pc.vertStabForce;
 			pc.horizStabDamp = pc.aileronDamp;
 			pc.parasitDrag = T;
 			float top = topSpeed[k] * 1.94f;
 			pc.CurveDrag = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(top, 1, 2 / top, 2 / top), new Keyframe(2 * top, 4, 4 / top, 0));
-			pc.aeroBrake = 3f * T / vr;
+			pc.aeroBrake = 5f * T / vr;
 			pc.isTailWheel = tail;
 			pc.maxSteerAngle = 30;
 
-			// Engines: a propeller at the nose, two jets at the tail or four under the wings; the thrust line under the
-			// centre of mass pitches the nose up with power.
+			// Engines: a propeller at the nose, two jets at the tail or four at the wings, he under the centre of mass.
+			float he = thrustLift[k] * W * Cp * L / T;
 			int n = engineCount[k];
 			var em = root.AddComponent<TGEnginesManager>();
 			em.engines = new TGEngine[n];
 			B.Obj("pointer", t, com);
-			float he = -thrustLift[k] * W * CpBehind / T;
 			for (int i = 0; i < n; i++)
 			{
 				float side = n == 1 ? 0 : (i % 2 == 0 ? -1 : 1);
-				Vector3 pos = n == 1 ? P(0, he, 0.42f) : n == 2 ? P(0.04f * side, he, -0.42f) : com + new Vector3(side * (i < 2 ? 0.3f : 0.55f) * span / 2, he * L, (i < 2 ? 0.06f : -0.02f) * L);
+				Vector3 pos = com + new Vector3(0, -he, 0) + (n == 1 ? new Vector3(0, 0, 0.42f * L) : n == 2 ? new Vector3(0.04f * side, 0, -0.42f) * L
+					: new Vector3(side * (i < 2 ? 0.3f : 0.55f) * span / 2, 0, (i < 2 ? 0.06f : -0.02f) * L));
 				var eo = B.Obj("Engine" + i, t, pos);
 				var e = em.engines[i] = eo.AddComponent<TGEngine>();
 				e.power = T / 9.81f / n; e.inertia = jet ? 1.5f : 3; e.fuelConsumRate = 0.1f; e.PitchFactor = 0.5f;
@@ -139,8 +143,8 @@ namespace Player
 			float r = 0.03f * L + 0.05f, run = 0.04f * L + 0.1f, zm = main.z, zt = third.z;
 			// Each wheel's share of the weight, from the ground distances of its contact to the centre of mass as it stands.
 			if (!tail) { cs = 1; sn = 0; }
-			float dm = zm * cs - main.y * sn, dt = zt * cs - third.y * sn;
-			float mainLoad = W * dt / (dt - dm) / 2, thirdLoad = W - 2 * mainLoad;
+			float gm = zm * cs - main.y * sn, gt = zt * cs - third.y * sn;
+			float mainLoad = W * gt / (gt - gm) / 2, thirdLoad = W - 2 * mainLoad;
 			wm.wheels = new TGWheel[3];
 			string[] names = { "LEFT", "RIGHT", tail ? "TAIL" : "FRONT" };
 			for (int i = 0; i < 3; i++)
@@ -212,7 +216,7 @@ namespace Player
 			snd.Explosion = Sound(B.Obj("SOUND_explosion", sounds), "Explosion", false);
 			snd.SeatBelt = Sound(B.Obj("SOUND_seatbelt", sounds), "SeatBelt", false);
 			snd.StressSoure = rudder.GetComponent<TGControlSurface>();
-			snd.stallAngle = 18;
+			snd.stallAngle = 8;
 
 			// Lights at the builder's LIGHT_ places (TGPlaneControl puts the smoke on the white one and the wing trails on
 			// the green and red ones; the HUD's light toggles switch the blinking parts by name).

@@ -1,6 +1,6 @@
 // GameScene: the sun, the ground of the cities (terrain and its ground materials), the game manager, the aircraft
 // loader (which brings the HUD, the city's sky and the aircraft with its cameras), the manoeuvre checker and the
-// airport's finish area.
+// airport's finish area with its control tower (an obstacle).
 using UnityEngine;
 
 namespace Player
@@ -32,8 +32,14 @@ namespace Player
 
 			// The airport where a landing ends the flight, away from the start points.
 			var airport = World.Mesh("AirportFinishArea", null, new Vector3(-1200, GroundY + 5, 0), new Vector3(100, 10, 600), "FinishArea").gameObject;
-			airport.AddComponent<BoxCollider>().isTrigger = true;
-			airport.AddComponent<FinishMissionCollider>();
+			var area = airport.AddComponent<BoxCollider>();
+			area.isTrigger = true; area.size = new Vector3(100, 10, 600);
+			// An airport: staying in it sends the radio's mission-complete message and finishes 15 s later.
+			airport.AddComponent<FinishMissionCollider>().airport = true;
+			// Its control tower: an obstacle an aircraft crashes into (DetectCollision).
+			var tower = World.Mesh("ControlTower", null, new Vector3(-1200, GroundY + 15, 400), new Vector3(10, 30, 10), "Tower").gameObject;
+			tower.tag = "Obstacle";
+			tower.AddComponent<BoxCollider>().size = new Vector3(10, 30, 10);
 		}
 	}
 }

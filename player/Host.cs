@@ -150,6 +150,8 @@ namespace Player
 				var what = new List<string>();
 				var r = go.GetComponent<Renderer>();
 				if (r != null && r.enabled) what.Add(r.GetType().Name);
+				var tm = go.GetComponent<TextMesh>();
+				if (tm != null && r != null && r.enabled) what.Add("\"" + tm.text + "\"");
 				var ps = go.GetComponent<ParticleSystem>();
 				if (ps != null && ps.isEmitting) what.Add("particles");
 				var cam = go.GetComponent<Camera>();

@@ -80,14 +80,16 @@ public class HUDBotoes : HUDScript {
 
     void activate(string toActivate)
     {
-        // Every panel goes back through toBack, whatever name is passed.
+        // Every panel goes back through toBack, then the panel named comes to the front.
         painelCameras.toBack();
         painelLight.toBack();
         painelAutoPilot.toBack();
         painelComms.toBack();
         painelEngine.toBack();
         painelControls.toBack();         
-        if (paineis != null) foreach (HUDPainel p in paineis) if (p != null && p.name == toActivate) p.toFront();
+        if (paineis != null)
+            foreach (HUDPainel p in paineis)
+                if (p != null && p.name == toActivate) p.toFront();
     }
 
     public void clicked(string name)

@@ -1,0 +1,181 @@
+// Jobs G3-G6, G20, G21: flying a flight started as `player GameScene` does, past the control setup, with the right
+// joystick as the stick (control mode 2), driven through the player's commands.
+using System.IO;
+using System.Text.RegularExpressions;
+using Player;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class FlyingTests
+	{
+		const string Pull = "drag 1748 150", Right = "drag 1850 150";
+
+		static Play Fly(string airplane = "ailerontrainner")
+		{
+			TGGameManager.currentMission = null;
+			TGGameManager.currentAirplane = null;
+			AircraftsPrefab.selectedAircraft = airplane;
+			CampaignMission.currentCity = "bargteheide";
+			PauseScript.missionCompleted = false;
+			HUDAutoPilot.autoPilotOn = false;
+			TGTools.Billing = new TGBilling();
+			TGTools.Ads = new TGAds();
+			TGTools.Social = new TGSocial();
+			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, new[] { "AlreadyShowedConfigControl=6969", "Control=1" }));
+			p.Do("wait 1");
+			return p;
+		}
+
+		/// Full throttle, and the stick pulled after S seconds of rolling.
+		static void TakeOff(Play p, float s = 8) { p.Do("key Alpha0", "wait " + s, "touch 1748 300", "wait 0.1", Pull); }
+
+		static int Hud(string screen, string label) { return int.Parse(Regex.Match(screen, label + " \"(-?\\d+)\"").Groups[1].Value); }
+		static T Plane<T>() where T : Component { return Object.FindObjectOfType<TGPlaneControl>().GetComponent<T>(); }
+		static Vector3 Scale(string image) { return Host.FindActive<Image>(image).rectTransform.localScale; }
+
+		[Fact]
+		public void G3_ThrottleAndEngines()
+		{
+			using var p = Fly();
+			var plane = Plane<AirplaneController>();
+			var engine = Plane<TGEnginesManager>().engines[0];
+			int slow = Hud(p.Do("key Alpha0", "click TabEngine", "wait 3", "screen"), "LabelSpeed");
+			string s = p.Do("wait 3", "screen");
+			Assert.Equal(1f, plane.throttle);
+			Assert.True(engine.thrust > 0 && slow > 0 && Hud(s, "LabelSpeed") > slow);
+			Assert.Contains("Power1 \"60\"", s);
+			Assert.Equal(1f, Scale("Bar1_1").y);
+			Assert.True(Scale("FuelLeft").x < 1);
+			// The balance switch moves fuel to the left tank.
+			p.Do("click btnFuelToLeft", "click ToggleFuelTransfer", "wait 1", "click ToggleFuelTransfer");
+			Assert.True(Scale("FuelLeft").x > Scale("FuelRight").x);
+			// The starter switch stops the engine and, cranked, restarts it.
+			p.Do("click btnStarter1", "wait 1");
+			Assert.False(engine.on);
+			Assert.Equal(0f, plane.throttle);
+			p.Do("click btnStarter1", "click ToggleStart1", "wait 2", "click ToggleStart1", "wait 1");
+			Assert.True(engine.on);
+			Assert.Equal(1f, plane.throttle);
+			p.Do("key Alpha6", "wait 1");
+			Assert.Equal(0.5f, plane.throttle);
+			// Dumped tanks stop the engines.
+			p.Do("click btnFuelToRight", "click ToggleFuelDump", "wait 35");
+			Assert.False(engine.on);
+		}
+
+		[Fact]
+		public void G4_TakeOffClimbAndTurn()
+		{
+			using var p = Fly();
+			var plane = Object.FindObjectOfType<TGPlaneControl>().transform;
+			var elevator = plane.Find("_model/" + BuilderVARIABLES.ELEVATOR_LEFT + "]");
+			TakeOff(p);
+			string s = p.Do("wait 10", "screen");
+			Assert.True(plane.position.y > 20 && Hud(s, "LabelAltitude") >= 2);
+			Assert.True(Mathf.DeltaAngle(0, elevator.localEulerAngles.x) > 15);
+			// Stick right: it banks right and turns.
+			int heading = Hud(s, "LabelHeading");
+			p.Do(Right, "wait 1");
+			Assert.True(Mathf.DeltaAngle(plane.eulerAngles.z, 0) > 10);
+			p.Do(Pull, "wait 4");
+			Assert.True(Hud(p.Do("screen"), "LabelHeading") > heading + 10);
+		}
+
+		[Fact]
+		public void G5_Gear()
+		{
+			using (var p = Fly())
+				Assert.Contains("btnGear image ButtonDisabled [button disabled]", p.Do("screen"));
+			using (var p = Fly("fighter_15"))
+			{
+				var gear = Plane<GearManager>();
+				var wheel = Plane<TGWheelsManager>().wheels[0].gameObject;
+				p.Do("click btnGear", "wait 1");
+				Assert.Equal(GearManager.GEAR_DOWN, gear.GEAR_STATE);
+				TakeOff(p);
+				p.Do("wait 8", "click btnGear", "wait 1");
+				Assert.Equal(GearManager.GEAR_DOWN_TO_UP, gear.GEAR_STATE);
+				Assert.True(gear.gearSound.isPlaying);
+				string s = p.Do("wait 9", "screen");
+				Assert.Equal(GearManager.GEAR_UP, gear.GEAR_STATE);
+				Assert.False(wheel.activeSelf);
+				Assert.DoesNotContain("GearText image GearDown", s);
+				p.Do("click btnGear", "wait 10");
+				Assert.Equal(GearManager.GEAR_DOWN, gear.GEAR_STATE);
+				Assert.True(wheel.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void G6_BrakeRudderTrimSmoke()
+		{
+			using var p = Fly();
+			var plane = Plane<TGPlaneControl>();
+			var controller = Plane<AirplaneController>();
+			Assert.Contains("EngineSmokeParticle [particles]", p.Do("key Alpha0", "wait 6", "key Alpha1", "world"));
+			// Coasting, then the same with the brake: it slows more.
+			float v0 = plane.Speed;
+			p.Do("wait 2");
+			float coast = plane.Speed / v0;
+			p.Do("slide SliderBreak 0");
+			Assert.True(controller.spoilersON && plane.aerobrakeon);
+			float v1 = plane.Speed;
+			p.Do("wait 2");
+			Assert.True(plane.Speed / v1 < coast);
+			// Rudder and trim buttons move their sliders and the aircraft's trims.
+			p.Do("click ToggleRudderRight", "click ToggleTrimUp", "wait 1", "click ToggleRudderRight", "click ToggleTrimUp");
+			Assert.True(controller.hudRudderAxisTrim > 0.5f && controller.axisRudder > 0.5f);
+			Assert.True(controller.hudElevatorTrim > 0 && controller.axisElevator > 0);
+			// Smoke off.
+			Assert.DoesNotContain("EngineSmokeParticle [particles]", p.Do("click btnSmoke", "frames 2", "world"));
+		}
+
+		[Fact]
+		public void G20_HudReadouts()
+		{
+			using var p = Fly();
+			var minimap = Object.FindObjectOfType<HUDInfoMinimap>();
+			string s = p.Do("screen");
+			Assert.Contains("LabelHeading \"70\"", s);
+			Assert.Contains("CSA_SPEED(Clone) image CSA_SPEED", s);
+			TakeOff(p);
+			s = p.Do("wait 10", "screen");
+			Assert.True(Hud(s, "LabelSpeed") > 10 && Hud(s, "LabelAltitude") > 0);
+			Assert.True(minimap.flownTime > 3);
+			var plane = Object.FindObjectOfType<TGPlaneControl>().transform;
+			Assert.True(Vector3.Distance(GameObject.Find("CameraMinimap").transform.position, plane.position) < 20);
+		}
+
+		[Fact]
+		public void G21_Sounds()
+		{
+			using var p = Fly();
+			var sound = Plane<TGPlaneSoundControl>();
+			var engine = Plane<TGEnginesManager>().engines[0];
+			string w = p.Do("world");
+			Assert.Contains("Engine0/SOUND_stage1 [audio Prop_stage1]", w);
+			Assert.Contains("SOUND_wind [audio Wind]", w);
+			float idle = engine.Stage1.pitch;
+			p.Do("key Alpha0", "wait 5");
+			Assert.True(engine.Stage1.pitch > idle && sound.Roll.volume > 0 && sound.Wind.volume > 0);
+			TakeOff(p, 3);
+			p.Do("wait 8");
+			Assert.Equal(0f, sound.Roll.volume);
+			// Power off with the stick held: slow, nose high, the stall warning.
+			Assert.Equal(0f, sound.Stall.volume);
+			p.Do("key Alpha1", "wait 4.5");
+			Assert.Equal(1f, sound.Stall.volume);
+			Assert.True(sound.SeatBelt != null && !sound.SeatBelt.isPlaying);
+			p.Do("click TabComms", "click btnSeatBelt");
+			Assert.True(sound.SeatBelt.isPlaying);
+			// Pushed into the ground: the explosion.
+			var broken = Object.FindObjectOfType<TGDestroyAircraft>();
+			p.Do("key Alpha0", "drag 1748 450");
+			for (int i = 0; i < 900 && !broken.isDestroyed; i++) p.Do("frames 1");
+			Assert.Contains("DestroyAircraft [audio TG_Explosion]", p.Do("world"));
+		}
+	}
+}

@@ -1,0 +1,173 @@
+// Jobs G7-G11: the HUD panels of a flight (cameras, lights, autopilot, radio, extras), driven through the player's commands.
+using System;
+using System.IO;
+using System.Linq;
+using Player;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class HudPanelTests : IDisposable
+	{
+		/// The autopilot's switch is static: left on, it would fly the next test's aircraft.
+		public void Dispose() { HUDAutoPilot.autoPilotOn = false; }
+
+		/// A later run's flight (the control setup was shown before) in AIRPLANE (none: the default one), after 1 s.
+		static Play Flying(string airplane = null)
+		{
+			TGGameManager.currentMission = null;
+			TGGameManager.currentAirplane = null;
+			AircraftsPrefab.selectedAircraft = airplane;
+			CampaignMission.currentCity = "bargteheide";
+			PauseScript.missionCompleted = false;
+			TGTools.Billing = new TGBilling();
+			TGTools.Ads = new TGAds();
+			TGTools.Social = new TGSocial();
+			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, new[] { "AlreadyShowedConfigControl=6969" }));
+			p.Do("wait 1");
+			return p;
+		}
+
+		static TGPlaneControl Plane { get { return UnityEngine.Object.FindObjectOfType<TGPlaneControl>(); } }
+		static bool On(string name) { return Host.FindActive<Transform>(name) != null; }
+		static float X(string name) { return Host.FindActive<Transform>(name).localPosition.x; }
+		static string[] Clicks(string name, int n) { return Enumerable.Repeat("click " + name, n).ToArray(); }
+
+		/// The number a digit readout shows (its lit digits, the highest first).
+		static string Readout(string name)
+		{
+			var imgs = Host.FindActive<HUDDigital>(name).GetComponentsInChildren<Image>().Where(i => i.enabled).Reverse();
+			return string.Concat(imgs.Select(i => i.sprite.name == "DigitMinus" ? "-" : i.sprite.name.Substring(5)));
+		}
+
+		[Fact]
+		public void G7_Cameras()
+		{
+			using var p = Flying();
+			p.Do("click TabCameras", "wait 1");
+			string[] views = { "Tower/", "ailerontrainner/Cameras/Cockpit/", "ailerontrainner/Cameras/Orbit/", "Tower/" };
+			for (int i = 0; i < views.Length; i++)
+			{
+				if (i > 0) p.Do("click btnCamera", "wait 1");
+				string s = p.Do("screen"), w = p.Do("world");
+				Assert.Contains("btnCamera image btnCamera [button]\n        Text \"" + (i % 3 + 1) + "\"", s);
+				Assert.Contains("\n" + views[i] + "Main Camera [camera]", w);
+				// The tower sees the sky's own ground, the other views the terrain.
+				Assert.Equal(i % 3 == 0, w.Contains("CubemapGround [MeshRenderer]"));
+				Assert.Equal(i % 3 != 0, w.Contains("\nTerrain [MeshRenderer]"));
+				// The cockpit shows the cabin from inside and hides the outer cabin and the canopy.
+				Assert.Equal(i == 1, w.Contains("ailerontrainner/Cabin [MeshRenderer]"));
+				Assert.Equal(i != 1, w.Contains("ailerontrainner/CabinLow [MeshRenderer]") && w.Contains("ailerontrainner/GLASS [MeshRenderer]"));
+			}
+			Assert.Equal(0, Engine.ExceptionCount);
+		}
+
+		[Fact]
+		public void G8_LightsAndSeatBelt()
+		{
+			using var p = Flying();
+			p.Do("click TabLights", "wait 1");
+			string w = p.Do("world");
+			Assert.True(On("LIGHT_RED") && On("LIGHT_GREEN") && On("LIGHT_BLINK") && On("LIGHT_TRANSPONDER"));
+			Assert.False(On("LIGHT_FAROL") || On("LIGHT_WHITE"));
+			Assert.Contains("[LIGHT_RED]/LIGHT_RED [MeshRenderer]", w);
+			Assert.DoesNotContain("LandingLight [light]", w);
+			p.Do("click ToggleNavLights", "click ToggleLandingLights", "click ToggleStrobe", "click ToggleTransponder", "frames 1");
+			w = p.Do("world");
+			Assert.False(On("LIGHT_RED") || On("LIGHT_GREEN") || On("LIGHT_BLINK") || On("LIGHT_TRANSPONDER"));
+			Assert.DoesNotContain("LIGHT_RED [MeshRenderer]", w);
+			Assert.Contains("[LIGHT_FAROL]/LIGHT_FAROL/LandingLight [light]", w);
+			Assert.Contains("[LIGHT_WHITE]/LIGHT_WHITE [MeshRenderer]", w);
+			Assert.DoesNotContain("[audio SeatBelt]", w);
+			p.Do("click TabComms", "wait 1", "click btnSeatBelt", "frames 1");
+			Assert.Contains("ailerontrainner/Sounds/SOUND_seatbelt [audio SeatBelt]", p.Do("world"));
+		}
+
+		[Fact]
+		public void G9_AutoPilot()
+		{
+			using var p = Flying();
+			// In the air at 350 m and 45 m/s with 60 % throttle, as after a take-off.
+			p.Do("key Alpha6");
+			Plane.transform.position += Vector3.up * 350;
+			Plane.GetComponent<Rigidbody>().velocity = Plane.transform.forward * 45;
+			p.Do("click TabAutoPilot", "frames 1", "click btnAutoPilot", "frames 1");
+			// Targets seeded from the aircraft: speed and heading to tens, altitude to hundreds, descending to it.
+			Assert.Equal("080", Readout("DigitalSpeed"));
+			Assert.Equal("070", Readout("DigitalHeading"));
+			Assert.Equal("-1800", Readout("DigitalVerticalSpeed"));
+			Assert.Equal("300", Readout("DigitalAltitude"));
+			p.Do(Clicks("btnSpeedUp", 4).Concat(Clicks("btnHeadingUp", 20)).Concat(Clicks("btnVerticalSpeedUp", 3)).Concat(Clicks("btnAltitudeUp", 2)).ToArray());
+			Assert.Equal("120", Readout("DigitalSpeed"));
+			Assert.Equal("090", Readout("DigitalHeading"));
+			Assert.Equal("-1500", Readout("DigitalVerticalSpeed"));
+			Assert.Equal("500", Readout("DigitalAltitude"));
+			p.Do("wait 10");
+			Assert.InRange(Plane.transform.eulerAngles.y, 75f, 95f);
+			p.Do("wait 30");
+			Assert.InRange(Plane.transform.eulerAngles.y, 85f, 95f);
+			Assert.InRange(Plane.altimeterAltitude, 440, 560);
+			p.Do("click btnAutoPilot", "frames 1");
+			Assert.False(HUDAutoPilot.autoPilotOn);
+			Assert.Equal("000", Readout("DigitalHeading"));
+		}
+
+		[Fact]
+		public void G10_AtcRadio()
+		{
+			using var p = Flying();
+			p.Do("click TabComms", "wait 1");
+			// Radio off before its first check: nothing comes.
+			p.Do("click ToggleRadio", "click ToggleRadio", "wait 4");
+			Assert.Equal(-1578f, X("btnATC1"));
+			p.Do("click ToggleRadio", "wait 2");
+			Assert.InRange(X("btnATC1"), -1578f, -100f);
+			p.Do("wait 2");
+			string s = p.Do("screen");
+			Assert.Contains("btnATC1 image btnATC1 [button]\n      Text \"ailerontrainner cleared to land at runway\"", s);
+			Assert.Contains("Text \" tower, ailerontrainner flying straight in, runway XXX. Altimeter 2992.\"", s);
+			Assert.Equal(0f, X("btnATC1"));
+			Assert.Equal(52f, X("btnATC2"));
+			p.Do("click btnATC2", "wait 1");
+			Assert.Equal(-1578f, X("btnATC1"));
+			// At the airport: the mission-complete message, and its answer leads to the taxi stage.
+			Plane.transform.position = new Vector3(-1200, GameScene.GroundY, 0);
+			s = p.Do("wait 3.5", "screen");
+			Assert.Contains("Text \"Congratulations!\"", s);
+			Assert.Contains("Text \"Mission completed\"", s);
+			Assert.Equal(0f, X("btnATC1"));
+			s = p.Do("click btnATC1", "wait 1", "screen");
+			Assert.Equal(-1578f, X("btnATC1"));
+			s = p.Do("wait 3", "screen");
+			Assert.Contains("Text \" tower, ailerontrainner landed, requesting taxi to gate.\"", s);
+			Assert.Contains("Text \"ailerontrainner taxi to gates now, leave the runway when able.\"", s);
+			Assert.Equal(0, Engine.ExceptionCount);
+		}
+
+		[Fact]
+		public void G11_Extras()
+		{
+			using var p = Flying("fighter_15");
+			p.Do("wait 1");
+			var plane = Plane;
+			var toggle = Host.FindActive<Toggle>("ToggleExtra1");
+			float brake = plane.aeroBrake;
+			Assert.Contains("ToggleExtra1 image ToggleExtra1 [toggle off]", p.Do("screen"));
+			Assert.False(On("ToggleExtra2"));
+			// The air brake comes out: four times the brake, spoilers on, its sound; locked while it moves.
+			p.Do("click ToggleExtra1", "wait 1");
+			Assert.Equal(4 * brake, plane.aeroBrake);
+			Assert.True(plane.aerobrakeon);
+			Assert.Contains("fighter_15/SOUND_gear [audio Gear]", p.Do("world"));
+			Assert.False(toggle.interactable);
+			Assert.Throws<ArgumentException>(() => p.Do("click ToggleExtra1"));
+			p.Do("wait 4.5");
+			Assert.True(toggle.interactable);
+			p.Do("click ToggleExtra1", "wait 1");
+			Assert.Equal(brake, plane.aeroBrake);
+			Assert.False(plane.aerobrakeon);
+		}
+	}
+}
