@@ -101,8 +101,7 @@ namespace Game.Tests
 			});
 			string s = Screen(p);
 			Assert.Contains("Name \"Loop\"\n        Count \"1/1\"\n        btnHelp1 image StarCompleted", s);
-			Assert.Contains("ManouverText(Clone) [MeshRenderer]", p.Do("world"));
-			Assert.True(Texts("Loop"));
+			Assert.Contains("ManouverText(Clone) [MeshRenderer, \"Loop\"]", p.Do("world"));
 			Assert.Equal(0, Engine.ExceptionCount);
 		}
 

@@ -45,6 +45,7 @@ namespace UnityEngine
 		{
 			int i = touchList.FindIndex(t => t.fingerId == fingerId);
 			var old = i >= 0 ? touchList[i] : new Touch { fingerId = fingerId, position = position };
+			if (i >= 0 && old.phase == TouchPhase.Began && phase == TouchPhase.Moved) phase = TouchPhase.Began; // no frame has seen it yet
 			var nt = new Touch { fingerId = fingerId, position = position, deltaPosition = position - old.position, phase = phase, tapCount = 1 };
 			if (i >= 0) touchList[i] = nt; else touchList.Add(nt);
 			mousePosition = position;
