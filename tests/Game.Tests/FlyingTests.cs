@@ -64,6 +64,12 @@ namespace Game.Tests
 			// Dumped tanks stop the engines.
 			p.Do("click btnFuelToRight", "click ToggleFuelDump", "wait 35");
 			Assert.False(engine.on);
+			// Throttle below zero runs the thrust reverser; forward throttle closes it.
+			Joystick3DLeft.JoyThrottle = -0.2f;
+			p.Do("wait 0.2");
+			Assert.True(Plane<ReverseManager>().reverseOn);
+			p.Do("key Alpha5", "wait 0.2");
+			Assert.False(Plane<ReverseManager>().reverseOn);
 		}
 
 		[Fact]
