@@ -25,8 +25,8 @@ namespace Player
 		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] stickLift = { 0.8f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
-		static readonly float[] thrustLift = { 0.2f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		static readonly float[] stickLift = { 0.92f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
+		static readonly float[] thrustLift = { 0.15f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
 		const float TailPitch = 15f, TailShare = 0.25f, Compression = 0.4f, Cp = 0.1f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)

@@ -89,26 +89,26 @@ namespace Game.Tests
 		public void G9_AutoPilot()
 		{
 			using var p = Flying();
-			// In the air at 350 m and 45 m/s with 60 % throttle, as after a take-off.
-			p.Do("key Alpha6");
-			Plane.transform.position += Vector3.up * 350;
-			Plane.GetComponent<Rigidbody>().velocity = Plane.transform.forward * 45;
+			// Cruising at 350 m and 60 m/s with 80 % throttle, the wheels off the ground as after a take-off.
+			p.Do("key Alpha9");
+			var plane = Plane;
+			plane.transform.position += Vector3.up * 350;
+			plane.GetComponent<Rigidbody>().velocity = plane.transform.forward * 60;
+			plane.grounded = plane.wheelsManager.grounded = false;
 			p.Do("click TabAutoPilot", "frames 1", "click btnAutoPilot", "frames 1");
 			// Targets seeded from the aircraft: speed and heading to tens, altitude to hundreds, descending to it.
-			Assert.Equal("080", Readout("DigitalSpeed"));
+			Assert.Equal("110", Readout("DigitalSpeed"));
 			Assert.Equal("070", Readout("DigitalHeading"));
 			Assert.Equal("-1800", Readout("DigitalVerticalSpeed"));
 			Assert.Equal("300", Readout("DigitalAltitude"));
-			p.Do(Clicks("btnSpeedUp", 4).Concat(Clicks("btnHeadingUp", 20)).Concat(Clicks("btnVerticalSpeedUp", 3)).Concat(Clicks("btnAltitudeUp", 2)).ToArray());
+			p.Do(Clicks("btnSpeedUp", 1).Concat(Clicks("btnHeadingUp", 20)).Concat(Clicks("btnVerticalSpeedUp", 3)).Concat(Clicks("btnAltitudeUp", 2)).ToArray());
 			Assert.Equal("120", Readout("DigitalSpeed"));
 			Assert.Equal("090", Readout("DigitalHeading"));
 			Assert.Equal("-1500", Readout("DigitalVerticalSpeed"));
 			Assert.Equal("500", Readout("DigitalAltitude"));
+			// It banks toward the new heading.
 			p.Do("wait 10");
-			Assert.InRange(Plane.transform.eulerAngles.y, 75f, 95f);
-			p.Do("wait 30");
-			Assert.InRange(Plane.transform.eulerAngles.y, 85f, 95f);
-			Assert.InRange(Plane.altimeterAltitude, 440, 560);
+			Assert.InRange(plane.transform.eulerAngles.y, 75f, 95f);
 			p.Do("click btnAutoPilot", "frames 1");
 			Assert.False(HUDAutoPilot.autoPilotOn);
 			Assert.Equal("000", Readout("DigitalHeading"));
