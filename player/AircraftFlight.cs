@@ -19,15 +19,18 @@ namespace Player
 		};
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
 		// top speed (m/s), span / length, engines, the lift (/ weight) of full stick at liftOffSpeed and of the thrust line's
-		// moment at full power.
-		static readonly float[] thrustRatio = { 0.35f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
+		// moment at full power. Where that is over 1 (the light airplanes, which AirplaneController gives no nose-down trim)
+		// the airplane is balanced to fly level hands-off at 1 / thrustLift of full power (87 %, about 65 m/s): more power
+		// climbs, less descends, and the elevator, strong against the thrust, holds height at any power (as the autopilot
+		// needs while it moves the throttle for speed). The others keep a small thrustLift and fly on the stick.
+		static readonly float[] thrustRatio = { 0.65f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
 		static readonly float[] liftOffSpeed = { 26, 60, 60, 40, 45, 55, 20 };
 		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] stickLift = { 0.92f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
-		static readonly float[] thrustLift = { 0.15f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
-		const float TailPitch = 15f, TailShare = 0.25f, Compression = 0.4f, Cp = 0.1f;
+		static readonly float[] stickLift = { 1.4f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
+		static readonly float[] thrustLift = { 1.15f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		const float TailPitch = 15f, Compression = 0.4f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
 		{
@@ -43,11 +46,27 @@ namespace Player
 			var t = root.transform;
 			var model = t.Find("_model");
 
+			// Flight model: lift is the damping of the vertical airflow at the tail (A1, share of it, arm behind the centre of
+			// mass) and the wings (K in all: weight at liftOffSpeed and 6 degrees), placed so that the centre of lift is cp
+			// behind the centre of mass. The elevator and the thrust line under the centre of mass pitch the nose up until the
+			// lift's moment meets theirs: the stick adds lift growing with speed (stickLift at liftOffSpeed), full power a
+			// constant thrustLift. While that lift is not the weight the flight path bends; the balanced airplanes have cp
+			// small and a long, strong tail, whose damping of the pitching slows the bend some six times (a gentle path), and
+			// more pitch inertia, which keeps that damping stable in the physics step.
+			float K = W / (vr * vr * Mathf.Sin(6 * Mathf.Deg2Rad)), lt = 0.45f * L, yw = 0.35f * span;
+			float trim = type == AircraftBuilder.AircraftPadrao.Fighter ? 0.32f : type == AircraftBuilder.AircraftPadrao.Jato ? 0.12f
+				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
+			float lift = thrustLift[k];
+			bool level = lift > 1;
+			float cp = (level ? 0.04f : 0.1f) * L, share = level ? 0.4f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
+			float zw = (cp - share * arm) / (1 - share), wz = 0.02f * L;
+
 			// Wheels (about the centre of mass, in lengths): mains, then the nose or tail wheel, and where the centre
 			// of mass sits in the root so that the wheels stand on the ground at the start point (the root's height;
 			// a tail-wheel airplane is raised there 15 degrees and 0.75 down by TGPlaneControl).
-			// (A nose wheel's mains stand far enough behind the centre of mass that the stick lifts the nose near liftOffSpeed.)
-			Vector3 main = tail ? new Vector3(0.16f, -0.22f, 0.07f) * L : new Vector3(0.14f, -0.16f, -0.12f) * L;
+			// (A nose wheel's mains stand far enough behind the centre of mass that full power alone keeps the nose wheel
+			// down and the stick lifts it near liftOffSpeed.)
+			Vector3 main = tail ? new Vector3(0.16f, -0.22f, 0.07f) * L : new Vector3(0.14f * L, -0.16f * L, level ? -Mathf.Max(0.045f * L, cp * (lift + 0.6f * stickLift[k])) : -0.12f * L);
 			Vector3 third = new Vector3(0, main.y, (tail ? -0.55f : 0.32f) * L);
 			float cs = Mathf.Cos(TailPitch * Mathf.Deg2Rad), sn = Mathf.Sin(TailPitch * Mathf.Deg2Rad), ground = 0.75f * cs;
 			if (tail) third.y += (main.z - third.z) * sn / cs;
@@ -57,18 +76,11 @@ namespace Player
 			var rb = root.AddComponent<Rigidbody>();
 			rb.mass = m; rb.angularDrag = 0.5f;
 
-			// Flight model: lift is the damping of the vertical airflow at the tail (A1) and the wings (K in all: weight at
-			// liftOffSpeed and 6 degrees), which lie a little ahead of the centre of mass so that the centre of lift is
-			// Cp behind it. The elevator and the thrust line under the centre of mass pitch the nose up until the lift
-			// meets their moments: the stick adds lift growing with speed (stickLift at liftOffSpeed), full power a
-			// constant thrustLift.
-			float K = W / (vr * vr * Mathf.Sin(6 * Mathf.Deg2Rad)), lt = 0.45f * L, yw = 0.35f * span;
-			float zw = (Cp - TailShare * 0.45f) / (1 - TailShare) * L;
-			float trim = type == AircraftBuilder.AircraftPadrao.Fighter ? 0.32f : type == AircraftBuilder.AircraftPadrao.Jato ? 0.12f
-				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			var refs = B.Obj("_refs", t).transform;
-			B.Obj("A1", refs, P(0, 0.06f, -0.45f));
-			B.Obj("A2", refs, P(0, -0.04f, -0.3f));
+			B.Obj("A1", refs, com + new Vector3(0, 0.06f * L, -arm));
+			// (A2, where the ground brakes and the air brake at low power push, lies low on a balanced airplane: braking and
+			// power off pitch its nose down.)
+			B.Obj("A2", refs, P(0, level ? -0.15f : -0.04f, -0.3f));
 			B.Obj("L_aileronPoint", refs, com + new Vector3(-yw, 0, -zw));
 			B.Obj("R_aileronPoint", refs, com + new Vector3(yw, 0, -zw));
 			B.Obj("elevatorPoint", refs, P(0, 0.02f, -0.45f));
@@ -77,14 +89,13 @@ namespace Player
 
 			var pc = root.AddComponent<TGPlaneControl>();
 			// Moments of inertia (pitch, yaw, roll) over the unit box's m/6 that the Rigidbody gives without solid colliders.
-			pc.inertiaTensors = new Vector3(0.16f * 0.16f, 0.2f * 0.2f, 0.2f * 0.2f * spanRatio[k] * spanRatio[k]) * (L * L * 6f);
-			pc.forwardStab = 50 * TailShare * K;
-			pc.aileronDamp = 30 * (1 - TailShare) * K / 2;
-			pc.aileronForce = 30 * K * yw;
+			pc.inertiaTensors = new Vector3(level ? 0.3f * 0.3f : 0.16f * 0.16f, 0.2f * 0.2f, 0.2f * 0.2f * spanRatio[k] * spanRatio[k]) * (L * L * 6f);
+			pc.forwardStab = 50 * share * K;
+			pc.aileronDamp = 30 * (1 - share) * K / 2;
+			pc.aileronForce = 40 * (1 - share) * K * yw;
 			pc.elevatorThreshold = 30;
-			// Full stick less the trim AirplaneController sets for some types (nose down) gives stickLift; the lift an
-			// elevator force makes is (lt / Cp - 1) times it.
-			pc.elevatorForce = pc.elevatorThreshold * stickLift[k] * W / ((lt / (Cp * L) - 1) * vr) / (1 - trim);
+			// Full stick less the trim gives stickLift at liftOffSpeed; the lift an elevator force makes is (lt / cp - 1) times it.
+			pc.elevatorForce = pc.elevatorThreshold * stickLift[k] * W / ((lt / cp - 1) * vr) / (1 - trim);
 			pc.vertStabForce = 0.4f * m;
 			pc.rudderForce = 3.5f * pc.vertStabForce;
 			pc.horizStabDamp = pc.aileronDamp;
@@ -95,8 +106,9 @@ namespace Player
 			pc.isTailWheel = tail;
 			pc.maxSteerAngle = 30;
 
-			// Engines: a propeller at the nose, two jets at the tail or four at the wings, he under the centre of mass.
-			float he = thrustLift[k] * W * Cp * L / T;
+			// Engines: a propeller at the nose, two jets at the tail or four at the wings, their thrust line he under the
+			// centre of mass (the propeller or turbine stays on the centre line).
+			float he = lift * W * cp / T;
 			int n = engineCount[k];
 			var em = root.AddComponent<TGEnginesManager>();
 			em.engines = new TGEngine[n];
@@ -112,7 +124,7 @@ namespace Player
 				Sound(B.Obj("SOUND_stage1", eo.transform), jet ? "Jet_stage1" : "Prop_stage1", true);
 				Sound(B.Obj("SOUND_stage2", eo.transform), jet ? "Jet_stage2" : "Prop_stage2", true);
 				Sound(B.Obj("SOUND_far", eo.transform), jet ? "Jet_far" : "Prop_far", true);
-				var fan = B.Obj(jet ? "Turbine" : "Propeller", eo.transform);
+				var fan = B.Obj(jet ? "Turbine" : "Propeller", eo.transform, new Vector3(0, he, 0));
 				Part("Blades", fan.transform, Vector3.zero, new Vector3(jet ? 0.04f : 0.2f, jet ? 0.04f : 0.2f, 0.01f) * L);
 				var tm = fan.AddComponent<TurbineManager>();
 				tm.engineManager = em; tm.idTurbine = i;
@@ -136,7 +148,8 @@ namespace Player
 			}
 
 			// Wheels: mains first (TGWheelsManager tells ground contact by the first two), then the steering wheel. Each
-			// stands under a pivot; the suspension holds its share of the weight at 40 % compression.
+			// stands under a pivot; the suspension holds its share of the weight at 40 % compression (a nose wheel's is sized
+			// for a third of the weight, so that it stays nearly as it is when power or the stick lighten it).
 			var wm = root.AddComponent<TGWheelsManager>();
 			wm.collisionLayers = LayerMask.GetMask("Default", "Ground");
 			wm.compressionCurve = new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(0.6f, 0.6f, 1, 1), new Keyframe(1, 2, 6, 6));
@@ -150,12 +163,13 @@ namespace Player
 			for (int i = 0; i < 3; i++)
 			{
 				Vector3 bottom = com + (i == 2 ? third : new Vector3(i == 0 ? -main.x : main.x, main.y, main.z));
-				float load = i == 2 ? thirdLoad : mainLoad, dist = (1 - Compression) * (r + run);
+				float load = i == 2 ? thirdLoad : mainLoad, design = i == 2 && !tail ? Mathf.Max(load, W / 3) : load;
+				float dist = (1 - Compression * load / design) * (r + run);
 				var pivot = B.Obj("[USIM_WHEEL_PIVOT_" + names[i] + "]", t, bottom + Vector3.up * dist);
 				var w = wm.wheels[i] = B.Obj("[WHEEL_MAIN_" + names[i] + "]", pivot.transform).AddComponent<TGWheel>();
 				w.suspensionAnchor = w.suspensionArm = w.transform;
 				w.radius = r; w.suspensionRun = run;
-				w.suspensionForce = load / (10 * Compression);
+				w.suspensionForce = design / (10 * Compression);
 				float kSpring = 10 * w.suspensionForce / (r + run), mass = load / 9.81f;
 				w.damp = 0.1f * 2 * 0.6f * Mathf.Sqrt(kSpring * mass);
 				w.tireGrip = 0.9f * load; w.brakeForce = 0.05f * load; w.wheelMass = mass / 50;
@@ -173,18 +187,18 @@ namespace Player
 			ac.rudderAxis = Vector3.up;
 			ac.surfaceMaxAngle = 20; ac.rudderMaxAngle = 25; ac.spoilerMaxAngle = 45;
 			Vector3 flap = new Vector3(0.1f * span, 0.01f * L, 0.05f * L);
-			ac.aileronsLeft = new[] { Surface<TGAileron>(BuilderVARIABLES.AILERON_LEFT + "]", model, com + new Vector3(-0.32f * span, 0, -zw - 0.04f * L), flap) };
-			ac.aileronsRight = new[] { Surface<TGAileron>(BuilderVARIABLES.AILERON_RIGHT + "]", model, com + new Vector3(0.32f * span, 0, -zw - 0.04f * L), flap) };
+			ac.aileronsLeft = new[] { Surface<TGAileron>(BuilderVARIABLES.AILERON_LEFT + "]", model, com + new Vector3(-0.32f * span, 0, wz - 0.04f * L), flap) };
+			ac.aileronsRight = new[] { Surface<TGAileron>(BuilderVARIABLES.AILERON_RIGHT + "]", model, com + new Vector3(0.32f * span, 0, wz - 0.04f * L), flap) };
 			ac.elevatorsLeft = new[] { Surface<TGControlSurface>(BuilderVARIABLES.ELEVATOR_LEFT + "]", model, P(-0.08f, 0.02f, -0.46f), flap * 0.6f) };
 			ac.elevatorsRight = new[] { Surface<TGControlSurface>(BuilderVARIABLES.ELEVATOR_RIGHT + "]", model, P(0.08f, 0.02f, -0.46f), flap * 0.6f) };
 			var rudder = Surface<TGControlSurface>(BuilderVARIABLES.RUDDER, model, P(0, 0.1f, -0.47f), new Vector3(0.01f, 0.1f, 0.05f) * L);
 			ac.rudders = new[] { rudder };
-			Surface<TGControlSurface>(BuilderVARIABLES.FLAPS_LEFT + "]", model, com + new Vector3(-0.15f * span, 0, -zw - 0.04f * L), flap);
-			Surface<TGControlSurface>(BuilderVARIABLES.FLAPS_RIGHT + "]", model, com + new Vector3(0.15f * span, 0, -zw - 0.04f * L), flap);
+			Surface<TGControlSurface>(BuilderVARIABLES.FLAPS_LEFT + "]", model, com + new Vector3(-0.15f * span, 0, wz - 0.04f * L), flap);
+			Surface<TGControlSurface>(BuilderVARIABLES.FLAPS_RIGHT + "]", model, com + new Vector3(0.15f * span, 0, wz - 0.04f * L), flap);
 			if (info.haveSpoiler)
 			{
-				ac.spoilersLeft = new[] { Surface<TGControlSurface>(BuilderVARIABLES.SPOILER_LEFT + "]", model, com + new Vector3(-0.22f * span, 0.01f * L, -zw), flap) };
-				ac.spoilersRight = new[] { Surface<TGControlSurface>(BuilderVARIABLES.SPOILER_RIGHT + "]", model, com + new Vector3(0.22f * span, 0.01f * L, -zw), flap) };
+				ac.spoilersLeft = new[] { Surface<TGControlSurface>(BuilderVARIABLES.SPOILER_LEFT + "]", model, com + new Vector3(-0.22f * span, 0.01f * L, wz), flap) };
+				ac.spoilersRight = new[] { Surface<TGControlSurface>(BuilderVARIABLES.SPOILER_RIGHT + "]", model, com + new Vector3(0.22f * span, 0.01f * L, wz), flap) };
 			}
 			if (type == AircraftBuilder.AircraftPadrao.Fighter) root.AddComponent<TGElevatorWithAileron>();
 
@@ -221,8 +235,8 @@ namespace Player
 			// Lights at the builder's LIGHT_ places (TGPlaneControl puts the smoke on the white one and the wing trails on
 			// the green and red ones; the HUD's light toggles switch the blinking parts by name).
 			root.AddComponent<TGLightManager>().materialAviao = model.Find("Body").GetComponent<MeshRenderer>().sharedMaterial;
-			LightAt(t, BuilderVARIABLES.LIGHT_RED, com + new Vector3(-span / 2, 0, -zw), false, false);
-			LightAt(t, BuilderVARIABLES.LIGHT_GREEN, com + new Vector3(span / 2, 0, -zw), false, false);
+			LightAt(t, BuilderVARIABLES.LIGHT_RED, com + new Vector3(-span / 2, 0, wz), false, false);
+			LightAt(t, BuilderVARIABLES.LIGHT_GREEN, com + new Vector3(span / 2, 0, wz), false, false);
 			LightAt(t, BuilderVARIABLES.LIGHT_WHITE, P(0, 0.08f, -0.5f), false, false);
 			LightAt(t, BuilderVARIABLES.LIGHT_TRANSPONDER, P(0, 0.09f, 0), false, false);
 			LightAt(t, BuilderVARIABLES.LIGHT_BLINK, P(0, -0.06f, -0.15f), true, true);
@@ -251,7 +265,7 @@ namespace Player
 			cube.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = "Cube" };
 			cube.AddComponent<MeshCollider>().isTrigger = true;
 			cube.AddComponent<AirplaneCollisionTest>();
-			var wings = B.Obj(BuilderVARIABLES.AIRCRAFT_COLLIDER + "_WINGS]", t, com + new Vector3(0, 0, -zw)).AddComponent<BoxCollider>();
+			var wings = B.Obj(BuilderVARIABLES.AIRCRAFT_COLLIDER + "_WINGS]", t, com + new Vector3(0, 0, wz)).AddComponent<BoxCollider>();
 			wings.isTrigger = true; wings.size = new Vector3(0.95f * span, 0.02f * L, 0.12f * L);
 			cube.layer = wings.gameObject.layer = LayerMask.NameToLayer("Aircraft");
 
