@@ -1,6 +1,7 @@
 /*
  * Gathers the six HUD panels into an array, gives each the canvas reference resolution, and sends
- * all of them back whenever a toggle in this object's group changes. init runs once, guarded by
+ * all of them back whenever a toggle in this object's group changes, then brings the panel that
+ * the clicked toggle names to the front. init runs once, guarded by
  * alreadyInited. ativarScripts first runs each panel's own init and then sends them all back.
  * clicked reads the group's first active toggle before calling activate.
  */
