@@ -122,7 +122,7 @@ namespace Player
 		}
 
 		/// A horizontal scroll list with the script T that fills it: its content spans the view and its offsetMax
-		/// (set by T) is the length hidden to the right.
+		/// (set by T) is the length hidden to the right. A scroll tells T's OnDrag, which shows the buttons come in view.
 		static T Scroll<T>(string name, Transform parent, float y) where T : Component
 		{
 			var go = B.UI(name, parent, 0, y, Screen.width, 400);
@@ -130,8 +130,12 @@ namespace Player
 			content.anchorMin = Vector2.zero;
 			content.anchorMax = Vector2.one;
 			content.pivot = new Vector2(0, 0.5f);
-			go.AddComponent<ScrollRect>().content = content;
-			return go.AddComponent<T>();
+			var scroll = go.AddComponent<ScrollRect>();
+			scroll.content = content;
+			scroll.vertical = false;
+			var list = go.AddComponent<T>();
+			scroll.onValueChanged.AddVoidPersistentListener((UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), list, "OnDrag"));
+			return list;
 		}
 
 		static void Background(Transform canvas)
@@ -191,7 +195,7 @@ namespace Player
 			return offers;
 		}
 
-		/// Play and free flight (each also lets PushController schedule its notifications).
+		/// Play and free flight (each also lets PushController schedule its reminders).
 		static void Play(Transform canvas, PushController push, ButtonFuel fuel)
 		{
 			var b = B.Button("btnPlay", canvas, null, null, 750, -620, 400, 160);
@@ -214,11 +218,12 @@ namespace Player
 		{
 			var p = B.Obj("PushController").AddComponent<PushController>();
 			p.sound = p.vibrate = p.lights = true;
-			p.idPush = new[] { 0, 2 };
-			p.timeInSeconds = new long[] { 0, 3 * 24 * 3600 };
-			p.title = new[] { "Fuel", "Come back" };
-			p.message = new[] { "Your tank is full again, come and fly!", "Your airplanes miss you: come and fly!" };
-			p.hasReward = new[] { true, false };
+			// The fuel refill and its full-tank notification are MenuController's: these reminders pay nothing.
+			p.idPush = new[] { 2, 3 };
+			p.timeInSeconds = new long[] { 24 * 3600, 3 * 24 * 3600 };
+			p.title = new[] { "Fly today", "Come back" };
+			p.message = new[] { "A new day to fly: your airplanes are ready!", "Your airplanes miss you: come and fly!" };
+			p.hasReward = new[] { false, false };
 			p.resetCheckIfNotTimed = new[] { true, false };
 			return p;
 		}

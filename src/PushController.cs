@@ -74,7 +74,7 @@ public class PushController : MonoBehaviour
 
                 }
                 PlayerPrefs.SetString("timesaved_" + i, string.Empty);
-                LocalNotification.CancelNotification(i);
+                LocalNotification.CancelNotification(idPush[i]);
             }
         }
     }
@@ -84,7 +84,7 @@ public class PushController : MonoBehaviour
         if (resetCheckIfNotTimed[id])
         {
             PlayerPrefs.SetString("timesaved_" + id, "0");
-            LocalNotification.CancelNotification(id);
+            LocalNotification.CancelNotification(idPush[id]);
         }
 
 

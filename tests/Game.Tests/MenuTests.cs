@@ -43,6 +43,10 @@ namespace Game.Tests
 			Assert.Contains("purchase of foggyfield refused", p.Log.ToString());
 			Assert.Equal(4, Count(s, "ImageFuelLit(Clone)"));
 			Assert.Contains("TextScoreRank \"Login\"", s);
+			// Dragged to its right end, the city list shows the last city's picture and price badge.
+			Assert.DoesNotContain("CityButton_winterpark image", s);
+			s = p.Do("touch 1900 518", "drag 100 518", "lift", "touch 1900 518", "drag 100 518", "lift", "frames 1", "screen");
+			Assert.Contains("CityButton_winterpark image citywinterpark [button] size 420x320\n        ImagePriceBackground image upperBuyImage size 272x86\n          TextPrice \"$\"", s);
 		}
 
 		[Fact]
@@ -183,15 +187,18 @@ namespace Game.Tests
 		[Fact]
 		public void M10_FuelOverTime()
 		{
-			string away = DateTime.Now.AddHours(-3).AddMinutes(-5).ToFileTime().ToString();
-			using var p = Menu(null, "currency_fuel=2", "PUSHCHECK=1", "PUSHTIME=" + away);
-			Assert.Equal(5, Count(p.Do("screen"), "ImageFuelLit(Clone)"));
-			Assert.Equal(5, PlayerPrefsHelper.GetFuel());
+			// Five hours away after a play (both the menu's and PushController's times saved): paid once.
+			string away = DateTime.Now.AddHours(-5).AddMinutes(-5).ToFileTime().ToString();
+			using var p = Menu(Paid(), "currency_fuel=3", "PUSHCHECK=1", "PUSHTIME=" + away, "timesaved_0=" + away, "timesaved_1=" + away);
+			Assert.Equal(8, Count(p.Do("screen"), "ImageFuelLit(Clone)"));
+			Assert.Equal(8, PlayerPrefsHelper.GetFuel());
+			// A play spends one: one notification for the full tank in 3 h, and PushController's reminders.
 			p.Do("click btnPlay");
-			Assert.Contains(LocalNotification.scheduled, n => n.id == 0 && n.delay == 5 * 3600);
-			Assert.Contains(LocalNotification.scheduled, n => n.id == 2);
+			Assert.Single(LocalNotification.scheduled, n => n.delay == 3 * 3600);
+			Assert.Contains(LocalNotification.scheduled, n => n.id == 1);
+			Assert.Contains(LocalNotification.scheduled, n => n.id == 3);
 			p.Do("click btnPlay");
-			Assert.Contains("Notification 0 cancelled", p.Log.ToString());
+			Assert.Contains("Notification 2 cancelled", p.Log.ToString());
 		}
 
 		[Fact]
@@ -199,16 +206,16 @@ namespace Game.Tests
 		{
 			using var p = Menu(new PaidBilling());
 			string s = p.Do("screen");
-			Assert.Contains(City + " image citybargteheide [button]\n        ImagePriceBackground image upperOwnedImage\n          TextPrice \"\"", s);
+			Assert.Contains(City + " image citybargteheide [button] size 420x320\n        ImagePriceBackground image upperOwnedImage size 152x86\n          TextPrice \"\"", s);
 			Assert.Contains("Mission_Mission_01_bargteheide", p.Do("click " + City, "wait 2", "screen"));
 			s = p.Do("click btnPlay", "screen");
 			Assert.Contains("btnPlay image play [button]", s);
 			Assert.Contains("ImageAirplanePriceBackground image lowerOwnedImage", s);
 			s = p.Do("click btnFuel", "click premiumsubscribe", "frames 2", "screen");
 			Assert.Contains("ImagePurchased", s);
-			Assert.DoesNotContain("ImageBuy\n", s);
+			Assert.DoesNotContain("ImageBuy image", s);
 			s = p.Do("click btnCloseFuel", "click btnOffers", "click packsmall", "click btnCloseOffers", "click btnOffers", "screen");
-			Assert.Contains("packsmall image packsmall [button disabled]\n        ImageCheck", s);
+			Assert.Contains("packsmall image packsmall [button disabled] size 400x200\n        ImageCheck", s);
 		}
 
 		[Fact]
@@ -222,7 +229,7 @@ namespace Game.Tests
 			p.Do("wait 1");
 			Assert.True(bg.uvRect.x > x);
 			Assert.NotEqual(turn, fake.localEulerAngles);
-			Assert.Contains("ClickSound [audio click]", p.Do("click Airplane_cezna_172", "world"));
+			Assert.Contains("ClickSound [audio click", p.Do("click Airplane_cezna_172", "world"));
 		}
 	}
 }

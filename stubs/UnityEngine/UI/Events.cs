@@ -19,9 +19,16 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0>
 	{
 		List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+		List<UnityAction> voidCalls = new List<UnityAction>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+		/// A method with no argument, as a scene wires one to the event.
+		public void AddVoidPersistentListener(UnityAction call) { voidCalls.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
+		public void Invoke(T0 arg0)
+		{
+			foreach (var c in calls.ToArray()) c(arg0);
+			foreach (var c in voidCalls.ToArray()) c();
+		}
 	}
 }

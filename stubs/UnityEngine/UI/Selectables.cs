@@ -77,10 +77,37 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour
 	{
+		public class ScrollRectEvent : UnityEvent<Vector2> { }
 		public RectTransform content;
 		public RectTransform viewport;
+		public bool horizontal = true, vertical = true;
+		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
 		public float horizontalNormalizedPosition { get { return GetNormalized(0); } set { SetNormalized(value, 0); } }
 		public float verticalNormalizedPosition { get { return GetNormalized(1); } set { SetNormalized(value, 1); } }
+		public Vector2 normalizedPosition { get { return new Vector2(GetNormalized(0), GetNormalized(1)); } }
+		Vector2 prevPosition;
+
+		// As the engine does, a moved content (dragged or set by code) is told once a frame.
+		protected internal override void EngineUpdate(float deltaTime)
+		{
+			if (content == null || content.anchoredPosition == prevPosition) return;
+			prevPosition = content.anchoredPosition;
+			onValueChanged.Invoke(normalizedPosition);
+		}
+
+		/// A finger dragged DELTA pixels over the view: the content follows along the scrolling axes, within its ends.
+		public void Drag(Vector2 delta)
+		{
+			if (!isActiveAndEnabled || content == null) return;
+			for (int axis = 0; axis < 2; axis++)
+			{
+				if (!(axis == 0 ? horizontal : vertical) || delta[axis] == 0) continue;
+				float cMin, cMax, vMin, vMax;
+				Bounds(axis, out cMin, out cMax, out vMin, out vMax);
+				float hidden = (cMax - cMin) - (vMax - vMin);
+				if (hidden > 0) SetNormalized(Mathf.Clamp01(GetNormalized(axis) - delta[axis] / hidden), axis);
+			}
+		}
 
 		RectTransform View { get { return viewport != null ? viewport : transform as RectTransform; } }
 		// The content's and the view's extent along an axis, in the view's space.
