@@ -211,6 +211,8 @@ namespace Player
 			var gear = root.AddComponent<GearManager>();
 			gear.animationName = "Gear";
 			gear.gearSound = Sound(B.Obj("SOUND_gear", t, com), "Gear", false);
+			// (Fixed wheels: the manager stays for the tools that fold the gear of every model, switched off so `g` does nothing.)
+			gear.enabled = info.haveGear;
 			var wing = root.AddComponent<WingManager>();
 			wing.animationName = "Flaps";
 			var flaps = root.AddComponent<FlapManager>();

@@ -285,10 +285,11 @@ namespace Player
 			go.AddComponent<ManouverTextManager>();
 		}
 
-		// ---- HUDBotoes: a tab per panel and the six panels, which the code parks at -half a screen from here ----
+		// ---- HUDBotoes: a tab per panel at the screen's left edge and the six panels, which the code parks at -half a screen
+		// from here (off screen) and opens at +half a screen (on it) ----
 		static GameObject Panels(Transform c, CanvasScaler scaler, HUDATC atc, ControlPanelFirstConfig config, out HUDControl hudControl, out HUDEngine hudEngine)
 		{
-			var bar = B.UI("HUDBotoes", c, 800, 0, 200, 700);
+			var bar = B.UI("HUDBotoes", c, -924, 0, 200, 700);
 			var hb = B.Add<HUDBotoes>(bar);
 			var group = bar.AddComponent<ToggleGroup>();
 			group.allowSwitchOff = true;
@@ -456,8 +457,9 @@ namespace Player
 			B.Toggle("ToggleTrimDown", t, false, hc.trimDownPressed, 200, -70);
 			var flaps = B.UI("FlapLabels", t, -60, -70, 300, 30);
 			hc.flapSliderLabels = (RectTransform)flaps.transform;
-			hc.lblsFlap = new Text[4];
-			for (int i = 0; i < 4; i++) hc.lblsFlap[i] = B.Text("FlapLabel" + (i + 1), flaps.transform, "", -110 + 75 * i, 0);
+			// As many labels as the most flaps an aircraft has (a jet's five); HUDControl hides those beyond its count.
+			hc.lblsFlap = new Text[5];
+			for (int i = 0; i < 5; i++) hc.lblsFlap[i] = B.Text("FlapLabel" + (i + 1), flaps.transform, "", -120 + 60 * i, 0);
 			hc.objGear = B.UI("GearIndicator", t, -150, -80, 100, 40, false);
 			var ge = B.Add<HUDGearEffect>(B.UI("GearEffect", hc.objGear.transform, 0, 0, 100, 40));
 			ge.texto = B.Image("GearText", ge.transform, "GearDown", -20, 0, 60, 30);
