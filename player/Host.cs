@@ -20,6 +20,7 @@ namespace Player
 		public static void Start(string scene = "MenuScene", string prefsFile = null, int seed = 1)
 		{
 			Engine.Reset(seed, prefsFile);
+			scrolled = null;
 			Engine.ResourcesFolder = FindResources();
 			Engine.RegisterScene("MenuScene", MenuScene.Build);
 			Engine.RegisterScene("GameScene", GameScene.Build);
@@ -63,15 +64,32 @@ namespace Player
 				case "key": Input.PressKey(Input.KeyFromName(a[1])); Engine.Frame(); Input.ReleaseKey(Input.KeyFromName(a[1])); break;
 				case "hold": Input.PressKey(Input.KeyFromName(a[1])); break;
 				case "release": Input.ReleaseKey(Input.KeyFromName(a[1])); break;
-				case "touch": Touch(a, TouchPhase.Began); Input.PressKey(KeyCode.Mouse0); break;
-				case "drag": Touch(a, TouchPhase.Moved); break;
-				case "lift": Input.SetTouch(0, Input.mousePosition, TouchPhase.Ended); Input.ReleaseKey(KeyCode.Mouse0); break;
+				case "touch": Touch(a, TouchPhase.Began); Input.PressKey(KeyCode.Mouse0); scrolled = ScrollAt(Input.mousePosition); break;
+				case "drag": Vector2 from = Input.mousePosition; Touch(a, TouchPhase.Moved); if (scrolled != null) scrolled.Drag((Vector2)Input.mousePosition - from); break;
+				case "lift": Input.SetTouch(0, Input.mousePosition, TouchPhase.Ended); Input.ReleaseKey(KeyCode.Mouse0); scrolled = null; break;
+				case "focus": Engine.Focus(a[1] != "0"); break;
 				case "screen": output.Write(ScreenText()); break;
 				case "world": output.Write(WorldText()); break;
 				case "quit": Application.Quit(); return false;
 				default: throw new ArgumentException("unknown command " + a[0]);
 			}
 			return !Engine.QuitRequested;
+		}
+
+		static ScrollRect scrolled;
+
+		/// The scroll list under the screen point P (UI positions are screen pixels), if any.
+		static ScrollRect ScrollAt(Vector2 p)
+		{
+			ScrollRect hit = null;
+			foreach (var s in UnityEngine.Object.FindObjectsOfType<ScrollRect>())
+			{
+				var rt = (RectTransform)s.transform;
+				Rect r = rt.rect;
+				Vector3 a = rt.TransformPoint(new Vector3(r.xMin, r.yMin, 0)), b = rt.TransformPoint(new Vector3(r.xMax, r.yMax, 0));
+				if (s.enabled && p.x >= Mathf.Min(a.x, b.x) && p.x <= Mathf.Max(a.x, b.x) && p.y >= Mathf.Min(a.y, b.y) && p.y <= Mathf.Max(a.y, b.y)) hit = s;
+			}
+			return hit;
 		}
 
 		static void Touch(string[] a, TouchPhase phase)
@@ -137,9 +155,19 @@ namespace Player
 			if (tg != null) parts.Add(tg.isOn ? "[toggle on]" : "[toggle off]");
 			var sl = t.GetComponent<Slider>();
 			if (sl != null) parts.Add("[slider " + sl.value.ToString("0.##", Inv) + "]");
+			if (img != null && img.enabled && img.sprite != null || raw != null && raw.enabled && raw.texture != null) parts.Add(Size((RectTransform)t));
 			if (parts.Count > 0 || t.childCount > 0)
 				sb.Append(new string(' ', depth * 2)).Append(t.name).Append(parts.Count > 0 ? " " + string.Join(" ", parts) : "").Append('\n');
 			foreach (Transform c in t) UiLines(c, depth + 1, sb);
+		}
+
+		/// An image's drawn size (scaled) and, when turned, its z rotation.
+		static string Size(RectTransform t)
+		{
+			Rect r = t.rect;
+			Vector3 sc = t.lossyScale;
+			float z = Mathf.DeltaAngle(0, t.eulerAngles.z);
+			return string.Format(Inv, "size {0:0.#}x{1:0.#}", r.width * sc.x, r.height * sc.y) + (z != 0 ? string.Format(Inv, " rot {0:0.#}", z) : "");
 		}
 
 		public static string WorldText()
@@ -159,7 +187,7 @@ namespace Player
 				var l = go.GetComponent<Light>();
 				if (l != null && l.enabled) what.Add("light");
 				foreach (var au in go.GetComponents<AudioSource>())
-					if (au.enabled && au.isPlaying) what.Add("audio " + (au.clip != null ? au.clip.name : ""));
+					if (au.enabled && au.isPlaying) what.Add(string.Format(Inv, "audio {0} volume {1:0.##} pitch {2:0.##}", au.clip != null ? au.clip.name : "", au.volume, au.pitch));
 				if (what.Count == 0) continue;
 				sb.Append(PathOf(go.transform)).Append(" [").Append(string.Join(", ", what)).Append("] pos ")
 					.Append(V(go.transform.position)).Append(" rot ").Append(V(go.transform.eulerAngles)).Append('\n');

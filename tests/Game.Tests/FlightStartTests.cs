@@ -102,6 +102,12 @@ namespace Game.Tests
 			Assert.False(Active("PauseMenu"));
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(Active("Joystick3DLeft"));
+			// Switched away from: the same pause.
+			p.Do("focus 0", "wait 1");
+			Assert.True(Active("PauseMenu"));
+			Assert.Equal(0f, Time.timeScale);
+			p.Do("click btnResume", "wait 1");
+			Assert.Equal(1f, Time.timeScale);
 			p.Do("click btnPause", "click btnLeave");
 			Assert.True(Active("LeavePanel"));
 			p.Do("click btnLeaveNo", "wait 1");

@@ -34,7 +34,12 @@ namespace Game.Tests
 
 		static int Hud(string screen, string label) { return int.Parse(Regex.Match(screen, label + " \"(-?\\d+)\"").Groups[1].Value); }
 		static T Plane<T>() where T : Component { return Object.FindObjectOfType<TGPlaneControl>().GetComponent<T>(); }
-		static Vector3 Scale(string image) { return Host.FindActive<Image>(image).rectTransform.localScale; }
+		/// The drawn width and height `screen` gives an image.
+		static float[] Size(string screen, string image)
+		{
+			var m = Regex.Match(screen, image + " image \\S+ size ([\\d.]+)x([\\d.]+)");
+			return new[] { float.Parse(m.Groups[1].Value, Host.Inv), float.Parse(m.Groups[2].Value, Host.Inv) };
+		}
 
 		[Fact]
 		public void G3_ThrottleAndEngines()
@@ -47,11 +52,11 @@ namespace Game.Tests
 			Assert.Equal(1f, plane.throttle);
 			Assert.True(engine.thrust > 0 && slow > 0 && Hud(s, "LabelSpeed") > slow);
 			Assert.Contains("Power1 \"60\"", s);
-			Assert.Equal(1f, Scale("Bar1_1").y);
-			Assert.True(Scale("FuelLeft").x < 1);
+			Assert.Equal(200f, Size(s, "Bar1_1")[1]);
+			Assert.True(Size(s, "FuelLeft")[0] < 150);
 			// The balance switch moves fuel to the left tank.
-			p.Do("click btnFuelToLeft", "click ToggleFuelTransfer", "wait 1", "click ToggleFuelTransfer");
-			Assert.True(Scale("FuelLeft").x > Scale("FuelRight").x);
+			s = p.Do("click btnFuelToLeft", "click ToggleFuelTransfer", "wait 1", "click ToggleFuelTransfer", "screen");
+			Assert.True(Size(s, "FuelLeft")[0] > Size(s, "FuelRight")[0]);
 			// The starter switch stops the engine and, cranked, restarts it.
 			p.Do("click btnStarter1", "wait 1");
 			Assert.False(engine.on);
@@ -94,7 +99,15 @@ namespace Game.Tests
 		public void G5_Gear()
 		{
 			using (var p = Fly())
+			{
 				Assert.Contains("btnGear image ButtonDisabled [button disabled]", p.Do("screen"));
+				// Fixed wheels: `g` leaves them, and the aircraft stands on them.
+				var body = Plane<Transform>();
+				float y = body.position.y;
+				p.Do("key g", "wait 15");
+				Assert.True(Plane<TGWheelsManager>().wheels[0].gameObject.activeSelf);
+				Assert.InRange(body.position.y, y - 0.2f, y + 0.2f);
+			}
 			using (var p = Fly("fighter_15"))
 			{
 				var gear = Plane<GearManager>();
@@ -118,7 +131,13 @@ namespace Game.Tests
 		[Fact]
 		public void G6_BrakeRudderTrimSmoke()
 		{
+			// A jet's five flap settings each have their label; a light aircraft's four.
+			using (var jet = Fly("fighter_15"))
+				Assert.Contains("FlapLabel5 \"30\"", jet.Do("screen"));
 			using var p = Fly();
+			string flaps = p.Do("screen");
+			Assert.Contains("FlapLabel4 \"30\"", flaps);
+			Assert.DoesNotContain("FlapLabel5", flaps);
 			var plane = Plane<TGPlaneControl>();
 			var controller = Plane<AirplaneController>();
 			Assert.Contains("EngineSmokeParticle [particles]", p.Do("key Alpha0", "wait 6", "key Alpha1", "world"));
@@ -162,8 +181,8 @@ namespace Game.Tests
 			var sound = Plane<TGPlaneSoundControl>();
 			var engine = Plane<TGEnginesManager>().engines[0];
 			string w = p.Do("world");
-			Assert.Contains("Engine0/SOUND_stage1 [audio Prop_stage1]", w);
-			Assert.Contains("SOUND_wind [audio Wind]", w);
+			Assert.Contains("Engine0/SOUND_stage1 [audio Prop_stage1", w);
+			Assert.Contains("SOUND_wind [audio Wind", w);
 			float idle = engine.Stage1.pitch;
 			p.Do("key Alpha0", "wait 5");
 			Assert.True(engine.Stage1.pitch > idle && sound.Roll.volume > 0 && sound.Wind.volume > 0);
@@ -181,7 +200,7 @@ namespace Game.Tests
 			var broken = Object.FindObjectOfType<TGDestroyAircraft>();
 			p.Do("key Alpha0", "drag 1748 450");
 			for (int i = 0; i < 900 && !broken.isDestroyed; i++) p.Do("frames 1");
-			Assert.Contains("DestroyAircraft [audio TG_Explosion]", p.Do("world"));
+			Assert.Contains("DestroyAircraft [audio TG_Explosion", p.Do("world"));
 		}
 	}
 }

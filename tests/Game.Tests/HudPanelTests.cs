@@ -52,7 +52,7 @@ namespace Game.Tests
 			{
 				if (i > 0) p.Do("click btnCamera", "wait 1");
 				string s = p.Do("screen"), w = p.Do("world");
-				Assert.Contains("btnCamera image btnCamera [button]\n        Text \"" + (i % 3 + 1) + "\"", s);
+				Assert.Contains("btnCamera image btnCamera [button] size 100x100\n        Text \"" + (i % 3 + 1) + "\"", s);
 				Assert.Contains("\n" + views[i] + "Main Camera [camera]", w);
 				// The tower sees the sky's own ground, the other views the terrain.
 				Assert.Equal(i % 3 == 0, w.Contains("CubemapGround [MeshRenderer]"));
@@ -80,9 +80,9 @@ namespace Game.Tests
 			Assert.DoesNotContain("LIGHT_RED [MeshRenderer]", w);
 			Assert.Contains("[LIGHT_FAROL]/LIGHT_FAROL/LandingLight [light]", w);
 			Assert.Contains("[LIGHT_WHITE]/LIGHT_WHITE [MeshRenderer]", w);
-			Assert.DoesNotContain("[audio SeatBelt]", w);
+			Assert.DoesNotContain("[audio SeatBelt", w);
 			p.Do("click TabComms", "wait 1", "click btnSeatBelt", "frames 1");
-			Assert.Contains("ailerontrainner/Sounds/SOUND_seatbelt [audio SeatBelt]", p.Do("world"));
+			Assert.Contains("ailerontrainner/Sounds/SOUND_seatbelt [audio SeatBelt", p.Do("world"));
 		}
 
 		[Fact]
@@ -130,7 +130,7 @@ namespace Game.Tests
 			Assert.InRange(X("btnATC1"), -1578f, -100f);
 			p.Do("wait 2");
 			string s = p.Do("screen");
-			Assert.Contains("btnATC1 image btnATC1 [button]\n      Text \"ailerontrainner cleared to land at runway\"", s);
+			Assert.Contains("btnATC1 image btnATC1 [button] size 900x120\n      Text \"ailerontrainner cleared to land at runway\"", s);
 			Assert.Contains("Text \" tower, ailerontrainner flying straight in, runway XXX. Altimeter 2992.\"", s);
 			Assert.Equal(0f, X("btnATC1"));
 			Assert.Equal(52f, X("btnATC2"));
@@ -164,7 +164,7 @@ namespace Game.Tests
 			p.Do("click ToggleExtra1", "wait 1");
 			Assert.Equal(4 * brake, plane.aeroBrake);
 			Assert.True(plane.aerobrakeon);
-			Assert.Contains("fighter_15/SOUND_gear [audio Gear]", p.Do("world"));
+			Assert.Contains("fighter_15/SOUND_gear [audio Gear", p.Do("world"));
 			Assert.False(toggle.interactable);
 			Assert.Throws<ArgumentException>(() => p.Do("click ToggleExtra1"));
 			p.Do("wait 4.5");

@@ -152,7 +152,7 @@ namespace Game.Tests
 			using (var p = Mission(2))
 			{
 				Through(p, Object("ring"));
-				Assert.Contains("MissionCompletePanel image MissionCompleteBackground\n      MissionCompleteFeedback \"MISSION COMPLETE\"", p.Do("wait 1.5", "screen"));
+				Assert.Contains("MissionCompletePanel image MissionCompleteBackground size 1200x800\n      MissionCompleteFeedback \"MISSION COMPLETE\"", p.Do("wait 1.5", "screen"));
 				p.Do("click btnMenu", "frames 1");
 				Finished(2, MissionStatus.Completed);
 				string s = p.Do("wait 2", "screen");
@@ -191,7 +191,7 @@ namespace Game.Tests
 			Assert.Equal(8, CameraManager.cameraIndex);
 			string w = p.Do("world");
 			Assert.Matches("\nDestroyAircraft/Fuselage \\[MeshRenderer\\]", w);
-			Assert.Contains("[audio TG_Explosion]", w);
+			Assert.Contains("[audio TG_Explosion", w);
 			Assert.DoesNotContain("_model/Body", w);
 			Assert.Contains("Tower/Main Camera [camera]", w);
 			Assert.NotNull(UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name == "Fuselage").GetComponent<Rigidbody>());
