@@ -46,7 +46,11 @@ namespace Game.Tests
 		public void G7_Cameras()
 		{
 			using var p = Flying();
+			// A closed panel waits off screen, the opened one slides on.
+			var panel = Host.FindActive<Transform>("PainelCameras");
+			Assert.True(panel.position.x < -200);
 			p.Do("click TabCameras", "wait 1");
+			Assert.InRange(panel.position.x, 200f, Screen.width - 200f);
 			string[] views = { "Tower/", "ailerontrainner/Cameras/Cockpit/", "ailerontrainner/Cameras/Orbit/", "Tower/" };
 			for (int i = 0; i < views.Length; i++)
 			{
