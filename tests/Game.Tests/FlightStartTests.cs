@@ -1,5 +1,4 @@
 // Jobs G1, G2, G16-G19: a flight started as `player GameScene` does (or from the menu), driven through the player's commands.
-using System.IO;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -11,15 +10,7 @@ namespace Game.Tests
 		/// A flight started directly with the prefs lines KEY=VALUE (none: the first run), after 1 s.
 		static Play Flight(params string[] prefs)
 		{
-			TGGameManager.currentMission = null;
-			TGGameManager.currentAirplane = null;
-			AircraftsPrefab.selectedAircraft = null;
-			CampaignMission.currentCity = "bargteheide";
-			PauseScript.missionCompleted = false;
-			TGTools.Billing = new TGBilling();
-			TGTools.Ads = new TGAds();
-			TGTools.Social = new TGSocial();
-			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, prefs));
+			var p = new Play("GameScene", prefs);
 			p.Do("wait 1");
 			return p;
 		}
@@ -56,8 +47,7 @@ namespace Game.Tests
 				Assert.Equal(0, Engine.ExceptionCount);
 			}
 			// From the menu (M5, paid): the chosen mission's objectives and objects, the chosen airplane.
-			TGTools.Billing = new PaidBilling("bargteheide", "cezna_172");
-			using (var p = new Play("MenuScene", q => File.WriteAllLines(q.Prefs, new[] { "currency_fuel=3", "LASTPLAYEDAIRPLANE=cezna_172", "cezna_172_Mission_04_bargteheide=1" })))
+			using (var p = new Play("MenuScene", new[] { "currency_fuel=3", "LASTPLAYEDAIRPLANE=cezna_172", "cezna_172_Mission_04_bargteheide=1" }, new PaidBilling("bargteheide", "cezna_172")))
 			{
 				p.Do("wait 2", "click Mission_Mission_04_bargteheide", "click btnPlay", "wait 1");
 				string s = p.Do("screen"), w = p.Do("world");

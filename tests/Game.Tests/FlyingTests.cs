@@ -1,6 +1,5 @@
 // Jobs G3-G6, G20, G21: flying a flight started as `player GameScene` does, past the control setup, with the right
 // joystick as the stick (control mode 2), driven through the player's commands.
-using System.IO;
 using System.Text.RegularExpressions;
 using Player;
 using UnityEngine;
@@ -15,16 +14,7 @@ namespace Game.Tests
 
 		static Play Fly(string airplane = "ailerontrainner")
 		{
-			TGGameManager.currentMission = null;
-			TGGameManager.currentAirplane = null;
-			AircraftsPrefab.selectedAircraft = airplane;
-			CampaignMission.currentCity = "bargteheide";
-			PauseScript.missionCompleted = false;
-			HUDAutoPilot.autoPilotOn = false;
-			TGTools.Billing = new TGBilling();
-			TGTools.Ads = new TGAds();
-			TGTools.Social = new TGSocial();
-			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, new[] { "AlreadyShowedConfigControl=6969", "Control=1" }));
+			var p = new Play("GameScene", new[] { "AlreadyShowedConfigControl=6969", "Control=1" }, null, airplane);
 			p.Do("wait 1");
 			return p;
 		}

@@ -1,6 +1,5 @@
 // Jobs G7-G11: the HUD panels of a flight (cameras, lights, autopilot, radio, extras), driven through the player's commands.
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -17,15 +16,7 @@ namespace Game.Tests
 		/// A later run's flight (the control setup was shown before) in AIRPLANE (none: the default one), after 1 s.
 		static Play Flying(string airplane = null)
 		{
-			TGGameManager.currentMission = null;
-			TGGameManager.currentAirplane = null;
-			AircraftsPrefab.selectedAircraft = airplane;
-			CampaignMission.currentCity = "bargteheide";
-			PauseScript.missionCompleted = false;
-			TGTools.Billing = new TGBilling();
-			TGTools.Ads = new TGAds();
-			TGTools.Social = new TGSocial();
-			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, new[] { "AlreadyShowedConfigControl=6969" }));
+			var p = new Play("GameScene", new[] { "AlreadyShowedConfigControl=6969" }, null, airplane);
 			p.Do("wait 1");
 			return p;
 		}

@@ -1,6 +1,5 @@
 // Jobs M1-M12: the menu driven through the player's scene builder and commands.
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -16,11 +15,7 @@ namespace Game.Tests
 		/// The menu with BILLING (unpaid when null) and the prefs lines KEY=VALUE, after 2 s.
 		static Play Menu(TGBilling billing = null, params string[] prefs)
 		{
-			TGTools.Billing = billing ?? new TGBilling();
-			TGTools.Ads = new TGAds();
-			TGTools.Social = new TGSocial();
-			LocalNotification.scheduled.Clear();
-			var p = new Play("MenuScene", q => File.WriteAllLines(q.Prefs, prefs));
+			var p = new Play("MenuScene", prefs, billing);
 			p.Do("wait 2");
 			return p;
 		}

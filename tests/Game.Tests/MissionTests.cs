@@ -2,7 +2,6 @@
 // commands. The aircraft is held (kinematic) on set paths, so the results do not hang on the flight's tuning; the stick
 // the manoeuvres read is the real right joystick.
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -15,24 +14,10 @@ namespace Game.Tests
 		const string Key = "ailerontrainner_Mission_0";
 		static readonly Vector3 Start = new Vector3(-23, -0.1f, 63);
 
-		static void Fresh(TGBilling billing)
-		{
-			TGGameManager.currentMission = null;
-			TGGameManager.currentAirplane = null;
-			AircraftsPrefab.selectedAircraft = null;
-			CampaignMission.currentCity = "bargteheide";
-			PauseScript.missionCompleted = false;
-			HUDAutoPilot.autoPilotOn = false;
-			TGTools.Billing = billing;
-			TGTools.Ads = new TGAds();
-			TGTools.Social = new TGSocial();
-		}
-
 		/// A flight started directly (`player GameScene`: Mission_01, a loop), joysticks in mode 1, after 1 s.
 		static Play Flight()
 		{
-			Fresh(new TGBilling());
-			var p = new Play("GameScene", q => File.WriteAllLines(q.Prefs, new[] { "AlreadyShowedConfigControl=6969", "Control=1" }));
+			var p = new Play("GameScene", new[] { "AlreadyShowedConfigControl=6969", "Control=1" });
 			p.Do("wait 1");
 			return p;
 		}
@@ -40,8 +25,7 @@ namespace Game.Tests
 		/// Mission N of bargteheide chosen and played from the menu (paid), with 3 units of fuel, after 1 s and a take-off.
 		static Play Mission(int n)
 		{
-			Fresh(new PaidBilling("bargteheide", "ailerontrainner"));
-			var p = new Play("MenuScene", q => File.WriteAllLines(q.Prefs, new[] { "currency_fuel=3", "AlreadyShowedConfigControl=6969", "Control=1", Key + n + "_bargteheide=0" }));
+			var p = new Play("MenuScene", new[] { "currency_fuel=3", "AlreadyShowedConfigControl=6969", "Control=1", Key + n + "_bargteheide=0" }, new PaidBilling("bargteheide", "ailerontrainner"));
 			p.Do("wait 2", "click Mission_Mission_0" + n + "_bargteheide", "click btnPlay", "wait 1");
 			// Off the ground: 30 m up along the heading in 2 s.
 			Vector3 a = Plane.position;

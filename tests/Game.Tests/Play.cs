@@ -14,11 +14,22 @@ namespace Game.Tests
 		public readonly string Prefs = Path.GetTempFileName();
 		public readonly StringWriter Log = new StringWriter();
 
-		public Play(string scene = "MenuScene", Action<Play> beforeStart = null)
+		/// A new run at SCENE with the prefs lines KEY=VALUE: the game's statics as a start leaves them, billing
+		/// BILLING (none: unpaid), the aircraft AIRPLANE chosen (none: the default one).
+		public Play(string scene, string[] prefs, TGBilling billing = null, string airplane = null)
 		{
-			File.WriteAllText(Prefs, "");
+			TGGameManager.currentMission = null;
+			TGGameManager.currentAirplane = null;
+			AircraftsPrefab.selectedAircraft = airplane;
+			CampaignMission.currentCity = "bargteheide";
+			PauseScript.missionCompleted = false;
+			HUDAutoPilot.autoPilotOn = false;
+			TGTools.Billing = billing ?? new TGBilling();
+			TGTools.Ads = new TGAds();
+			TGTools.Social = new TGSocial();
+			LocalNotification.scheduled.Clear();
+			File.WriteAllLines(Prefs, prefs);
 			Application.logMessageReceived += OnLog;
-			if (beforeStart != null) beforeStart(this);
 			Host.Start(scene, Prefs);
 		}
 
