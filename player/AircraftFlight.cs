@@ -19,17 +19,17 @@ namespace Player
 		};
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
 		// top speed (m/s), span / length, engines, the lift (/ weight) of full stick at liftOffSpeed and of the thrust line's
-		// moment at full power. Where that is over 1 (the light airplanes, which AirplaneController gives no nose-down trim)
-		// the airplane is balanced to fly level hands-off at 1 / thrustLift of full power (87 %, about 65 m/s): more power
-		// climbs, less descends, and the elevator, strong against the thrust, holds height at any power (as the autopilot
-		// needs while it moves the throttle for speed). The others keep a small thrustLift and fly on the stick.
+		// moment at full power. The light airplanes (Cessna, which AirplaneController gives no nose-down trim) are balanced
+		// (see `level` below) with a strong stick and only part of their nose-up from the thrust, so that the elevator holds
+		// height at any power: the autopilot moves the throttle for speed (down to 0 while the speed changes fast) and holds
+		// its altitude with a tenth of the stick near 110 knots. The others keep a small thrustLift and fly on the stick.
 		static readonly float[] thrustRatio = { 0.65f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
 		static readonly float[] liftOffSpeed = { 26, 60, 60, 40, 45, 55, 20 };
 		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] stickLift = { 1.4f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
-		static readonly float[] thrustLift = { 1.15f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		static readonly float[] stickLift = { 2.5f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
+		static readonly float[] thrustLift = { 0.6f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
 		const float TailPitch = 15f, Compression = 0.4f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
@@ -57,7 +57,7 @@ namespace Player
 			float trim = type == AircraftBuilder.AircraftPadrao.Fighter ? 0.32f : type == AircraftBuilder.AircraftPadrao.Jato ? 0.12f
 				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			float lift = thrustLift[k];
-			bool level = lift > 1;
+			bool level = type == AircraftBuilder.AircraftPadrao.Cessna;
 			float cp = (level ? 0.04f : 0.1f) * L, share = level ? 0.4f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
 			float zw = (cp - share * arm) / (1 - share), wz = 0.02f * L;
 

@@ -56,7 +56,7 @@ public class TGAutoPilot:MonoBehaviour
 
         newThrottle+=maisVelocidade ? regAcc : -regAcc;        
 		throttle.throttlePosition=newThrottle;
-		throttle.throttlePosition= Mathf.Clamp01(throttle.throttlePosition);		
+		throttle.throttlePosition= throttle.throttlePosition<0 ? 0 : throttle.throttlePosition;		
 		//... verificando altitude...... 
 		bool maisAltitude= altitude < autoAltitude ? true: false;
         int ctdAltitude=altitude-autoAltitude;

@@ -181,7 +181,8 @@ namespace Game.Tests
 			Assert.Equal(0f, sound.Roll.volume);
 			// Power off with the stick held: slow, nose high, the stall warning.
 			Assert.Equal(0f, sound.Stall.volume);
-			p.Do("key Alpha1", "wait 4.5");
+			p.Do("key Alpha1");
+			for (int i = 0; i < 100 && sound.Stall.volume < 1; i++) p.Do("wait 0.1");
 			Assert.Equal(1f, sound.Stall.volume);
 			Assert.True(sound.SeatBelt != null && !sound.SeatBelt.isPlaying);
 			p.Do("click TabComms", "click btnSeatBelt");

@@ -101,13 +101,16 @@ namespace Game.Tests
 			Assert.Equal("090", Readout("DigitalHeading"));
 			Assert.Equal("-1500", Readout("DigitalVerticalSpeed"));
 			Assert.Equal("500", Readout("DigitalAltitude"));
-			// It banks toward the new heading and climbs toward 500 m, then holds both.
+			// It banks toward the new heading and climbs toward 500 m, then holds both for a minute.
 			p.Do("wait 10");
 			Assert.InRange(plane.transform.eulerAngles.y, 75f, 95f);
 			Assert.InRange(plane.altimeterAltitude, 370, 500);
-			p.Do("wait 30");
-			Assert.InRange(plane.transform.eulerAngles.y, 85f, 95f);
-			Assert.InRange(plane.altimeterAltitude, 470, 530);
+			for (int i = 0; i < 4; i++)
+			{
+				p.Do("wait 20");
+				Assert.InRange(plane.transform.eulerAngles.y, 85f, 95f);
+				Assert.InRange(plane.altimeterAltitude, 475, 515);
+			}
 			p.Do("click btnAutoPilot", "frames 1");
 			Assert.False(HUDAutoPilot.autoPilotOn);
 			Assert.Equal("000", Readout("DigitalHeading"));
