@@ -85,9 +85,7 @@ namespace Player
 			foreach (var s in UnityEngine.Object.FindObjectsOfType<ScrollRect>())
 			{
 				var rt = (RectTransform)s.transform;
-				Rect r = rt.rect;
-				Vector3 a = rt.TransformPoint(new Vector3(r.xMin, r.yMin, 0)), b = rt.TransformPoint(new Vector3(r.xMax, r.yMax, 0));
-				if (s.enabled && p.x >= Mathf.Min(a.x, b.x) && p.x <= Mathf.Max(a.x, b.x) && p.y >= Mathf.Min(a.y, b.y) && p.y <= Mathf.Max(a.y, b.y)) hit = s;
+				if (s.enabled && rt.rect.Contains(rt.InverseTransformPoint(p))) hit = s;
 			}
 			return hit;
 		}
