@@ -20,16 +20,16 @@ namespace Player
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
 		// top speed (m/s), span / length, engines, the lift (/ weight) of full stick at liftOffSpeed and of the thrust line's
 		// moment at full power. The light airplanes (Cessna, which AirplaneController gives no nose-down trim) are balanced
-		// (see `level` below) with a strong stick and only part of their nose-up from the thrust, so that the elevator holds
-		// height at any power: the autopilot moves the throttle for speed (down to 0 while the speed changes fast) and holds
-		// its altitude with a tenth of the stick near 110 knots. The others keep a small thrustLift and fly on the stick.
-		static readonly float[] thrustRatio = { 0.65f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
+		// (see `level` below) with a strong stick and little nose-up from the thrust, so that their pitch hardly changes with
+		// power: the autopilot moves the throttle for speed (down to 0 while the speed changes fast) and holds its altitude
+		// with a tenth of the stick. The others keep a small thrustLift and fly on the stick.
+		static readonly float[] thrustRatio = { 0.77f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
 		static readonly float[] liftOffSpeed = { 26, 60, 60, 40, 45, 55, 20 };
-		static readonly float[] topSpeed = { 70, 280, 250, 170, 150, 160, 55 };
+		static readonly float[] topSpeed = { 80, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] stickLift = { 2.5f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
-		static readonly float[] thrustLift = { 0.6f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		static readonly float[] stickLift = { 3.75f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
+		static readonly float[] thrustLift = { 0.2f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
 		const float TailPitch = 15f, Compression = 0.4f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
@@ -58,7 +58,7 @@ namespace Player
 				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			float lift = thrustLift[k];
 			bool level = type == AircraftBuilder.AircraftPadrao.Cessna;
-			float cp = (level ? 0.04f : 0.1f) * L, share = level ? 0.4f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
+			float cp = (level ? 0.025f : 0.1f) * L, share = level ? 0.4f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
 			float zw = (cp - share * arm) / (1 - share), wz = 0.02f * L;
 
 			// Wheels (about the centre of mass, in lengths): mains, then the nose or tail wheel, and where the centre
@@ -78,9 +78,9 @@ namespace Player
 
 			var refs = B.Obj("_refs", t).transform;
 			B.Obj("A1", refs, com + new Vector3(0, 0.06f * L, -arm));
-			// (A2, where the ground brakes and the air brake at low power push, lies low on a balanced airplane: braking and
-			// power off pitch its nose down.)
-			B.Obj("A2", refs, P(0, level ? -0.15f : -0.04f, -0.3f));
+			// (A2, where the ground brakes and the air brake at low power push, lies a little above the centre of mass on a
+			// balanced airplane: power off keeps some of the nose-up that the thrust line gave.)
+			B.Obj("A2", refs, P(0, level ? 0.07f : -0.04f, -0.3f));
 			B.Obj("L_aileronPoint", refs, com + new Vector3(-yw, 0, -zw));
 			B.Obj("R_aileronPoint", refs, com + new Vector3(yw, 0, -zw));
 			B.Obj("elevatorPoint", refs, P(0, 0.02f, -0.45f));
@@ -102,12 +102,13 @@ namespace Player
 			pc.parasitDrag = T;
 			float top = topSpeed[k] * 1.94f;
 			pc.CurveDrag = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(top, 1, 2 / top, 2 / top), new Keyframe(2 * top, 4, 4 / top, 0));
-			pc.aeroBrake = 5f * T / vr;
+			pc.aeroBrake = (level ? 3f : 5f) * T / vr;
 			pc.isTailWheel = tail;
 			pc.maxSteerAngle = 30;
 
 			// Engines: a propeller at the nose, two jets at the tail or four at the wings, their thrust line he under the
-			// centre of mass (the propeller or turbine stays on the centre line).
+			// centre of mass (the propeller or turbine stays on the centre line). A balanced airplane's propeller follows the
+			// throttle slowly, so that the autopilot's throttle steps hardly move its pitch.
 			float he = lift * W * cp / T;
 			int n = engineCount[k];
 			var em = root.AddComponent<TGEnginesManager>();
@@ -120,7 +121,7 @@ namespace Player
 					: new Vector3(side * (i < 2 ? 0.3f : 0.55f) * span / 2, 0, (i < 2 ? 0.06f : -0.02f) * L));
 				var eo = B.Obj("Engine" + i, t, pos);
 				var e = em.engines[i] = eo.AddComponent<TGEngine>();
-				e.power = T / 9.81f / n; e.inertia = jet ? 1.5f : 3; e.fuelConsumRate = 0.1f; e.PitchFactor = 0.5f;
+				e.power = T / 9.81f / n; e.inertia = jet ? 1.5f : level ? 0.6f : 3; e.fuelConsumRate = 0.1f; e.PitchFactor = 0.5f;
 				Sound(B.Obj("SOUND_stage1", eo.transform), jet ? "Jet_stage1" : "Prop_stage1", true);
 				Sound(B.Obj("SOUND_stage2", eo.transform), jet ? "Jet_stage2" : "Prop_stage2", true);
 				Sound(B.Obj("SOUND_far", eo.transform), jet ? "Jet_far" : "Prop_far", true);

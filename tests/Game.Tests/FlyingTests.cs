@@ -190,7 +190,7 @@ namespace Game.Tests
 			// Pushed into the ground: the explosion.
 			var broken = Object.FindObjectOfType<TGDestroyAircraft>();
 			p.Do("key Alpha0", "drag 1748 450");
-			for (int i = 0; i < 900 && !broken.isDestroyed; i++) p.Do("frames 1");
+			for (int i = 0; i < 1500 && !broken.isDestroyed; i++) p.Do("frames 1");
 			Assert.Contains("DestroyAircraft [audio TG_Explosion", p.Do("world"));
 		}
 	}
