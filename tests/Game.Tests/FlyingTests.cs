@@ -12,7 +12,7 @@ namespace Game.Tests
 	{
 		const string Pull = "drag 1748 150", Right = "drag 1850 150";
 
-		static Play Fly(string airplane = "ailerontrainner")
+		internal static Play Fly(string airplane = "ailerontrainner")
 		{
 			var p = new Play("GameScene", new[] { "AlreadyShowedConfigControl=6969", "Control=1" }, null, airplane);
 			p.Do("wait 1");

@@ -85,9 +85,9 @@ namespace Game.Tests
 		{
 			// Flown up by the stick (control mode 2) and levelled off, then switched on with its own targets: it comes down
 			// to the altitude rounded down to hundreds, never far below it, and holds it and the heading.
-			using (var flown = new Play("GameScene", new[] { "AlreadyShowedConfigControl=6969", "Control=1" }))
+			using (var flown = FlyingTests.Fly())
 			{
-				flown.Do("wait 1", "key Alpha0", "wait 8", "touch 1748 300", "frames 1", "drag 1748 150", "wait 2", "drag 1748 296", "wait 25",
+				flown.Do("key Alpha0", "wait 8", "touch 1748 300", "frames 1", "drag 1748 150", "wait 2", "drag 1748 296", "wait 25",
 					"drag 1748 310", "wait 3", "lift", "wait 2", "click TabAutoPilot", "click btnAutoPilot", "frames 1");
 				int altitude = int.Parse(Readout("DigitalAltitude")), heading = int.Parse(Readout("DigitalHeading")), lowest = altitude;
 				for (int s = 1; s <= 120; s++)
