@@ -20,16 +20,17 @@ namespace Player
 		// By AircraftPadrao (Cessna, Fighter, Jato, WW2, CessnaJato, CARGUEIRO, WW1): thrust / weight, lift-off speed and
 		// top speed (m/s), span / length, engines, the lift (/ weight) of full stick at liftOffSpeed and of the thrust line's
 		// moment at full power. The light airplanes (Cessna, which AirplaneController gives no nose-down trim) are balanced
-		// (see `level` below) with a strong stick and little nose-up from the thrust, so that their pitch hardly changes with
-		// power: the autopilot moves the throttle for speed (down to 0 while the speed changes fast) and holds its altitude
-		// with a tenth of the stick. The others keep a small thrustLift and fly on the stick.
-		static readonly float[] thrustRatio = { 0.77f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
+		// (see `level` below) with a strong stick and half the weight's lift from the thrust line: hands off at full power
+		// the path bends down slowly enough to fly a minute after the take-off, while the autopilot, which moves the throttle
+		// for speed (down to 0 while the speed changes fast), still holds its altitude with a tenth of the stick. The others
+		// keep a small thrustLift and fly on the stick.
+		static readonly float[] thrustRatio = { 0.795f, 0.9f, 0.4f, 0.45f, 0.5f, 0.4f, 0.4f };
 		static readonly float[] liftOffSpeed = { 26, 60, 60, 40, 45, 55, 20 };
-		static readonly float[] topSpeed = { 80, 280, 250, 170, 150, 160, 55 };
+		static readonly float[] topSpeed = { 86, 280, 250, 170, 150, 160, 55 };
 		static readonly float[] spanRatio = { 1.3f, 0.65f, 1.05f, 1.2f, 1.2f, 1.1f, 1.2f };
 		static readonly int[] engineCount = { 1, 2, 4, 1, 2, 4, 1 };
-		static readonly float[] stickLift = { 3.75f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
-		static readonly float[] thrustLift = { 0.2f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
+		static readonly float[] stickLift = { 3.45f, 0.5f, 0.7f, 0.8f, 0.7f, 0.7f, 0.8f };
+		static readonly float[] thrustLift = { 0.5f, 0.5f, 0.3f, 0.2f, 0.3f, 0.3f, 0.2f };
 		const float TailPitch = 15f, Compression = 0.4f;
 
 		static void Flight(GameObject root, AircraftInfo info, DefinitionAirplane def)
@@ -58,7 +59,7 @@ namespace Player
 				: type == AircraftBuilder.AircraftPadrao.WW2 ? 0.1f : type == AircraftBuilder.AircraftPadrao.CessnaJato ? 0.25f : 0;
 			float lift = thrustLift[k];
 			bool level = type == AircraftBuilder.AircraftPadrao.Cessna;
-			float cp = (level ? 0.025f : 0.1f) * L, share = level ? 0.4f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
+			float cp = (level ? 0.025f : 0.1f) * L, share = level ? 0.44f : 0.25f, arm = (level ? 0.6f : 0.45f) * L;
 			float zw = (cp - share * arm) / (1 - share), wz = 0.02f * L;
 
 			// Wheels (about the centre of mass, in lengths): mains, then the nose or tail wheel, and where the centre

@@ -70,6 +70,13 @@ namespace Game.Tests
 		[Fact]
 		public void G4_TakeOffClimbAndTurn()
 		{
+			// Hands off after the take-off, at full power: a minute later it still flies.
+			using (var q = Fly())
+			{
+				TakeOff(q);
+				q.Do("wait 2", "lift", "wait 60");
+				Assert.True(Plane<Transform>().position.y > 50);
+			}
 			using var p = Fly();
 			var plane = Object.FindObjectOfType<TGPlaneControl>().transform;
 			var elevator = plane.Find("_model/" + BuilderVARIABLES.ELEVATOR_LEFT + "]");
