@@ -240,15 +240,17 @@ void updatePhysics()
 								maxSpoilerAmplitude : (axisSpoilerRight <= 0 ?
 									0 : axisSpoilerRight);
 
-			if(Input.GetKeyDown("/")) {
-				this.CancelInvoke("setSpoilerOn");
-				this.Invoke("setSpoilerOn", 0.1f);
-			}
-			
 			moveControlSurface(spoilersLeft, spoilersLeftFirstRotation, spoilersAxis, axisSpoilerLeft * spoilerMaxAngle);
 			moveControlSurface(spoilersRight, spoilersRightFirstRotation, spoilersAxis, axisSpoilerRight * spoilerMaxAngle);
 		}
 
+	}
+
+	void Update () {
+		if(Input.GetKeyDown("/")) {
+			this.CancelInvoke("setSpoilerOn");
+			this.Invoke("setSpoilerOn", 0.1f);
+		}
 	}
 
 	public void setSpoilerHud(bool status) {

@@ -88,6 +88,7 @@ public class CameraTower : AircraftCamera {
         oldParent = transform.parent;
         transform.parent = null;
         transform.position = new Vector3(-30, 20, 30);
+        aircraftFirstPos = new Vector3(9999, 9999, 9999);
         if (cameraCopy == null) {
             Camera[] cams = GetComponentsInChildren<Camera>();
             for (int i = 0; i < cams.Length; i++) {

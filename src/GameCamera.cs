@@ -31,6 +31,7 @@ public class GameCamera : MonoBehaviour {
         shake[8] = new Vector3(1, 1, 0);
 
         gameCamera.farClipPlane = 50000;
+        InvokeRepeating("updateSpeed", 1, 1);
     }
 
     void OnEnable() {

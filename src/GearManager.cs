@@ -95,8 +95,8 @@ public class GearManager : MonoBehaviour {
 			gearDown = !gearDown;
 			changeState = false;
 
-			//set the redundant gear down state
-			planeControl.GearDwn = gearDown;
+			//set the redundant gear down state (gearDown is true once the gear has gone up)
+			planeControl.GearDwn = !gearDown;
 
 			// Start the gear Animation
 			animAircraft.Play(animationName);

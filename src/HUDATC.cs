@@ -95,6 +95,7 @@ public class HUDATC : MonoBehaviour
             ATC_DIALOG_NEXT = ATC_DIALOG_1;
             gameManager = FindObjectOfType<TGGameManager>();
             terrainScript = FindObjectOfType<TerrainScript>();
+            finalPosition = finalPosition + terrainScript.transform.position;
             CancelInvoke("findAircraft");
         }
     }
@@ -115,7 +116,6 @@ public class HUDATC : MonoBehaviour
         }
 
 
-        finalPosition = finalPosition + terrainScript.transform.position;
         // A temporary object is placed at the plane's origin and turned toward finalPosition. It
         // is unparented before reading, so localEulerAngles.y is the world yaw; a target due east
         // (+x) reads 90.
@@ -314,6 +314,7 @@ public class HUDATC : MonoBehaviour
 
     public void checkATCStatus()
     {
+        if (planeControl == null) return;
         // Every gate that matches in one pass calls setDialog. The deferred start shows the stage
         // stored last.
         float distanciaDestino = Vector3.Distance(planeControl.transform.position, finalPosition);

@@ -188,7 +188,7 @@ public class HUDControl: HUDScript {
 
 	public void flapChangeValue () {
 		float aux = 1f / flapManager.flaps.Length;
-		nextFlap = (int)(flapValue / aux);
+		nextFlap = Mathf.Min((int)(flapValue / aux), flapManager.flaps.Length - 1);
 	}
 
 	public void btnFlapChangeValue () {
@@ -210,7 +210,7 @@ public class HUDControl: HUDScript {
 
 
 		float aux = 1f / flapManager.flaps.Length;
-		nextFlap = (int)(flapValue / aux);
+		nextFlap = Mathf.Min((int)(flapValue / aux), flapManager.flaps.Length - 1);
 		snapFlap ();
 	}
 

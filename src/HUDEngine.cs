@@ -67,6 +67,8 @@ public class HUDEngine: HUDScript {
 	}
 
 	void spendFuel () {
+		if(airplaneController == null)
+			return;
 
 		float s1 = speed * airplaneController.throttle;
 
@@ -76,8 +78,8 @@ public class HUDEngine: HUDScript {
 		fl = fr == 0 ? s1*2: fl;
 		fr = fl == 0 ? s1*2: fr;
 
-		fl = Mathf.Abs(qtdeLeft - s1) < s1 * 2 ? 0:fl;
-		fr = Mathf.Abs(qtdeRight - s1) < s1 * 2 ? 0:fr;
+		fl = Mathf.Abs(qtdeLeft - s1) < s1 * 2 ? qtdeLeft:fl;
+		fr = Mathf.Abs(qtdeRight - s1) < s1 * 2 ? qtdeRight:fr;
 
 		qtdeLeft -= fl;
 		qtdeRight -= fr;
@@ -177,8 +179,8 @@ public class HUDEngine: HUDScript {
 					qtdeLeft -= speed;
 				}
 			}else if(state == STATE_TO_CENTER) {
-				float right = qtdeRight + (qtdeRight == qtdeLeft ?0:qtdeRight < qtdeLeft ?speed:-speed);
-				float left = qtdeLeft + (qtdeRight == qtdeLeft ?0: qtdeLeft < qtdeRight ?speed:-speed);
+				float right = qtdeRight + (Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ?(qtdeLeft - qtdeRight) / 2:qtdeRight < qtdeLeft ?speed:-speed);
+				float left = qtdeLeft + (Mathf.Abs(qtdeRight - qtdeLeft) < speed * 2 ?(qtdeRight - qtdeLeft) / 2: qtdeLeft < qtdeRight ?speed:-speed);
 
 				qtdeRight = right;
 				qtdeLeft = left;
@@ -222,6 +224,7 @@ public class HUDEngine: HUDScript {
 			canTurnOffForever = false;
 			engineManager.turnEngineOff();
 			for(int i=0; i<turbines.Length; i++) {
+				starterStatus[i] = false;
 				setStarterStatus(false, i);
 			}
 		}

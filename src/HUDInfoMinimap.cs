@@ -92,7 +92,7 @@ public class HUDInfoMinimap : MonoBehaviour
         }
     }
     void OnApplicationFocus(bool focus) {
-        AbrirPause();
+        if (!focus) AbrirPause();
      }
     private void Update()
     {

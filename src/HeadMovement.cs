@@ -32,6 +32,7 @@ public class HeadMovement : MonoBehaviour {
             lstMovimentos.Add(resultado);
         }
         indice = 0;
+        Invoke("reRandom", Random.Range(3, 6));
 
 
     }

@@ -50,7 +50,7 @@ public class LightBlinking : MonoBehaviour {
 			blinkingType = LightBlinkingType.Blinking;
 		}
 
-		if (!projectOnFloor ) {
+		if (!projectOnFloor && !isStrobe) {
 			MeshRenderer myRender = floorLight.GetComponent<MeshRenderer> ();
 			MeshFilter myFilter = floorLight.GetComponent<MeshFilter> ();
 			Destroy (myRender);

@@ -40,8 +40,8 @@ public class MouseLook : MonoBehaviour {
     public void Update() {
         ctdLook++;
         if (ctdReset == 0) {
-            gameObject.transform.localEulerAngles = resetView;
             gameObject.transform.localRotation = Quaternion.identity;
+            gameObject.transform.localEulerAngles = resetView;
             ctdReset++;
         }       
         

@@ -30,13 +30,13 @@ public class TGPlaneSoundControl : MonoBehaviour
         Stall.Play();
         if(Passanger != null) {
             Passanger.Stop();
-            Passanger = null;
             Destroy(Passanger);
+            Passanger = null;
         }
         if (PassangerScreaming != null) {
             PassangerScreaming.Stop();
-            PassangerScreaming = null;
             Destroy(PassangerScreaming);
+            PassangerScreaming = null;
         }
         if (PassangerScreaming != null) {
            Passanger.Play();

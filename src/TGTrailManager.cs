@@ -44,9 +44,9 @@ public class TGTrailManager : MonoBehaviour
 			return;
 		}
 		
-		aircraftDesloc.x=0;
-		aircraftDesloc.y=0;
-		aircraftDesloc.z=0;
+		aircraftDesloc.x=planeControl.transform.position.x;
+		aircraftDesloc.y=planeControl.transform.position.y;
+		aircraftDesloc.z=planeControl.transform.position.z;
 		gameObject.transform.localPosition=aircraftDesloc;
 	}
 }

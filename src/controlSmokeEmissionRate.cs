@@ -21,11 +21,11 @@ public class controlSmokeEmissionRate : MonoBehaviour
 	}
 	private void changeSmokeQuantityByFps()
 	{
-		if(Application.targetFrameRate<20)
+		if(1f / Time.unscaledDeltaTime<20)
 		{
 			thisParticle.SetEmissionRate(50);
 		}
-		else if(Application.targetFrameRate<30)
+		else if(1f / Time.unscaledDeltaTime<30)
 		{
 			thisParticle.SetEmissionRate(75);
 		}

@@ -92,7 +92,9 @@ namespace Game.Tests
 			Assert.False(Active("PauseMenu"));
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(Active("Joystick3DLeft"));
-			// Switched away from: the same pause.
+			// Switched back to: no pause; switched away from: the same pause.
+			p.Do("focus 1", "wait 1");
+			Assert.False(Active("PauseMenu"));
 			p.Do("focus 0", "wait 1");
 			Assert.True(Active("PauseMenu"));
 			Assert.Equal(0f, Time.timeScale);

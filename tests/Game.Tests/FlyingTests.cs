@@ -56,9 +56,18 @@ namespace Game.Tests
 			Assert.Equal(1f, plane.throttle);
 			p.Do("key Alpha6", "wait 1");
 			Assert.Equal(0.5f, plane.throttle);
-			// Dumped tanks stop the engines.
-			p.Do("click btnFuelToRight", "click ToggleFuelDump", "wait 35");
+			// Tanks dumped nearly empty and then burnt at full power stop the engines; cranking does not restart them.
+			p.Do("key Alpha0", "click btnFuelToRight", "click ToggleFuelDump", "wait 30");
+			while (Size(p.Do("screen"), "FuelLeft")[0] > 0.75f) p.Do("frames 1");
+			p.Do("click ToggleFuelDump", "wait 15");
 			Assert.False(engine.on);
+			p.Do("click ToggleStart1");
+			for (int i = 0; i < 180; i++)
+			{
+				p.Do("frames 1");
+				Assert.False(engine.on);
+			}
+			p.Do("click ToggleStart1");
 			// Throttle below zero runs the thrust reverser; forward throttle closes it.
 			Joystick3DLeft.JoyThrottle = -0.2f;
 			p.Do("wait 0.2");
@@ -84,6 +93,7 @@ namespace Game.Tests
 			string s = p.Do("wait 10", "screen");
 			Assert.True(plane.position.y > 20 && Hud(s, "LabelAltitude") >= 2);
 			Assert.True(Mathf.DeltaAngle(0, elevator.localEulerAngles.x) > 15);
+			Assert.InRange(Vector3.Distance(GameObject.Find("TrailTrack").transform.position, plane.position), 0f, 0.5f);
 			// Stick right: it banks right and turns.
 			int heading = Hud(s, "LabelHeading");
 			p.Do(Right, "wait 1");
@@ -117,11 +127,11 @@ namespace Game.Tests
 				Assert.True(gear.gearSound.isPlaying);
 				string s = p.Do("wait 9", "screen");
 				Assert.Equal(GearManager.GEAR_UP, gear.GEAR_STATE);
-				Assert.False(wheel.activeSelf);
+				Assert.False(wheel.activeSelf || Plane<TGPlaneControl>().GearDwn);
 				Assert.DoesNotContain("GearText image GearDown", s);
 				p.Do("click btnGear", "wait 10");
 				Assert.Equal(GearManager.GEAR_DOWN, gear.GEAR_STATE);
-				Assert.True(wheel.activeSelf);
+				Assert.True(wheel.activeSelf && Plane<TGPlaneControl>().GearDwn);
 			}
 		}
 
@@ -131,6 +141,17 @@ namespace Game.Tests
 			// A jet's five flap settings each have their label; a light aircraft's four.
 			using (var jet = Fly("fighter_15"))
 				Assert.Contains("FlapLabel5 \"30\"", jet.Do("screen"));
+			// A liner's flap button chooses its last flap step, not one past it.
+			using (var liner = Fly("boing_747_8i_lifthanza"))
+			{
+				var flap = Plane<FlapManager>();
+				liner.Do("click btnFlap");
+				for (int i = 0; i < 30; i++)
+				{
+					liner.Do("frames 1");
+					Assert.InRange(flap.controlFlaps.flapToBe, 0, flap.flaps.Length - 1);
+				}
+			}
 			using var p = Fly();
 			string flaps = p.Do("screen");
 			Assert.Contains("FlapLabel4 \"30\"", flaps);
@@ -147,6 +168,13 @@ namespace Game.Tests
 			float v1 = plane.Speed;
 			p.Do("wait 2");
 			Assert.True(plane.Speed / v1 < coast);
+			// The spoiler key toggles them on any frame, with a physics step in it or not.
+			for (int i = 0; i < 6; i++)
+			{
+				bool on = controller.spoilersON;
+				p.Do("key /", "wait 0.2");
+				Assert.NotEqual(on, controller.spoilersON);
+			}
 			// Rudder and trim buttons move their sliders and the aircraft's trims.
 			p.Do("click ToggleRudderRight", "click ToggleTrimUp", "wait 1", "click ToggleRudderRight", "click ToggleTrimUp");
 			Assert.True(controller.hudRudderAxisTrim > 0.5f && controller.axisRudder > 0.5f);

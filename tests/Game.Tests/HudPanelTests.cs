@@ -36,6 +36,15 @@ namespace Game.Tests
 		[Fact]
 		public void G7_Cameras()
 		{
+			// A large aircraft's tower view stands further out, and again so when it is chosen a second time.
+			using (var jet = Flying("fighter_15"))
+			{
+				var tower = UnityEngine.Object.FindObjectOfType<CameraTower>().transform;
+				Vector3 first = tower.position;
+				jet.Do("click TabCameras", "wait 1");
+				for (int i = 0; i < 3; i++) jet.Do("click btnCamera", "wait 1");
+				Assert.Equal(first, tower.position);
+			}
 			using var p = Flying();
 			// A closed panel waits off screen, the opened one slides on.
 			var panel = Host.FindActive<Transform>("PainelCameras");
