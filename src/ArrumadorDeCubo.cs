@@ -38,9 +38,9 @@ public class ArrumadorDeCubo : MonoBehaviour {
 		cubo[1,i,1] = cubo[4,i,1];
 		cubo[1,i,2] = cubo[4,i,2];
 
-		cubo[2,i,0] = cubo[5,i,0];
-		cubo[2,i,1] = cubo[5,i,1];
-		cubo[2,i,2] = cubo[5,i,2];
+		cubo[4,i,0] = cubo[5,i,0];
+		cubo[4,i,1] = cubo[5,i,1];
+		cubo[4,i,2] = cubo[5,i,2];
 
 		cubo[5,i,0] = cubo[0,i,0];
 		cubo[5,i,1] = cubo[0,i,1];

@@ -89,6 +89,8 @@ public class ButtonFuel : MonoBehaviour
         openCloseBtn(true);
         int refilCount = PlayerPrefsHelper.GetFuel();
         refilCount = Mathf.Clamp(refilCount, 0, 10);
+        foreach (Transform child in transform)
+            if (child.name == litFuelPrefab.name + "(Clone)") Destroy(child.gameObject);
 
         for (int i = 0; i < refilCount; i++)
         {

@@ -38,15 +38,15 @@ public class DefinitionAirplane : ObjectDefinition
         }
         else if (parameterName == "distanceToTakeoff")
         {
-            distanceToTakeoff = float.Parse(value);
+            distanceToTakeoff = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (parameterName == "turnRadius")
         {
-            turnRadius = float.Parse(value);
+            turnRadius = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (parameterName == "flyingAltitude")
         {
-            flyingAltitude = float.Parse(value);
+            flyingAltitude = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (parameterName == "airplaneType")
         {

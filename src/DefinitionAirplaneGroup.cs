@@ -24,7 +24,7 @@ public class DefinitionAirplaneGroup : ObjectDefinition
         }
         else if (parameterName == "price")
         {
-            price = float.Parse(value);
+            price = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (parameterName == "owned")
         {

@@ -175,8 +175,8 @@ public class MenuContainerCities : MonoBehaviour
 				}
 				num = j;
 			}
-			this.SetToMoveHide(num);
 			this.selectedCity = itemIndex;
+			this.SetToMoveHide(num);
 		}
 	}
 

@@ -52,7 +52,7 @@ public class PushController : MonoBehaviour
             }
             else
             {
-                return;
+                continue;
             }
 
             if (auxTimeSaved[i] == string.Empty)

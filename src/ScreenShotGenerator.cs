@@ -222,7 +222,7 @@ public class ScreenShotGenerator : MonoBehaviour
         Camera.main.targetTexture = null;
         RenderTexture.active = null;
         Destroy(rt);
-
+        Destroy(screenShot);
     }
 
     public static Texture2D ResizeTexture(Texture2D pSource, ImageFilterMode pFilterMode, int newWidth, int newHeight)
@@ -266,8 +266,8 @@ public class ScreenShotGenerator : MonoBehaviour
             {
 
                 //*** Nearest neighbour (testing)
-                vCenter.x = Mathf.Round(vCenter.x);
-                vCenter.y = Mathf.Round(vCenter.y);
+                vCenter.x = Mathf.Min(Mathf.Round(vCenter.x), vSourceSize.x - 1);
+                vCenter.y = Mathf.Min(Mathf.Round(vCenter.y), vSourceSize.y - 1);
 
                 //*** Calculate source index
                 int xSourceIndex = (int)((vCenter.y * vSourceSize.x) + vCenter.x);
@@ -286,9 +286,9 @@ public class ScreenShotGenerator : MonoBehaviour
 
                 //*** Get Pixel index's
                 int xIndex1 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Floor(vCenter.x));
-                int xIndex2 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Ceil(vCenter.x));
-                int xIndex3 = (int)(Mathf.Ceil(vCenter.y) * vSourceSize.x + Mathf.Floor(vCenter.x));
-                int xIndex4 = (int)(Mathf.Ceil(vCenter.y) * vSourceSize.x + Mathf.Ceil(vCenter.x));
+                int xIndex2 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
+                int xIndex3 = (int)(Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x + Mathf.Floor(vCenter.x));
+                int xIndex4 = (int)(Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
 
                 //*** Calculate Color
                 aColor[i] = Color.Lerp(

@@ -194,6 +194,10 @@ namespace Game.Tests
 			Assert.Contains(LocalNotification.scheduled, n => n.id == 3);
 			p.Do("click btnPlay");
 			Assert.Contains("Notification 2 cancelled", p.Log.ToString());
+			// A day and five hours away: all 29 hours count.
+			string day = DateTime.Now.AddHours(-29).AddMinutes(-5).ToFileTime().ToString();
+			using (Menu(null, "currency_fuel=3", "PUSHCHECK=1", "PUSHTIME=" + day))
+				Assert.Equal(32, PlayerPrefsHelper.GetFuel());
 		}
 
 		[Fact]

@@ -22,6 +22,19 @@ namespace Game.Tests
 			var planes = new List<DefinitionAirplane>();
 			ObjectDefinition.LoadXmlIntoList("<item>\n\t<name=\"jet\"/>\n\t<airplaneType=\"2\"/>\n</item>\n", planes);
 			Assert.Equal(AircraftBuilder.AircraftPadrao.Jato, planes[0].airplaneType);
+
+			// Decimals read the same on a device whose locale writes a decimal comma.
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				ObjectDefinition.LoadXmlIntoList("<item>\n\t<name=\"jet\"/>\n\t<turnRadius=\"2.5\"/>\n</item>\n", planes);
+				var groups = new List<DefinitionAirplaneGroup>();
+				ObjectDefinition.LoadXmlIntoList("<item>\n\t<name=\"small\"/>\n\t<price=\"1.99\"/>\n</item>\n", groups);
+				Assert.Equal(2.5f, planes[1].turnRadius);
+				Assert.Equal(1.99f, groups[0].price);
+			}
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		}
 
 		[Fact]
