@@ -78,7 +78,7 @@ public class CameraTower : AircraftCamera {
     }
 
     public override void enable() {
-        if (planeControl == null) {
+        if (planeControl == null || isEnableTower) {
             return;
         }
         gameCamera = FindObjectOfType<GameCamera>();

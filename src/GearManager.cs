@@ -71,7 +71,7 @@ public class GearManager : MonoBehaviour {
 
 	void LateUpdate ()
 	{
-		if (Input.GetKeyUp ("g")) {
+		if (Input.GetKeyUp ("g") && !planeControl.grounded) {
 			tryingToSetGear();
 		}
 

@@ -102,6 +102,7 @@ public class HUDATC : MonoBehaviour
 
     public void startDialog()
     {
+        if (planeControl == null) planeControl = FindObjectOfType<TGPlaneControl>();
         ATC_STATE = ATC_STATE_IN;
         ATC_DIALOG = ATC_DIALOG_NEXT;
         
@@ -314,6 +315,7 @@ public class HUDATC : MonoBehaviour
 
     public void checkATCStatus()
     {
+        if (planeControl == null) planeControl = FindObjectOfType<TGPlaneControl>();
         if (planeControl == null) return;
         // Every gate that matches in one pass calls setDialog. The deferred start shows the stage
         // stored last.

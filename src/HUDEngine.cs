@@ -67,8 +67,10 @@ public class HUDEngine: HUDScript {
 	}
 
 	void spendFuel () {
-		if(airplaneController == null)
+		if(airplaneController == null) {
+			findAircraft();
 			return;
+		}
 
 		float s1 = speed * airplaneController.throttle;
 

@@ -145,7 +145,7 @@ public class LightBlinking : MonoBehaviour {
 					floorLightMesh.transform.eulerAngles = desloc;
 
 					desloc = floorLightMesh.transform.position;
-					desloc.y = planeControl.altimeterAltitude + 0.2f;
+					desloc.y = planeControl.altimeterCorrection + 0.2f;
 					floorLightMesh.transform.position = desloc;
 
 					desloc = floorLightMesh.transform.localPosition;

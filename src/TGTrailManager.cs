@@ -43,6 +43,11 @@ public class TGTrailManager : MonoBehaviour
 		{
 			return;
 		}
+		if(planeControl==null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		
 		aircraftDesloc.x=planeControl.transform.position.x;
 		aircraftDesloc.y=planeControl.transform.position.y;

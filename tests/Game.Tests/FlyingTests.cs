@@ -34,6 +34,12 @@ namespace Game.Tests
 		[Fact]
 		public void G3_ThrottleAndEngines()
 		{
+			// After a reset (Space) the new aircraft's engine burns the fuel too.
+			using (var q = Fly())
+			{
+				float full = Size(q.Do("key Space", "wait 3", "key Alpha0", "click TabEngine", "wait 1", "screen"), "FuelLeft")[0];
+				Assert.True(Size(q.Do("wait 6", "screen"), "FuelLeft")[0] < full);
+			}
 			using var p = Fly();
 			var plane = Plane<AirplaneController>();
 			var engine = Plane<TGEnginesManager>().engines[0];
@@ -114,6 +120,13 @@ namespace Game.Tests
 				p.Do("key g", "wait 15");
 				Assert.True(Plane<TGWheelsManager>().wheels[0].gameObject.activeSelf);
 				Assert.InRange(body.position.y, y - 0.2f, y + 0.2f);
+			}
+			using (var p = Fly("fighter_15"))
+			{
+				// On the ground `g` leaves the gear down, as the button does.
+				var gear = Plane<GearManager>();
+				p.Do("key g", "wait 10");
+				Assert.Equal(GearManager.GEAR_DOWN, gear.GEAR_STATE);
 			}
 			using (var p = Fly("fighter_15"))
 			{

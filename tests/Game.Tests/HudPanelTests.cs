@@ -36,13 +36,16 @@ namespace Game.Tests
 		[Fact]
 		public void G7_Cameras()
 		{
-			// A large aircraft's tower view stands further out, and again so when it is chosen a second time.
+			// After a reset, a large aircraft's tower view stands further out, and again so when it is chosen a second
+			// time; the other views get back the main camera's own field of view.
 			using (var jet = Flying("fighter_15"))
 			{
+				jet.Do("key Space", "wait 3");
 				var tower = UnityEngine.Object.FindObjectOfType<CameraTower>().transform;
 				Vector3 first = tower.position;
-				jet.Do("click TabCameras", "wait 1");
-				for (int i = 0; i < 3; i++) jet.Do("click btnCamera", "wait 1");
+				jet.Do("click TabCameras", "wait 1", "click btnCamera", "wait 1");
+				Assert.InRange(Camera.main.fieldOfView, 39f, 41f);
+				jet.Do("click btnCamera", "wait 1", "click btnCamera", "wait 1");
 				Assert.Equal(first, tower.position);
 			}
 			using var p = Flying();
@@ -71,6 +74,13 @@ namespace Game.Tests
 		[Fact]
 		public void G8_LightsAndSeatBelt()
 		{
+			// The landing light's spot lies on the ground under an aircraft just off it.
+			using (var q = FlyingTests.Fly())
+			{
+				q.Do("click TabLights", "wait 1", "click ToggleLandingLights", "key Alpha0", "wait 8", "touch 1748 300", "wait 0.1", "drag 1748 150", "wait 2");
+				Assert.True(Plane.transform.position.y > 3);
+				Assert.InRange(GameObject.Find("LIGHT_FAROL/Floor").transform.position.y, -0.5f, 1f);
+			}
 			using var p = Flying();
 			p.Do("click TabLights", "wait 1");
 			string w = p.Do("world");
@@ -171,6 +181,10 @@ namespace Game.Tests
 			Assert.Contains("Text \" tower, ailerontrainner landed, requesting taxi to gate.\"", s);
 			Assert.Contains("Text \"ailerontrainner taxi to gates now, leave the runway when able.\"", s);
 			Assert.Equal(0, Engine.ExceptionCount);
+			// After a reset the radio talks about the new aircraft.
+			using var q = Flying();
+			q.Do("wait 1", "key Space", "wait 3", "click TabComms", "wait 1", "click ToggleRadio", "wait 4");
+			Assert.Contains("Text \"ailerontrainner cleared to land at runway\"", q.Do("screen"));
 		}
 
 		[Fact]

@@ -218,6 +218,9 @@ namespace Game.Tests
 			Fly(p, 1, t => (new Vector3(0, 100, 0), Quaternion.identity));
 			p.Do("click btnReset");
 			AtStart();
+			// Only the new aircraft leaves a trail.
+			p.Do("frames 1");
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<TGTrailManager>());
 			Assert.Equal(0, Engine.ExceptionCount);
 		}
 	}
