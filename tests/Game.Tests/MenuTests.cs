@@ -187,8 +187,12 @@ namespace Game.Tests
 			using var p = Menu(Paid(), "currency_fuel=3", "PUSHCHECK=1", "PUSHTIME=" + away, "timesaved_0=" + away, "timesaved_1=" + away);
 			Assert.Equal(8, Count(p.Do("screen"), "ImageFuelLit(Clone)"));
 			Assert.Equal(8, PlayerPrefsHelper.GetFuel());
-			// A play spends one: one notification for the full tank in 3 h, and PushController's reminders.
+			// PushController's reminder times, passed, are used up at the start.
+			Assert.Equal("", PlayerPrefs.GetString("timesaved_0"));
+			// A play spends one: one notification for the full tank in 3 h, and PushController's reminders, whose time is
+			// kept where the next start looks for it.
 			p.Do("click btnPlay");
+			Assert.InRange(DateTime.Now - DateTime.FromFileTime(long.Parse(PlayerPrefs.GetString("timesaved_0"))), TimeSpan.Zero, TimeSpan.FromMinutes(1));
 			Assert.Single(LocalNotification.scheduled, n => n.delay == 3 * 3600);
 			Assert.Contains(LocalNotification.scheduled, n => n.id == 1);
 			Assert.Contains(LocalNotification.scheduled, n => n.id == 3);
