@@ -209,8 +209,7 @@ public class HUDControl: HUDScript {
 
 
 
-		float aux = 1f / flapManager.flaps.Length;
-		nextFlap = Mathf.Min((int)(flapValue / aux), flapManager.flaps.Length - 1);
+		flapChangeValue ();
 		snapFlap ();
 	}
 

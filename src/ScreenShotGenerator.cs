@@ -284,11 +284,13 @@ public class ScreenShotGenerator : MonoBehaviour
                 float xRatioX = vCenter.x - Mathf.Floor(vCenter.x);
                 float xRatioY = vCenter.y - Mathf.Floor(vCenter.y);
 
-                //*** Get Pixel index's
+                //*** Get Pixel index's (the next pixel up and right stays inside the source)
+                float xCeil = Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1);
+                float yCeil = Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1);
                 int xIndex1 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Floor(vCenter.x));
-                int xIndex2 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
-                int xIndex3 = (int)(Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x + Mathf.Floor(vCenter.x));
-                int xIndex4 = (int)(Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1) * vSourceSize.x + Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1));
+                int xIndex2 = (int)(Mathf.Floor(vCenter.y) * vSourceSize.x + xCeil);
+                int xIndex3 = (int)(yCeil * vSourceSize.x + Mathf.Floor(vCenter.x));
+                int xIndex4 = (int)(yCeil * vSourceSize.x + xCeil);
 
                 //*** Calculate Color
                 aColor[i] = Color.Lerp(

@@ -359,7 +359,8 @@ public class TGManouver : MonoBehaviour
         texto.GetComponent<ManouverTextManager>().setTexto(name);
         texto.transform.GetChild(0).GetComponent<ManouverTextManager>().setTexto(name);
 
-        texto.GetComponent<TextMesh>().fontSize = (int)(texto.GetComponent<TextMesh>().fontSize * Vector3.Distance(airplaneController.transform.position, Vector3.zero) / 80);
-        texto.transform.GetChild(0).GetComponent<TextMesh>().fontSize = (int)(texto.transform.GetChild(0).GetComponent<TextMesh>().fontSize * Vector3.Distance(airplaneController.transform.position, Vector3.zero) / 80);
+        float scale = Vector3.Distance(airplaneController.transform.position, Vector3.zero) / 80;
+        texto.GetComponent<TextMesh>().fontSize = (int)(texto.GetComponent<TextMesh>().fontSize * scale);
+        texto.transform.GetChild(0).GetComponent<TextMesh>().fontSize = (int)(texto.transform.GetChild(0).GetComponent<TextMesh>().fontSize * scale);
     }
 }

@@ -20,7 +20,7 @@ namespace Game.Tests
 		}
 
 		/// Full throttle, and the stick pulled after S seconds of rolling.
-		static void TakeOff(Play p, float s = 8) { p.Do("key Alpha0", "wait " + s, "touch 1748 300", "wait 0.1", Pull); }
+		internal static void TakeOff(Play p, float s = 8) { p.Do("key Alpha0", "wait " + s, "touch 1748 300", "wait 0.1", Pull); }
 
 		static int Hud(string screen, string label) { return int.Parse(Regex.Match(screen, label + " \"(-?\\d+)\"").Groups[1].Value); }
 		static T Plane<T>() where T : Component { return Object.FindObjectOfType<TGPlaneControl>().GetComponent<T>(); }

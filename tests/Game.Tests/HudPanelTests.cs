@@ -77,7 +77,9 @@ namespace Game.Tests
 			// The landing light's spot lies on the ground under an aircraft just off it.
 			using (var q = FlyingTests.Fly())
 			{
-				q.Do("click TabLights", "wait 1", "click ToggleLandingLights", "key Alpha0", "wait 8", "touch 1748 300", "wait 0.1", "drag 1748 150", "wait 2");
+				q.Do("click TabLights", "wait 1", "click ToggleLandingLights");
+				FlyingTests.TakeOff(q);
+				q.Do("wait 2");
 				Assert.True(Plane.transform.position.y > 3);
 				Assert.InRange(GameObject.Find("LIGHT_FAROL/Floor").transform.position.y, -0.5f, 1f);
 			}
