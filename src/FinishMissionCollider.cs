@@ -33,7 +33,7 @@ public class FinishMissionCollider : MonoBehaviour
 
             if (hudATC != null)
             {
-                hudATC.setDialogMissionComplete(1000, "Congratulations!", "Mission completed");
+                hudATC.setDialogMissionComplete(HUDATC.ATC_DIALOG_MISSION_COMPLETED, "Congratulations!", "Mission completed");
             }
         }
 

@@ -13,7 +13,7 @@ public class GearManager : MonoBehaviour {
 	private Animation animAircraft ;
 
 	private TGPlaneControl planeControl;
-	private bool gearDown = false;
+	private bool gearUp = false;
 
 	public string animationName;
 
@@ -41,7 +41,7 @@ public class GearManager : MonoBehaviour {
 		wheelsManager = gameObject.GetComponent<TGWheelsManager>();
 		
 		GEAR_STATE = GEAR_DOWN;
-		gearDown = false;
+		gearUp = false;
 	}
 	
 	public void tryingToSetGear()
@@ -76,7 +76,7 @@ public class GearManager : MonoBehaviour {
 		}
 
 		if (gKeyPressed && !animating || changeState && !animating) {
-			if (gearDown) {
+			if (gearUp) {
 				//Gear goes up (Play in reverse)
 				animAircraft[animationName].normalizedTime = 1.0f;
 				animAircraft[animationName].speed = -speed;
@@ -92,11 +92,11 @@ public class GearManager : MonoBehaviour {
 			gearSound.volume = 2f;
 			gearSound.Play();
 			animating = true;
-			gearDown = !gearDown;
+			gearUp = !gearUp;
 			changeState = false;
 
-			//set the redundant gear down state (gearDown is true once the gear has gone up)
-			planeControl.GearDwn = !gearDown;
+			//set the redundant gear down state (gearUp is true once the gear has gone up)
+			planeControl.GearDwn = !gearUp;
 
 			// Start the gear Animation
 			animAircraft.Play(animationName);
