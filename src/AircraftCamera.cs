@@ -19,10 +19,10 @@ public abstract class AircraftCamera : MonoBehaviour {
 
 	public bool alreadyInited()
 	{
-		bool i = inited;
+		bool wasInited = inited;
 		inited = true;
 		
-		return i;
+		return wasInited;
 	}
 	
 }

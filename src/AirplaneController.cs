@@ -95,8 +95,8 @@ public class AirplaneController : MonoBehaviour {
 
 		UpdateObjectsForPositions();
 
-		GameObject obj = new GameObject("Joystick");
-		obj.AddComponent<JoystickManche>();
+		GameObject joystickObject = new GameObject("Joystick");
+		joystickObject.AddComponent<JoystickManche>();
 
 		Invoke("calibrateAccelerometer", 2);
 	}

@@ -125,14 +125,14 @@ public class CameraFlyBy : AircraftCamera {
 	
 	private void updatePosition()
 	{
-		int i = indice;
+		int oldIndice = indice;
 		for(int n = 0; n < 10; n++)
 		{
-			if(i == indice)
+			if(oldIndice == indice)
 			{
 				indice = Random.Range(0, lstPositions.Length);
 				
-				if(indice != i)
+				if(indice != oldIndice)
 				{
 					break;
 				}
