@@ -96,10 +96,10 @@ public class HUDCamera : HUDScript {
                 if (cameraManager.order[i] != null && lstCameras[i] != null)
                 {
                     lstCameras[i].name = cameraManager.order[i].name;
-                    Text text = lstCameras[i].Find("Text").GetComponent<Text>();
-                    text.text = lstCameras[i].name.ToUpper();
-                    Text textN = lstCameras[i].Find("Number").GetComponent<Text>();
-                    textN.text = "" + (i+1);
+                    Text nameText = lstCameras[i].Find("Text").GetComponent<Text>();
+                    nameText.text = lstCameras[i].name.ToUpper();
+                    Text numberText = lstCameras[i].Find("Number").GetComponent<Text>();
+                    numberText.text = "" + (i+1);
                 }
             }
         }

@@ -95,14 +95,14 @@ public class HUDControl: HUDScript {
 			}
 			else
 			{
-				ConfigControl teste = painelConfigControl.GetComponent<ConfigControl>();
+				ConfigControl configControl = painelConfigControl.GetComponent<ConfigControl>();
 				if (PlayerPrefs.GetInt("keyboardJoystick") == 1)
 				{
-					teste.EnableKeyboard();
+					configControl.EnableKeyboard();
 				}
 				else
 				{
-					teste.EnableJoystickImage();
+					configControl.EnableJoystickImage();
 				}
 
 			}
@@ -173,8 +173,8 @@ public class HUDControl: HUDScript {
 	}
 
 	public void snapFlap() {
-		float aux = 1f / flapManager.flaps.Length;
-		flapValue = nextFlap * aux + (aux /2);
+		float flapStep = 1f / flapManager.flaps.Length;
+		flapValue = nextFlap * flapStep + (flapStep /2);
 	}
 
 	void Update () {
@@ -187,8 +187,8 @@ public class HUDControl: HUDScript {
 	}
 
 	public void flapChangeValue () {
-		float aux = 1f / flapManager.flaps.Length;
-		nextFlap = Mathf.Min((int)(flapValue / aux), flapManager.flaps.Length - 1);
+		float flapStep = 1f / flapManager.flaps.Length;
+		nextFlap = Mathf.Min((int)(flapValue / flapStep), flapManager.flaps.Length - 1);
 	}
 
 	public void btnFlapChangeValue () {
@@ -313,21 +313,21 @@ public class HUDControl: HUDScript {
 
 	public void btnSmokeValue(){
         //smoke
-        controlSmokeEmissionRate teste = FindObjectOfType<controlSmokeEmissionRate>();
+        controlSmokeEmissionRate smokeControl = FindObjectOfType<controlSmokeEmissionRate>();
 		
 			
 		if (smokeIsOn)
         {
 			smokeIsOn = false;
 			smokeBtn.GetComponent<Image>().sprite = flapBtnOnOff[1];			
-			teste.isActive = true;
+			smokeControl.isActive = true;
 		}
 		else if (!smokeIsOn)
         {
 			
 			smokeIsOn = true;
 			smokeBtn.GetComponent<Image>().sprite = flapBtnOnOff[0];
-			teste.isActive = false;
+			smokeControl.isActive = false;
 		}
 
 

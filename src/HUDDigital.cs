@@ -59,19 +59,19 @@ public class HUDDigital : MonoBehaviour {
 			return;
 		}
 
-		string s = ""+number;
+		string digits = ""+number;
 
-		int size = s.Length;
+		int size = digits.Length;
 
 		for(int i=0; i<digitals.Length; i++) {
 			if(i < size && digitals[i] != null) {
-				string snumber = s[size - i - 1]+"";
+				string digit = digits[size - i - 1]+"";
 
 				digitals[i].enabled = true;
-				if(snumber == "-") {
+				if(digit == "-") {
 					digitals[i].sprite = negative;
 				}else {
-					int indice = int.Parse(snumber);
+					int indice = int.Parse(digit);
 					digitals[i].sprite = numbers[indice];
 				}
 

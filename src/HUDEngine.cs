@@ -72,16 +72,16 @@ public class HUDEngine: HUDScript {
 			return;
 		}
 
-		float s1 = speed * airplaneController.throttle;
+		float consumption = speed * airplaneController.throttle;
 
-		float fl = qtdeLeft >= s1 ? s1:0;
-		float fr = qtdeRight >= s1 ? s1:0;
+		float fl = qtdeLeft >= consumption ? consumption:0;
+		float fr = qtdeRight >= consumption ? consumption:0;
 
-		fl = fr == 0 ? s1*2: fl;
-		fr = fl == 0 ? s1*2: fr;
+		fl = fr == 0 ? consumption*2: fl;
+		fr = fl == 0 ? consumption*2: fr;
 
-		fl = Mathf.Abs(qtdeLeft - s1) < s1 * 2 ? qtdeLeft:fl;
-		fr = Mathf.Abs(qtdeRight - s1) < s1 * 2 ? qtdeRight:fr;
+		fl = Mathf.Abs(qtdeLeft - consumption) < consumption * 2 ? qtdeLeft:fl;
+		fr = Mathf.Abs(qtdeRight - consumption) < consumption * 2 ? qtdeRight:fr;
 
 		qtdeLeft -= fl;
 		qtdeRight -= fr;

@@ -116,9 +116,9 @@ public class HUDThrottle : MonoBehaviour
     }
     void Tuto2Rotation()
     {
-        float val = gyroTutoRectTransform.localEulerAngles.z > 180 ? gyroTutoRectTransform.localEulerAngles.z - 360 : gyroTutoRectTransform.localEulerAngles.z;
+        float angle = gyroTutoRectTransform.localEulerAngles.z > 180 ? gyroTutoRectTransform.localEulerAngles.z - 360 : gyroTutoRectTransform.localEulerAngles.z;
 
-        stateanim = stateanim == true && val > 20 ? false : stateanim == false && val < -20 ? true : stateanim;
+        stateanim = stateanim == true && angle > 20 ? false : stateanim == false && angle < -20 ? true : stateanim;
 
         if (stateanim == true)
         {
@@ -149,8 +149,8 @@ public class HUDThrottle : MonoBehaviour
             {
                 slider.minValue = -0.2f;
             }
-            int n = turbines.Length;
-            if (n == 4)
+            int turbineCount = turbines.Length;
+            if (turbineCount == 4)
             {
                 barLever1[0].enabled = false;
                 barLever2[0].enabled = false;
@@ -167,7 +167,7 @@ public class HUDThrottle : MonoBehaviour
                 throttleBkg.sprite = throttle4;
                 lever.sprite = lever4;
             }
-            if (n == 2)
+            if (turbineCount == 2)
             {
                 barLever1[0].enabled = false;
                 barLever4[0].enabled = false;
@@ -185,7 +185,7 @@ public class HUDThrottle : MonoBehaviour
                 throttleBkg.sprite = throttle2;
                 lever.sprite = lever2;
             }
-            if (n == 1)
+            if (turbineCount == 1)
             {
 
                 barLever2[0].enabled = false;
@@ -272,14 +272,14 @@ public class HUDThrottle : MonoBehaviour
         }
 
 
-        int n = 0;
+        int enginesRunning = 0;
         for (int i = 0; i < engineHud.turbines.Length; i++)
         {
-            n = engineHud.engineOn[i] == true ? n + 1 : n;
+            enginesRunning = engineHud.engineOn[i] == true ? enginesRunning + 1 : enginesRunning;
         }
 
         float unit = 1.0f / engineHud.turbines.Length;
-        float result = n == 0 ? 0 : unit * n;
+        float result = enginesRunning == 0 ? 0 : unit * enginesRunning;
 
         if (Joystick3DLeft.JoyThrottle <= -0.1f)
         {
