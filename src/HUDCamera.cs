@@ -152,8 +152,7 @@ public class HUDCamera : HUDScript {
         else
         {
             idCamera = 0;
-            cubemapFollowPlane cp = FindObjectOfType<cubemapFollowPlane>();
-            cp.gameObject.transform.localPosition = new Vector3(0, -500, 0);
+            FindObjectOfType<cubemapFollowPlane>().gameObject.transform.localPosition = new Vector3(0, -500, 0);
         }
         // The label is 1-based, so index 2 displays "3".
         txtIdCamera.text = ""+(idCamera+1);
@@ -189,8 +188,7 @@ public class HUDCamera : HUDScript {
         
         cameraManager.setMainCameraToCameraIndex(idCam);
         // Audio is refreshed after the camera switch.
-        TGPlaneSoundControl tgPlaneSoundControl = FindObjectOfType<TGPlaneSoundControl>();
-        tgPlaneSoundControl.updateAudios();
+        FindObjectOfType<TGPlaneSoundControl>().updateAudios();
 
         
 

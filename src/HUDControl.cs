@@ -71,8 +71,7 @@ public class HUDControl: HUDScript {
 
 			for(int i=0; i < lblsFlap.Length; i++){
 				if(i < flapManager.flaps.Length){
-					string aux = flapManager.flaps[i] == 1 ? "0": ""+flapManager.flaps[i];
-					lblsFlap[i].text = aux;
+					lblsFlap[i].text = flapManager.flaps[i] == 1 ? "0": ""+flapManager.flaps[i];
 				}else{
 					lblsFlap[i].gameObject.SetActive(false);
 				}

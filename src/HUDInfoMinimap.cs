@@ -63,8 +63,7 @@ public class HUDInfoMinimap : MonoBehaviour
             return;
         }
 
-        float IAS = planeControl.IAS / 3.5f;
-        int speed = (int)IAS;
+        int speed = (int)(planeControl.IAS / 3.5f);
         int altitude = planeControl.altimeterAltitude / 10;
         int heading =(int) planeControl.transform.eulerAngles.y ;
         

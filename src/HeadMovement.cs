@@ -53,8 +53,7 @@ public class HeadMovement : MonoBehaviour {
             indice = indice - 1 < 0 ? 0 : indice - 1;
         }
 
-        float rand = Random.Range(3, 6);
-        Invoke("reRandom", rand);
+        Invoke("reRandom", Random.Range(3, 6));
     }
 
     protected virtual void MainMovement() {
