@@ -90,7 +90,7 @@ public class LoadAircraftOfMenu : MonoBehaviour
 		string[] getCity= TGGameManager.currentMission.name.Split('_');
 		
 		cubemap = (GameObject)Resources.Load("SkyboxPrefabs/" + getCity[2]);
-		GameObject instanciate_cubemap = Instantiate (cubemap,new Vector3(0, -500, 0),Quaternion.identity) as GameObject; 
+		GameObject instanciate_cubemap = Instantiate (cubemap,new Vector3(0, -500, 0),Quaternion.identity); 
 
         //Tratamento da posição do terreno e skybox
 	    if(getCity[2]=="bargteheide")
@@ -199,7 +199,7 @@ public class LoadAircraftOfMenu : MonoBehaviour
 			terrain.transform.GetChild (i).GetComponent<MeshRenderer>().material = groundMats[stage];
 	    }
 	    
-		TGPlaneControl previousData = FindObjectOfType<TGPlaneControl> () as TGPlaneControl;
+		TGPlaneControl previousData = FindObjectOfType<TGPlaneControl> ();
 		
 		bool isDestroyed = false;
 		TGDestroyAircraft destroyAircraftCheck = FindObjectOfType<TGDestroyAircraft> ();
@@ -214,7 +214,7 @@ public class LoadAircraftOfMenu : MonoBehaviour
 			}
 
 			aircraft = (GameObject)Resources.Load("Aircrafts/" + AircraftsPrefab.selectedAircraft);
-			GameObject instancedAiec = Instantiate (aircraft, initpos, Quaternion.Euler(initRot)) as GameObject;
+			GameObject instancedAiec = Instantiate (aircraft, initpos, Quaternion.Euler(initRot));
 			
 			instancedAiec.name = aircraft.name;
 		} else {
