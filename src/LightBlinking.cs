@@ -51,10 +51,10 @@ public class LightBlinking : MonoBehaviour {
 		}
 
 		if (!projectOnFloor && !isStrobe) {
-			MeshRenderer myRender = floorLight.GetComponent<MeshRenderer> ();
-			MeshFilter myFilter = floorLight.GetComponent<MeshFilter> ();
-			Destroy (myRender);
-			Destroy (myFilter);
+			MeshRenderer floorRender = floorLight.GetComponent<MeshRenderer> ();
+			MeshFilter floorFilter = floorLight.GetComponent<MeshFilter> ();
+			Destroy (floorRender);
+			Destroy (floorFilter);
 		}
 		quadLight.transform.localScale *= 1.5f;
 

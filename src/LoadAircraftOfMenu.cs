@@ -214,9 +214,9 @@ public class LoadAircraftOfMenu : MonoBehaviour
 			}
 
 			aircraft = (GameObject)Resources.Load("Aircrafts/" + AircraftsPrefab.selectedAircraft);
-			GameObject instancedAiec = Instantiate (aircraft, initpos, Quaternion.Euler(initRot));
+			GameObject instancedAircraft = Instantiate (aircraft, initpos, Quaternion.Euler(initRot));
 			
-			instancedAiec.name = aircraft.name;
+			instancedAircraft.name = aircraft.name;
 		} else {
 			aircraft = previousData.gameObject;
 		}

@@ -121,18 +121,18 @@ public class MissionController : MonoBehaviour
     public void colliderComplete(string name)
     {
         TGPlaneControl planecontrol = FindObjectOfType<TGPlaneControl>();
-        GameObject obj = Instantiate(manouverText, planecontrol.transform.position, planecontrol.transform.rotation);
-        obj.transform.Translate(Vector3.forward * 500);
-        obj.GetComponent<ManouverTextManager>().setTexto(name);
-        obj.transform.GetChild(0).GetComponent<ManouverTextManager>().setTexto(name);
-        obj.GetComponent<TextMesh>().fontSize *= (int)Vector3.Distance(planecontrol.transform.position, Vector3.zero) / 40;
-        obj.transform.GetChild(0).GetComponent<TextMesh>().fontSize *= (int)Vector3.Distance(planecontrol.transform.position, Vector3.zero) / 40;
+        GameObject textObject = Instantiate(manouverText, planecontrol.transform.position, planecontrol.transform.rotation);
+        textObject.transform.Translate(Vector3.forward * 500);
+        textObject.GetComponent<ManouverTextManager>().setTexto(name);
+        textObject.transform.GetChild(0).GetComponent<ManouverTextManager>().setTexto(name);
+        textObject.GetComponent<TextMesh>().fontSize *= (int)Vector3.Distance(planecontrol.transform.position, Vector3.zero) / 40;
+        textObject.transform.GetChild(0).GetComponent<TextMesh>().fontSize *= (int)Vector3.Distance(planecontrol.transform.position, Vector3.zero) / 40;
     }
 
     //HUD DISPLAY
     public void CheckMissionIsCompleted(int id)
     {
-        int x = 0;
+        int completedCount = 0;
         for (int i = 0; i < idMission.Length; i++)
         {
             if (idMission[i] == id)
@@ -151,8 +151,8 @@ public class MissionController : MonoBehaviour
             }
             if (xCompleted[i] >= xTime[i])
             {
-                x++;
-                if (x >= idMission.Length)
+                completedCount++;
+                if (completedCount >= idMission.Length)
                 {
                     if (!manouversCompleteds)
                     {

@@ -80,9 +80,9 @@ public class MouseLook : MonoBehaviour {
             CameraAngleX = 0;
             CameraAngleY = 0;
         }
-        Vector3 mult = new Vector3(gameObject.transform.localEulerAngles.x + CameraAngleY, gameObject.transform.localEulerAngles.y + CameraAngleX, gameObject.transform.localEulerAngles.z);
-        mult.x = (mult.x < 180.0f) && (mult.x > 50.0f) ? 50.0f : (mult.x > 180.0f) && (mult.x < 290.0f) ? 290.0f : mult.x;
-        mult.y = (mult.y < 180.0f) && (mult.y > 115.0f) ? 115.0f : (mult.y > 180.0f) && (mult.y < 230.0f) ? 230.0f : mult.y;
+        Vector3 lookAngles = new Vector3(gameObject.transform.localEulerAngles.x + CameraAngleY, gameObject.transform.localEulerAngles.y + CameraAngleX, gameObject.transform.localEulerAngles.z);
+        lookAngles.x = (lookAngles.x < 180.0f) && (lookAngles.x > 50.0f) ? 50.0f : (lookAngles.x > 180.0f) && (lookAngles.x < 290.0f) ? 290.0f : lookAngles.x;
+        lookAngles.y = (lookAngles.y < 180.0f) && (lookAngles.y > 115.0f) ? 115.0f : (lookAngles.y > 180.0f) && (lookAngles.y < 230.0f) ? 230.0f : lookAngles.y;
         if (canCenterView) {
             gameObject.transform.localRotation = Quaternion.Slerp(gameObject.transform.localRotation, Quaternion.identity, Time.deltaTime * 5.0f);
 
@@ -97,7 +97,7 @@ public class MouseLook : MonoBehaviour {
             }
             ctdCenterView++;
         } else {
-            gameObject.transform.localEulerAngles = mult;
+            gameObject.transform.localEulerAngles = lookAngles;
         }
         eulerLocalRotation = gameObject.transform.localEulerAngles;
 

@@ -59,8 +59,8 @@ public class TGAutoPilot:MonoBehaviour
 		throttle.throttlePosition= throttle.throttlePosition<0 ? 0 : throttle.throttlePosition;		
 		//... verificando altitude...... 
 		bool maisAltitude= altitude < autoAltitude ? true: false;
-        int ctdAltitude=altitude-autoAltitude;
-        ctdAltitude=Mathf.Abs(ctdAltitude);
+        int distAltitude=altitude-autoAltitude;
+        distAltitude=Mathf.Abs(distAltitude);
         
         //... velocidade vertical...
 		newThrottle=planeControl.VerticalSpeed;
@@ -68,7 +68,7 @@ public class TGAutoPilot:MonoBehaviour
         float maxVV=Mathf.Abs(autoVerticalSpeed/100f);
         
         int ctdVV=100;
-        float regVV=ctdAltitude < ctdVV/6 ? maxVV/10f : ctdAltitude < ctdVV/3 ? maxVV/5f : ctdAltitude < ctdVV ? maxVV/2f : maxVV;
+        float regVV=distAltitude < ctdVV/6 ? maxVV/10f : distAltitude < ctdVV/3 ? maxVV/5f : distAltitude < ctdVV ? maxVV/2f : maxVV;
         float ctrlElevator=0.3f;
         float newElevator=cVV>regVV ? newThrottle>regVV ? -ctrlElevator : newThrottle < -regVV ? ctrlElevator :0 : maisAltitude ? 0.15f : -ctrlElevator; 
                 
@@ -76,7 +76,7 @@ public class TGAutoPilot:MonoBehaviour
 
         autoInput.y+=valorElevator;
 
-		this.ctdAltitude=ctdAltitude<10 ? this.ctdAltitude+1 : 0;
+		this.ctdAltitude=distAltitude<10 ? this.ctdAltitude+1 : 0;
         float limit= mass<2000f ? -0.3f: -0.05f;        
 		autoInput.y = Mathf.Clamp(autoInput.y,  this.ctdAltitude>10 ? -0.1f:limit, this.ctdAltitude>10 ? 0.1f:0.4f);
 
