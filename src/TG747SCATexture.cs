@@ -8,12 +8,11 @@ public class TG747SCATexture : MonoBehaviour {
         GameObject spaceShuttle = GameObject.Find("SPACE01");
         Debug.Log(spaceShuttle);
         if(spaceShuttle != null) {
-            TGAircraftCreator t = GetComponent<TGAircraftCreator>();
-            Material m = t.materialExtra;
+            Material extraMaterial = GetComponent<TGAircraftCreator>().materialExtra;
             MeshRenderer[] meshes = spaceShuttle.GetComponentsInChildren<MeshRenderer>();
             for (int i = 0; i < meshes.Length; i++) {
                 meshes[i].materials = new Material[1];
-                meshes[i].material = m;
+                meshes[i].material = extraMaterial;
             }
         }
 	}
