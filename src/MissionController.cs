@@ -105,7 +105,7 @@ public class MissionController : MonoBehaviour
                         int posy = 0;
                         int posz = 0;
                         posx = UnityEngine.Random.Range(1000, 1500);
-                        if ((idMission[i] != 10) && (idMission[i] != 13))//balao e ring somente
+                        if ((idMission[i] != (int)DefinitionMission.MissionType.PassBehindPole) && (idMission[i] != (int)DefinitionMission.MissionType.Square))//balao e ring somente
                         {
                             posy = UnityEngine.Random.Range(150, 350);
                         }
@@ -224,7 +224,7 @@ public class MissionController : MonoBehaviour
         }
         manouversCompleteds = true;
 
-        idMission[0] = 9;
+        idMission[0] = (int)DefinitionMission.MissionType.LandAircraft;
 
         xTime[0] = 1;
 
@@ -237,51 +237,51 @@ public class MissionController : MonoBehaviour
     {
         string missionResult = string.Empty;
 
-        if (id == 1)
+        if (id == (int)DefinitionMission.MissionType.Loop)
         {
             missionResult = "Loop";
         }
-        else if (id == 2)
+        else if (id == (int)DefinitionMission.MissionType.InvertedLoop)
         {
             missionResult = "Outside Loop";
         }
-        else if (id == 3)
+        else if (id == (int)DefinitionMission.MissionType.BarrelRoll)
         {
             missionResult = "Barrel Roll";
         }
-        else if (id == 4)
+        else if (id == (int)DefinitionMission.MissionType.Roll)
         {
             missionResult = "Aileron Roll";
         }
-        else if (id == 5)
+        else if (id == (int)DefinitionMission.MissionType.HalfCuban)
         {
             missionResult = "Half Cuban";
         }
-        else if (id == 6)
+        else if (id == (int)DefinitionMission.MissionType.CubanEight)
         {
             missionResult = "Cuban Eight";
         }
-        else if (id == 7)
+        else if (id == (int)DefinitionMission.MissionType.Immelmann)
         {
             missionResult = "Immelmann";
         }
-        else if (id == 9)
+        else if (id == (int)DefinitionMission.MissionType.LandAircraft)
         {
             missionResult = "Land the aircraft";
         }
-        else if (id == 10)
+        else if (id == (int)DefinitionMission.MissionType.PassBehindPole)
         {
             missionResult = "Pass from behind Pole";
         }
-        else if (id == 11)
+        else if (id == (int)DefinitionMission.MissionType.Ring)
         {
             missionResult = "Ring";
         }
-        else if (id == 12)
+        else if (id == (int)DefinitionMission.MissionType.Balloon)
         {
             missionResult = "Balloon";
         }
-        else if (id == 13)
+        else if (id == (int)DefinitionMission.MissionType.Square)
         {
             missionResult = "Goal";
         }

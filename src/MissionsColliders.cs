@@ -13,7 +13,7 @@ public class MissionsColliders : MonoBehaviour
         {
             Destroy(gameObject);
             mc.colliderComplete("BALLOON \nDESTROYED");
-            mc.CheckMissionIsCompleted(12);//balloon id
+            mc.CheckMissionIsCompleted((int)DefinitionMission.MissionType.Balloon);//balloon id
         }
     }
     void OnTriggerExit(Collider other)
@@ -22,19 +22,19 @@ public class MissionsColliders : MonoBehaviour
         {
             Destroy(gameObject);
             mc.colliderComplete("GOAL \nPASSED");
-            mc.CheckMissionIsCompleted(13);//goal id
+            mc.CheckMissionIsCompleted((int)DefinitionMission.MissionType.Square);//goal id
         }
         else if (this.gameObject.tag == ("ring"))
         {
             Destroy(gameObject);
             mc.colliderComplete("RING \nPASSED");
-            mc.CheckMissionIsCompleted(11);//Ring id
+            mc.CheckMissionIsCompleted((int)DefinitionMission.MissionType.Ring);//Ring id
         }
         else if (this.gameObject.tag == ("pole"))
         {
             Destroy(gameObject);
             mc.colliderComplete("POLE \nPASSED");
-            mc.CheckMissionIsCompleted(10);//Pole id
+            mc.CheckMissionIsCompleted((int)DefinitionMission.MissionType.PassBehindPole);//Pole id
         }
     }
 }
