@@ -42,15 +42,15 @@ public class TGEnginesManager : MonoBehaviour
 		audioFar = new AudioSource[engines.Length];
 
 		for (int index = 0; index < engines.Length; index++) {
-			TGEngine i = engines [index];
+			TGEngine engine = engines [index];
 
-			i.Stage1 = i.transform.Find ("SOUND_stage1").GetComponent<AudioSource> ();
-			i.Stage2 = i.transform.Find ("SOUND_stage2").GetComponent<AudioSource> ();
-			i.Far = i.transform.Find ("SOUND_far").GetComponent<AudioSource> ();
+			engine.Stage1 = engine.transform.Find ("SOUND_stage1").GetComponent<AudioSource> ();
+			engine.Stage2 = engine.transform.Find ("SOUND_stage2").GetComponent<AudioSource> ();
+			engine.Far = engine.transform.Find ("SOUND_far").GetComponent<AudioSource> ();
 
-			audioState1 [index] = i.Stage1.GetComponent<AudioSource> ();
-			audioState2 [index] = i.Stage2.GetComponent<AudioSource> ();
-			audioFar [index] = i.Far.GetComponent<AudioSource>();
+			audioState1 [index] = engine.Stage1.GetComponent<AudioSource> ();
+			audioState2 [index] = engine.Stage2.GetComponent<AudioSource> ();
+			audioFar [index] = engine.Far.GetComponent<AudioSource>();
 		}
 		GameCamera gameCamera = FindObjectOfType<GameCamera>();
 		Camera cameraCockpit = gameCamera.GetComponent<Camera>();
@@ -77,36 +77,36 @@ public class TGEnginesManager : MonoBehaviour
 				for (int index = 0; index < engines.Length; index++){
 					
 					float tgtThrust = 0f;
-					TGEngine i = engines[index];
-					i.throttle = airplaneController.throttle;
+					TGEngine engine = engines[index];
+					engine.throttle = airplaneController.throttle;
 					
-					if (i.on){
+					if (engine.on){
 					
-					if (i.wepOn){
-						tgtThrust = Mathf.Lerp(tgtThrust, i.power + i.wepOrAbPoweradd, Time.deltaTime * 100);
+					if (engine.wepOn){
+						tgtThrust = Mathf.Lerp(tgtThrust, engine.power + engine.wepOrAbPoweradd, Time.deltaTime * 100);
 					} else {
-						tgtThrust = Mathf.Lerp(tgtThrust, i.power, Time.deltaTime * 100);
+						tgtThrust = Mathf.Lerp(tgtThrust, engine.power, Time.deltaTime * 100);
 					}
 					
-					i.rate = Mathf.Lerp(i.rate, i.throttle * 100, Time.deltaTime * i.inertia);
+					engine.rate = Mathf.Lerp(engine.rate, engine.throttle * 100, Time.deltaTime * engine.inertia);
 					
-					i.thrust = tgtThrust * (i.rate / 100) * 9.8f;
+					engine.thrust = tgtThrust * (engine.rate / 100) * 9.8f;
 					
-					i.fuelConsumption = (i.fuelConsumRate + i.fuelConsumRateAB) * (i.rate / 100);
+					engine.fuelConsumption = (engine.fuelConsumRate + engine.fuelConsumRateAB) * (engine.rate / 100);
 					
 					//accelerates the object
-					GetComponent<Rigidbody>().AddForceAtPosition(i.transform.TransformDirection(new Vector3(0f,0f,i.thrust)),i.transform.position);
+					GetComponent<Rigidbody>().AddForceAtPosition(engine.transform.TransformDirection(new Vector3(0f,0f,engine.thrust)),engine.transform.position);
 
 				}else{
-						i.rate = Mathf.Lerp(i.rate, 0f, Time.deltaTime * i.inertia);
+						engine.rate = Mathf.Lerp(engine.rate, 0f, Time.deltaTime * engine.inertia);
 					}
 
-					fan = 10 + i.rate;
-					i.FanRPM = fan;
+					fan = 10 + engine.rate;
+					engine.FanRPM = fan;
 					
 				ListenerAngle = Pointer.localEulerAngles.y;
 					
-					if(i.on){
+					if(engine.on){
 
 						if(!audioFar[index].isPlaying){ //Ok, we need to invert the logic here. The only reason for createing a "Stop" behavior
 							audioFar[index].Play();	   //is that the pitch is always changed in real Time. Ideally the pitch and volume changes
@@ -120,7 +120,7 @@ public class TGEnginesManager : MonoBehaviour
 								audioState2 [index].Play ();
 							}
 						
-						float RPM = i.rate / 100f;
+						float RPM = engine.rate / 100f;
 						ListenerAngle = GameCamera.isCameraCockpit || GameCamera.isCameraPassanger ? 90 : ListenerAngle;
 						float volCockpitAdjust = GameCamera.isCameraCockpit || GameCamera.isCameraPassanger ? -0.2f : 0;
 		
@@ -132,8 +132,7 @@ public class TGEnginesManager : MonoBehaviour
 						farVolume = farVolume < 0 ? 0 : farVolume;
 
 						audioFar[index].volume = farVolume;
-						float farPitch = listenerNormalized;
-						audioFar [index].panStereo = farPitch;
+						audioFar [index].panStereo = listenerNormalized;
 						
 						//stage1 (engine) & 2 (exaust) Sound Play
 						float stagedBehindAngle = (ListenerAngle - 180f) / 90f;
@@ -148,11 +147,11 @@ public class TGEnginesManager : MonoBehaviour
 
 						audioState2[index].volume = volume / 2.5f;
 
-						float activePitch = 1-i.PitchFactor + volCockpitAdjust;
+						float activePitch = 1-engine.PitchFactor + volCockpitAdjust;
 						
 						//simulate engine wine sound (basically emits w00t w00t)
-						audioState1 [index].pitch = activePitch + (i.PitchFactor * RPM);
-						audioState2 [index].pitch = activePitch + (i.PitchFactor * RPM);
+						audioState1 [index].pitch = activePitch + (engine.PitchFactor * RPM);
+						audioState2 [index].pitch = activePitch + (engine.PitchFactor * RPM);
 					}
 				}
 
@@ -196,8 +195,8 @@ public class TGEnginesManager : MonoBehaviour
 		canUpdateVolume = true;
 
 		//set ON to TRUE
-		foreach (TGEngine i in engines){
-			i.on = true;
+		foreach (TGEngine engine in engines){
+			engine.on = true;
 		}
 	}
 
@@ -208,11 +207,11 @@ public class TGEnginesManager : MonoBehaviour
 	
 	public void turnEngineOff ()	//turn eng off and set some stuff to 0
 	{	
-		foreach (TGEngine i in engines){
-			i.timer = 0;
-			i.StartUp = false;
+		foreach (TGEngine engine in engines){
+			engine.timer = 0;
+			engine.StartUp = false;
 			canUpdateVolume = false;
-			i.on = false;
+			engine.on = false;
 
 			shuttingDown ();
 		}
