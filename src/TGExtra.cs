@@ -54,8 +54,8 @@ public abstract class TGExtra : MonoBehaviour {
         gearSound = gearManager.gearSound;
         EXTRA_STATE = EXTRA_DOWN;
         gearDown = false;
-        AirplaneController a = GetComponent<AirplaneController>();
-        animationName = a.animationNames[a.animationNames.Length - 1];
+        AirplaneController airplaneController = GetComponent<AirplaneController>();
+        animationName = airplaneController.animationNames[airplaneController.animationNames.Length - 1];
         indiceAnimation += 1;
         lstAilerons = GetComponentsInChildren<TGAileron>();
         firstDeflection = lstAilerons[0].GetComponent<TGControlSurface>().maxDeflection;

@@ -230,22 +230,22 @@ public class TGManouver : MonoBehaviour
         // Sendo 5 -> Está 360
         // 6 -> Volta o 0
 
-        Vector3 plane = planeControl.transform.up;   //EIXO QUE CAUSA O LOOP     Eixo Y
-        Vector3 plane2 = planeControl.transform.forward;    //EIXO QUE AUXILIA A OBTER O EIXO    Eixo Z
+        Vector3 upAxis = planeControl.transform.up;   //EIXO QUE CAUSA O LOOP     Eixo Y
+        Vector3 forwardAxis = planeControl.transform.forward;    //EIXO QUE AUXILIA A OBTER O EIXO    Eixo Z
 
         //Multiplica o Y pelo sinal do Z
-        plane.z *= plane2.z < 0 ? -1 : 1;
+        upAxis.z *= forwardAxis.z < 0 ? -1 : 1;
 
         //VERIFICA SE O EIXO ESTÁ DENTRO DO MESMO QUADRANTE OU ENTÃO SE ESTÁ EM UM ANTERIOR(SENTIDO HORÁRIO)
-        ctdLoop = (plane.y >= looping[ctdLoop, 0] && plane.y <= looping[ctdLoop, 1] ? ctdLoop :
-        (plane.y >= looping[ctdLoop + 1, 0] && plane.y <= looping[ctdLoop + 1, 1] ? ctdLoop + 1 : 0));
+        ctdLoop = (upAxis.y >= looping[ctdLoop, 0] && upAxis.y <= looping[ctdLoop, 1] ? ctdLoop :
+        (upAxis.y >= looping[ctdLoop + 1, 0] && upAxis.y <= looping[ctdLoop + 1, 1] ? ctdLoop + 1 : 0));
 
         //SE O EIXO ESTIVER NO QUADRANTE 1, VERIFICA SE É LOOP NORMAL OU INVERTIDO
         if (ctdLoop == 1)
         {
-            loopNormal = (plane.z <= 0 ? true : false);
+            loopNormal = (upAxis.z <= 0 ? true : false);
             loopInvertido = !loopNormal;
-            angleInicial = plane.z;
+            angleInicial = upAxis.z;
             angleInicial = angleInicial > 180 ? angleInicial - 360f : angleInicial;
         }
 
@@ -254,11 +254,11 @@ public class TGManouver : MonoBehaviour
         {
             if (loopNormal)
             {
-                loopNormal = (plane.z > 0 ? true : false);
+                loopNormal = (upAxis.z > 0 ? true : false);
             }
             if (loopInvertido)
             {
-                loopInvertido = (plane.z <= 0 ? true : false);
+                loopInvertido = (upAxis.z <= 0 ? true : false);
             }
         }
 

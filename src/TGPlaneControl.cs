@@ -351,15 +351,15 @@ public class TGPlaneControl : MonoBehaviour {
         myBody.AddForceAtPosition(transform.TransformDirection(desloc), vertStabActionPoint.position);
 
         //AILERON FORCE APLICADO EM LAILERON E RAILERON
-        float tmp = aileronForce * airplaneController.axisAileron * (Speed / 80);
+        float aileronLift = aileronForce * airplaneController.axisAileron * (Speed / 80);
 
         desloc.x = 0;
-        desloc.y = tmp; 
+        desloc.y = aileronLift; 
         desloc.z = 0;
         myBody.AddForceAtPosition(transform.TransformDirection(desloc), LAileron.position);
 
         desloc.x = 0;
-        desloc.y = -tmp;
+        desloc.y = -aileronLift;
         desloc.z = 0;
         myBody.AddForceAtPosition(transform.TransformDirection(desloc), RAileron.position);
 

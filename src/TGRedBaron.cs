@@ -14,10 +14,10 @@ public class TGRedBaron : MonoBehaviour {
             }
         }
 
-        CameraOrbit c = UnityEngine.Object.FindObjectOfType<CameraOrbit>();
-        if (c != null)
+        CameraOrbit cameraOrbit = UnityEngine.Object.FindObjectOfType<CameraOrbit>();
+        if (cameraOrbit != null)
         {
-            TGMouseOrbit tgM = c.GetComponent<TGMouseOrbit>();
+            TGMouseOrbit tgM = cameraOrbit.GetComponent<TGMouseOrbit>();
             if (tgM != null)
                 tgM.distance = 15;
         }
