@@ -49,7 +49,7 @@ public class TurbineManager : MonoBehaviour  {
         percentPowerNext=percentPowerNext>1 ? 1 : percentPowerNext;
 		//Se a Engine esta ligada - Recebe uma potencia de 10 - 10% - Caso contrario 0% .....
 		//Utilizando a variavel para alterar a velocidade da Hélice.
-		float maxPower =on ? 0.1f : 0; 
+		float minPower =on ? 0.1f : 0; 
        
         //Fixando a Hélice para girar sempre a mesma velocidade...
 		float helizVel=30;
@@ -69,7 +69,7 @@ public class TurbineManager : MonoBehaviour  {
 		
        //Verifica se o percentPower em algum momento atingiu o valor minimo da potencia da engine (10).
        //Se for menor ou igual mantém o percentPower no valor minimo, senão ele recebe o seu valor atual….  
-		percentPower=percentPower<=maxPower ? maxPower : percentPower;
+		percentPower=percentPower<=minPower ? minPower : percentPower;
 		
        //Aplicando o valor da helizVel (Velocidade da hélice) modificada no eixo Z - Seu eixo de Movimento...
        //...por meios da percentagem Gerada e inserida em percentPower... 
@@ -92,7 +92,7 @@ public class TurbineManager : MonoBehaviour  {
 		}
 		if(jetEngine!=null)
 		{
-			 float pwrJet= actAxisMoveZ <= maxPower ? maxPower : actAxisMoveZ;
+			 float pwrJet= actAxisMoveZ <= minPower ? minPower : actAxisMoveZ;
 			 jetEngine.updateJetEngine(pwrJet,on);
 		}
 		

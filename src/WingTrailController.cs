@@ -5,7 +5,7 @@ public class WingTrailController : MonoBehaviour
 	
 	AirplaneController airplaneController;
 	TrailRenderer thisTrail;
-	private float time=0, time2=0;
+	private float aileronTime=0, elevatorTime=0;
 
 	void Start () 
 	{
@@ -19,22 +19,22 @@ public class WingTrailController : MonoBehaviour
 			return;
 		
 		if(airplaneController.axisAileron > 0.7f)
-			time += Time.deltaTime;
+			aileronTime += Time.deltaTime;
 		
 		if(airplaneController.axisAileron < -0.7f)
-			time += Time.deltaTime;
+			aileronTime += Time.deltaTime;
 		
 		if(airplaneController.axisElevator > 0.7f || airplaneController.axisElevator < -0.7f)
-			time2 += Time.deltaTime;
+			elevatorTime += Time.deltaTime;
 		
 		
 		if(airplaneController.axisAileron >= -0.7f && airplaneController.axisAileron <= 0.7f) 
-			time = 0;
+			aileronTime = 0;
 		
 		if(airplaneController.inputElevator >= -0.7f && airplaneController.inputElevator <= 0.7f)
-			time2 = 0;
+			elevatorTime = 0;
 		
-		if(time > 1f) 
+		if(aileronTime > 1f) 
 		{
 			thisTrail.time = 0.5f;
 		}
@@ -43,7 +43,7 @@ public class WingTrailController : MonoBehaviour
 			thisTrail.time -= Time.deltaTime/2;
 		}
 		
-		if(time2 > 1f) 
+		if(elevatorTime > 1f) 
 		{
 			thisTrail.time = 0.5f;
 		}
