@@ -355,7 +355,7 @@ public class TGManouver : MonoBehaviour
 
     private void manouverComplete(string name)
     {
-        GameObject texto = Instantiate(manouverText, planeControl.transform.position, Quaternion.identity) as GameObject;
+        GameObject texto = Instantiate(manouverText, planeControl.transform.position, Quaternion.identity);
         texto.GetComponent<ManouverTextManager>().setTexto(name);
         texto.transform.GetChild(0).GetComponent<ManouverTextManager>().setTexto(name);
 
