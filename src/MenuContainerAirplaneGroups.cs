@@ -73,41 +73,41 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 		this.awayItemsPosition = new Vector2(-1000f, 0f);
 		this.imageAirplaneGroupPlus = GameObject.Find("ImageAirplanePlus");
 		this.imageAirplaneGroupPlus.SetActive(false);
-		List<MenuButtonAirplaneGroup> list = new List<MenuButtonAirplaneGroup>();
+		List<MenuButtonAirplaneGroup> groupButtons = new List<MenuButtonAirplaneGroup>();
 		this.contentRectTransform = base.GetComponent<ScrollRect>().content;
 		this.airplaneGroupsDefinitions = new List<DefinitionAirplaneGroup>();
-		TextAsset textAsset = Resources.Load<TextAsset>("Menu/Data/Airplanes/Airplane_Groups");
-		ObjectDefinition.LoadXmlIntoList<DefinitionAirplaneGroup>(textAsset.text, this.airplaneGroupsDefinitions);
+		TextAsset groupsXML = Resources.Load<TextAsset>("Menu/Data/Airplanes/Airplane_Groups");
+		ObjectDefinition.LoadXmlIntoList<DefinitionAirplaneGroup>(groupsXML.text, this.airplaneGroupsDefinitions);
 		this.airplaneGroupsDefinitions.Sort((DefinitionAirplaneGroup item1, DefinitionAirplaneGroup item2) => item1.menuOrder.CompareTo(item2.menuOrder));
-		int num = leftOffsetPixels;
-		int num2 = 0;
-		string b = PlayerPrefsHelper.GetLastAirplaneGroup().ToLower().Trim();
+		int offsetContent = leftOffsetPixels;
+		int lastGroupIndex = 0;
+		string lastGroupName = PlayerPrefsHelper.GetLastAirplaneGroup().ToLower().Trim();
 		this.menuController.hasMultipleAirplaneGroups = !(this.airplaneGroupsDefinitions.Count == 1);
 		for (int i = 0; i < this.airplaneGroupsDefinitions.Count; i++)
 		{
-			if (this.airplaneGroupsDefinitions[i].name.ToLower().Trim() == b)
+			if (this.airplaneGroupsDefinitions[i].name.ToLower().Trim() == lastGroupName)
 			{
-				num2 = i;
+				lastGroupIndex = i;
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.menuController.airplaneGroupButtonTemplate);
-			gameObject.name = "AirplaneGroupButton_" + this.airplaneGroupsDefinitions[i].name;
-			gameObject.transform.SetParent(this.contentRectTransform);
-			RectTransform component = gameObject.GetComponent<RectTransform>();
-			component.localScale = Vector3.one;
-			component.anchoredPosition = new Vector2((float)num, 0f);
-			num += (int)component.sizeDelta.x + leftOffsetPixels;
-			list.Add(gameObject.GetComponent<MenuButtonAirplaneGroup>());
-			TextAsset textAsset2 = Resources.Load<TextAsset>("Menu/Data/Airplanes/" + this.airplaneGroupsDefinitions[i].name.ToLower() + "_airplanes");
-			List<DefinitionAirplane> list2 = new List<DefinitionAirplane>();
-			ObjectDefinition.LoadXmlIntoList<DefinitionAirplane>(textAsset2.text, list2);
-			list[list.Count - 1].Initialize(this, list.Count - 1, list2.Count, textAsset2, leftOffsetPixels, this.airplaneGroupsDefinitions[i].name);
+			GameObject buttonObject = UnityEngine.Object.Instantiate<GameObject>(this.menuController.airplaneGroupButtonTemplate);
+			buttonObject.name = "AirplaneGroupButton_" + this.airplaneGroupsDefinitions[i].name;
+			buttonObject.transform.SetParent(this.contentRectTransform);
+			RectTransform buttonTransform = buttonObject.GetComponent<RectTransform>();
+			buttonTransform.localScale = Vector3.one;
+			buttonTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			offsetContent += (int)buttonTransform.sizeDelta.x + leftOffsetPixels;
+			groupButtons.Add(buttonObject.GetComponent<MenuButtonAirplaneGroup>());
+			TextAsset airplanesXML = Resources.Load<TextAsset>("Menu/Data/Airplanes/" + this.airplaneGroupsDefinitions[i].name.ToLower() + "_airplanes");
+			List<DefinitionAirplane> airplanes = new List<DefinitionAirplane>();
+			ObjectDefinition.LoadXmlIntoList<DefinitionAirplane>(airplanesXML.text, airplanes);
+			groupButtons[groupButtons.Count - 1].Initialize(this, groupButtons.Count - 1, airplanes.Count, airplanesXML, leftOffsetPixels, this.airplaneGroupsDefinitions[i].name);
 		}
 		this.GetComponent<RectTransform>().SetSiblingIndex(2);
-		num += leftOffsetPixels * -1 - canvasWidth;
-		this.contentRectTransform.offsetMax = new Vector2((float)num, 0f);
-		this.airplaneGroupsButtonObjects = list.ToArray();
+		offsetContent += leftOffsetPixels * -1 - canvasWidth;
+		this.contentRectTransform.offsetMax = new Vector2((float)offsetContent, 0f);
+		this.airplaneGroupsButtonObjects = groupButtons.ToArray();
 		this.OnDrag();
-		this.airplaneGroupsButtonObjects[num2].OnClick();
+		this.airplaneGroupsButtonObjects[lastGroupIndex].OnClick();
 	}
 
 	public void HandleItemClick(int itemIndex)
@@ -143,16 +143,16 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 		else
 		{
 			this.myScroll.enabled = false;
-			int num = itemIndex;
+			int lastVisibleIndex = itemIndex;
 			for (int j = itemIndex + 1; j < this.airplaneGroupsButtonObjects.Length; j++)
 			{
 				if (!this.IsItemVisible(j))
 				{
 					break;
 				}
-				num = j;
+				lastVisibleIndex = j;
 			}
-			this.SetToMoveHide(num);
+			this.SetToMoveHide(lastVisibleIndex);
 			this.selectedAirplaneGroup = itemIndex;
 		}
 	}

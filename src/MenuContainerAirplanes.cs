@@ -44,45 +44,45 @@ public class MenuContainerAirplanes : MonoBehaviour
 		this.selectedAirplaneName = string.Empty;
 		ObjectDefinition.LoadXmlIntoList<DefinitionAirplane>(airplanesXML.text, this.airplanes);
 		this.airplanes.Sort((DefinitionAirplane plane1, DefinitionAirplane plane2) => plane1.menuOrder.CompareTo(plane2.menuOrder));
-		int num = 0;
+		int offsetContent = 0;
 		this.contentRectTransform = base.GetComponent<ScrollRect>().content;
-		List<MenuButtonAirplane> list = new List<MenuButtonAirplane>();
+		List<MenuButtonAirplane> airplaneButtonsList = new List<MenuButtonAirplane>();
 		RectTransform rectTransform = null;
-		int num2 = 0;
-		string b = PlayerPrefsHelper.GetLastAirplane().ToLower().Trim();
+		int lastAirplaneIndex = 0;
+		string lastAirplaneName = PlayerPrefsHelper.GetLastAirplane().ToLower().Trim();
 		for (int i = 0; i < this.airplanes.Count; i++)
 		{
-			if (this.airplanes[i].name.ToLower().Trim() == b)
+			if (this.airplanes[i].name.ToLower().Trim() == lastAirplaneName)
 			{
-				num2 = i;
+				lastAirplaneIndex = i;
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.airplaneTemplate);
-			list.Add(gameObject.GetComponent<MenuButtonAirplane>());
-			gameObject.name = "Airplane_" + this.airplanes[i].name;
-			gameObject.transform.SetParent(this.contentRectTransform);
-			rectTransform = gameObject.GetComponent<RectTransform>();
+			GameObject buttonObject = UnityEngine.Object.Instantiate<GameObject>(this.airplaneTemplate);
+			airplaneButtonsList.Add(buttonObject.GetComponent<MenuButtonAirplane>());
+			buttonObject.name = "Airplane_" + this.airplanes[i].name;
+			buttonObject.transform.SetParent(this.contentRectTransform);
+			rectTransform = buttonObject.GetComponent<RectTransform>();
 			rectTransform.localScale = Vector3.one;
-			rectTransform.anchoredPosition = new Vector2((float)num, 0f);
-			num += leftOffsetPixels + (int)Mathf.Ceil(rectTransform.sizeDelta.x);
-			list[list.Count - 1].Initialize(this, list.Count - 1, this.airplanes[i]);
+			rectTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			offsetContent += leftOffsetPixels + (int)Mathf.Ceil(rectTransform.sizeDelta.x);
+			airplaneButtonsList[airplaneButtonsList.Count - 1].Initialize(this, airplaneButtonsList.Count - 1, this.airplanes[i]);
 		}
 		if (this.menuController.hasMultipleAirplaneGroups)
 		{
-			num += (int)Mathf.Ceil(rectTransform.sizeDelta.x) + leftOffsetPixels - this.menuController.canvasX;
+			offsetContent += (int)Mathf.Ceil(rectTransform.sizeDelta.x) + leftOffsetPixels - this.menuController.canvasX;
 		}
 		else
 		{
-			num -= this.menuController.canvasX;
+			offsetContent -= this.menuController.canvasX;
 		}
-		this.contentRectTransform.offsetMax = new Vector2((float)(num - leftOffsetPixels), 0f);
-		this.airplaneButtons = list.ToArray();
-		this.SelectAirplane(this.airplanes[num2]);
-		float num3 = ((float)num2 - 1.5f) * rectTransform.sizeDelta.x + ((float)num2 - 1.5f) * (float)leftOffsetPixels;
-		if (num3 > 0f)
+		this.contentRectTransform.offsetMax = new Vector2((float)(offsetContent - leftOffsetPixels), 0f);
+		this.airplaneButtons = airplaneButtonsList.ToArray();
+		this.SelectAirplane(this.airplanes[lastAirplaneIndex]);
+		float scrollPosition = ((float)lastAirplaneIndex - 1.5f) * rectTransform.sizeDelta.x + ((float)lastAirplaneIndex - 1.5f) * (float)leftOffsetPixels;
+		if (scrollPosition > 0f)
 		{
-			num3 = Mathf.Clamp(num3, 0f, this.contentRectTransform.offsetMax.x);
-			ScrollRect component = base.GetComponent<ScrollRect>();
-			component.horizontalNormalizedPosition = num3 / this.contentRectTransform.offsetMax.x;
+			scrollPosition = Mathf.Clamp(scrollPosition, 0f, this.contentRectTransform.offsetMax.x);
+			ScrollRect scrollRect = base.GetComponent<ScrollRect>();
+			scrollRect.horizontalNormalizedPosition = scrollPosition / this.contentRectTransform.offsetMax.x;
 		}
 		this.OnDrag();
 	}
@@ -116,45 +116,45 @@ public class MenuContainerAirplanes : MonoBehaviour
 		this.aircraftsPrefab.InstantiateAircraft(airplane.name.Trim());
 		if (this.selectedAirplaneName != string.Empty)
 		{
-			MenuButtonAirplane menuButtonAirplane = (from plane in this.airplaneButtons
+			MenuButtonAirplane previousButton = (from plane in this.airplaneButtons
 			where plane.airplaneName.ToLower().Trim() == this.selectedAirplaneName.ToLower().Trim()
 			select plane).First<MenuButtonAirplane>();
-			menuButtonAirplane.SetSelected(false);
+			previousButton.SetSelected(false);
 		}
-		MenuButtonAirplane menuButtonAirplane2 = (from plane in this.airplaneButtons
+		MenuButtonAirplane newButton = (from plane in this.airplaneButtons
 		where plane.airplaneName.ToLower().Trim() == airplane.name.ToLower().Trim()
 		select plane).First<MenuButtonAirplane>();
-		menuButtonAirplane2.SetSelected(true);
+		newButton.SetSelected(true);
 		this.selectedAirplaneName = airplane.name;
 		this.buttonPlay.SetSelectedAirplane(airplane);
 		if (this.cities != null && this.cities.GetSelectedCityName() != string.Empty)
 		{
-			string text = this.selectedAirplaneName.ToLower().Trim() + "_" + this.cities.GetSelectedCityName().ToLower().Trim() + "_missions";
-			TextAsset textAsset = Resources.Load<TextAsset>("Menu/Data/Missions/" + text);
-			if (textAsset == null)
+			string missionsFileName = this.selectedAirplaneName.ToLower().Trim() + "_" + this.cities.GetSelectedCityName().ToLower().Trim() + "_missions";
+			TextAsset missionsXML = Resources.Load<TextAsset>("Menu/Data/Missions/" + missionsFileName);
+			if (missionsXML == null)
 			{
-				Debug.LogError("MISSIONS FILE : Menu/Data/Missions/" + text + " not found !");
+				Debug.LogError("MISSIONS FILE : Menu/Data/Missions/" + missionsFileName + " not found !");
 				return;
 			}
-			this.cities.cityButtonObjects[this.cities.selectedCity].CreateMissionsContainer(textAsset);
+			this.cities.cityButtonObjects[this.cities.selectedCity].CreateMissionsContainer(missionsXML);
 		}
 	}
 
 	private string getConfigurationValue(TextAsset txt, string key)
 	{
-		string[] array = txt.text.Split(new char[]
+		string[] lines = txt.text.Split(new char[]
 		{
 			'\n'
 		});
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < lines.Length; i++)
 		{
-			if (array[i].IndexOf(key) >= 0)
+			if (lines[i].IndexOf(key) >= 0)
 			{
-				string text = array[i].Split(new char[]
+				string value = lines[i].Split(new char[]
 				{
 					':'
 				})[1];
-				return text.Trim();
+				return value.Trim();
 			}
 		}
 		if (key.IndexOf("ExtraTexture") < 0)

@@ -67,51 +67,50 @@ public class MenuContainerCities : MonoBehaviour
 		this.parentCanvasWidth = canvasWidth;
 		this.airplanesGroups = UnityEngine.Object.FindObjectOfType<MenuContainerAirplaneGroups>();
 		this.awayItemsPosition = new Vector2(-1000f, 0f);
-		List<MenuButtonCity> list = new List<MenuButtonCity>();
+		List<MenuButtonCity> cityButtons = new List<MenuButtonCity>();
 		this.contentRectTransform = base.GetComponent<ScrollRect>().content;
-		int num = leftOffsetPixels;
-		string b = PlayerPrefsHelper.GetLastCity().ToLower().Trim();
+		int offsetContent = leftOffsetPixels;
+		string lastCityName = PlayerPrefsHelper.GetLastCity().ToLower().Trim();
 		Debug.Log(PlayerPrefsHelper.GetLastCity());
-		int num2 = 0;
+		int lastCityIndex = 0;
 		RectTransform rectTransform = null;
 		for (int i = 0; i < MenuController.citiesDefinitions.Count; i++)
 		{
-			if (b == MenuController.citiesDefinitions[i].name.ToLower().Trim())
+			if (lastCityName == MenuController.citiesDefinitions[i].name.ToLower().Trim())
 			{
-				num2 = i;
+				lastCityIndex = i;
 			}
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.menuController.cityButtonTemplate);
-			gameObject.name = "CityButton_" + MenuController.citiesDefinitions[i].name;
-			gameObject.transform.SetParent(this.contentRectTransform);
-			RectTransform component = gameObject.GetComponent<RectTransform>();
-			rectTransform = component;
-			Image component2 = gameObject.GetComponent<Image>();
-			Sprite sprite = this.menuController.citiesTexturesDictionary["city" + MenuController.citiesDefinitions[i].name.ToLower()];
-			component2.sprite = sprite;
-			component.localScale = Vector3.one;
-			component.anchoredPosition = new Vector2((float)num, 0f);
-			num += (int)component.sizeDelta.x + leftOffsetPixels;
-			list.Add(gameObject.GetComponent<MenuButtonCity>());
-			list[list.Count - 1].Initialize(this, list.Count - 1, leftOffsetPixels, MenuController.citiesDefinitions[i].name);
+			GameObject buttonObject = UnityEngine.Object.Instantiate<GameObject>(this.menuController.cityButtonTemplate);
+			buttonObject.name = "CityButton_" + MenuController.citiesDefinitions[i].name;
+			buttonObject.transform.SetParent(this.contentRectTransform);
+			RectTransform buttonTransform = buttonObject.GetComponent<RectTransform>();
+			rectTransform = buttonTransform;
+			Image buttonImage = buttonObject.GetComponent<Image>();
+			buttonImage.sprite = this.menuController.citiesTexturesDictionary["city" + MenuController.citiesDefinitions[i].name.ToLower()];
+			buttonTransform.localScale = Vector3.one;
+			buttonTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			offsetContent += (int)buttonTransform.sizeDelta.x + leftOffsetPixels;
+			cityButtons.Add(buttonObject.GetComponent<MenuButtonCity>());
+			cityButtons[cityButtons.Count - 1].Initialize(this, cityButtons.Count - 1, leftOffsetPixels, MenuController.citiesDefinitions[i].name);
 		}
 		this.GetComponent<RectTransform>().SetSiblingIndex(2);
-		num += leftOffsetPixels * -1 - canvasWidth;
-		this.contentRectTransform.offsetMax = new Vector2((float)num, 0f);
-		this.cityButtonObjects = list.ToArray();
+		offsetContent += leftOffsetPixels * -1 - canvasWidth;
+		this.contentRectTransform.offsetMax = new Vector2((float)offsetContent, 0f);
+		this.cityButtonObjects = cityButtons.ToArray();
 		this.OnDrag();
-		float num3 = ((float)num2 - 2.5f) * rectTransform.sizeDelta.x + ((float)num2 - 2.5f) * (float)leftOffsetPixels;
-		if (num3 > 0f)
+		float scrollPosition = ((float)lastCityIndex - 2.5f) * rectTransform.sizeDelta.x + ((float)lastCityIndex - 2.5f) * (float)leftOffsetPixels;
+		if (scrollPosition > 0f)
 		{
-			num3 = Mathf.Clamp(num3, 0f, this.contentRectTransform.offsetMax.x);
-			this.position = num3 / this.contentRectTransform.offsetMax.x;
+			scrollPosition = Mathf.Clamp(scrollPosition, 0f, this.contentRectTransform.offsetMax.x);
+			this.position = scrollPosition / this.contentRectTransform.offsetMax.x;
 		}
-		this.index = num2;
+		this.index = lastCityIndex;
 	}
 
 	private void SetPositionSelect()
 	{
-		ScrollRect component = base.GetComponent<ScrollRect>();
-		component.horizontalNormalizedPosition = this.position;
+		ScrollRect scrollRect = base.GetComponent<ScrollRect>();
+		scrollRect.horizontalNormalizedPosition = this.position;
 		this.cityButtonObjects[this.index].OnClick();
 	}
 
@@ -166,17 +165,17 @@ public class MenuContainerCities : MonoBehaviour
 		else if (downloaded)
 		{
 			this.myScroll.enabled = false;
-			int num = itemIndex;
+			int lastVisibleIndex = itemIndex;
 			for (int j = itemIndex + 1; j < this.cityButtonObjects.Length; j++)
 			{
 				if (!this.IsItemVisible(j))
 				{
 					break;
 				}
-				num = j;
+				lastVisibleIndex = j;
 			}
 			this.selectedCity = itemIndex;
-			this.SetToMoveHide(num);
+			this.SetToMoveHide(lastVisibleIndex);
 		}
 	}
 
@@ -236,16 +235,16 @@ public class MenuContainerCities : MonoBehaviour
 			{
 				if (this.airplanesGroups != null && this.airplanesGroups.GetSelectedAirplaneName() != string.Empty)
 				{
-					string text = this.airplanesGroups.GetSelectedAirplaneName().ToLower().Trim() + "_" + MenuController.citiesDefinitions[this.selectedCity].name.ToLower().Trim() + "_missions";
-					TextAsset textAsset = Resources.Load<TextAsset>("Menu/Data/Missions/" + text);
-					if (textAsset == null)
+					string missionsFileName = this.airplanesGroups.GetSelectedAirplaneName().ToLower().Trim() + "_" + MenuController.citiesDefinitions[this.selectedCity].name.ToLower().Trim() + "_missions";
+					TextAsset missionsXML = Resources.Load<TextAsset>("Menu/Data/Missions/" + missionsFileName);
+					if (missionsXML == null)
 					{
-						Debug.LogError("MISSIONS FILE : Menu/Data/Missions/" + text + " not found !");
+						Debug.LogError("MISSIONS FILE : Menu/Data/Missions/" + missionsFileName + " not found !");
 						this.movingItemIndex = -1;
 						this.menuController.imageCityPlus.SetActive(true);
 						return;
 					}
-					this.cityButtonObjects[this.selectedCity].CreateMissionsContainer(textAsset);
+					this.cityButtonObjects[this.selectedCity].CreateMissionsContainer(missionsXML);
 				}
 				this.movingItemIndex = -1;
 				this.menuController.imageCityPlus.SetActive(true);
