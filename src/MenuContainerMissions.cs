@@ -39,42 +39,42 @@ public class MenuContainerMissions : MonoBehaviour
 		int offsetContent = 0;
 
 		contentRectTransform = GetComponent<ScrollRect> ().content;
-		List<MenuButtonMission> temp = new List<MenuButtonMission> ();
+		List<MenuButtonMission> buttons = new List<MenuButtonMission> ();
 
-		RectTransform lastInstantiatedAircraft = null;
+		RectTransform lastInstantiatedMission = null;
 		int unlockedMissionIndex = 0;
 		for (int i = 0; i < missions.Count; i++) {
-			GameObject aircraft = GameObject.Instantiate (missionTemplate);
-			temp.Add (aircraft.GetComponent<MenuButtonMission> ());
-			aircraft.name = "Mission_" + missions [i].name;
-			aircraft.transform.SetParent (contentRectTransform);
+			GameObject missionObject = GameObject.Instantiate (missionTemplate);
+			buttons.Add (missionObject.GetComponent<MenuButtonMission> ());
+			missionObject.name = "Mission_" + missions [i].name;
+			missionObject.transform.SetParent (contentRectTransform);
 
-			lastInstantiatedAircraft = aircraft.GetComponent<RectTransform> ();
-			lastInstantiatedAircraft.localScale = Vector3.one;
-			lastInstantiatedAircraft.anchoredPosition = new Vector2 (offsetContent, 0);
+			lastInstantiatedMission = missionObject.GetComponent<RectTransform> ();
+			lastInstantiatedMission.localScale = Vector3.one;
+			lastInstantiatedMission.anchoredPosition = new Vector2 (offsetContent, 0);
 
-			offsetContent += (int)leftOffsetPixels + (int)Mathf.Ceil (lastInstantiatedAircraft.sizeDelta.x);
+			offsetContent += leftOffsetPixels + (int)Mathf.Ceil (lastInstantiatedMission.sizeDelta.x);
 
-			temp [temp.Count - 1].Initialize (this, temp.Count - 1, missions [i]);
-			if (temp [temp.Count - 1].missionStatus == MissionStatus.Unlocked && unlockedMissionIndex == 0) {
+			buttons [buttons.Count - 1].Initialize (this, buttons.Count - 1, missions [i]);
+			if (buttons [buttons.Count - 1].missionStatus == MissionStatus.Unlocked && unlockedMissionIndex == 0) {
 				unlockedMissionIndex = i;
 			}
 		}
-		temp [0].UnlockMission ();
+		buttons [0].UnlockMission ();
 
-		offsetContent += (int)Mathf.Ceil (lastInstantiatedAircraft.sizeDelta.x) + this.leftOffsetPixels - this.menuController.canvasX;
+		offsetContent += (int)Mathf.Ceil (lastInstantiatedMission.sizeDelta.x) + this.leftOffsetPixels - this.menuController.canvasX;
 		contentRectTransform.offsetMax= new Vector2 (offsetContent, 0);
 
-		missionButtons = temp.ToArray ();
+		missionButtons = buttons.ToArray ();
 		OnDrag ();
 
 		SelectMission (missions[unlockedMissionIndex]);
 
-		float newRotationNextVisibleMissionPosition = (unlockedMissionIndex - 1.5f) * lastInstantiatedAircraft.sizeDelta.x + ((unlockedMissionIndex - 1.5f) * leftOffsetPixels);
-		if (newRotationNextVisibleMissionPosition > 0) {
-			newRotationNextVisibleMissionPosition = Mathf.Clamp (newRotationNextVisibleMissionPosition, 0, contentRectTransform.offsetMax.x);
+		float nextVisibleMissionPosition = (unlockedMissionIndex - 1.5f) * lastInstantiatedMission.sizeDelta.x + ((unlockedMissionIndex - 1.5f) * leftOffsetPixels);
+		if (nextVisibleMissionPosition > 0) {
+			nextVisibleMissionPosition = Mathf.Clamp (nextVisibleMissionPosition, 0, contentRectTransform.offsetMax.x);
 			ScrollRect scrollRect = GetComponent<ScrollRect> ();
-			scrollRect.horizontalNormalizedPosition = newRotationNextVisibleMissionPosition / contentRectTransform.offsetMax.x;	
+			scrollRect.horizontalNormalizedPosition = nextVisibleMissionPosition / contentRectTransform.offsetMax.x;	
 		}
 	}
 
@@ -101,7 +101,7 @@ public class MenuContainerMissions : MonoBehaviour
 			missionButtons.Where (m => m.missionName.ToLower ().Trim () == selectedMissionName.ToLower ().Trim ()).First ().SetSelected (false);
 		}
 
-		missionButtons.Where (plane => plane.missionName.ToLower ().Trim () == mission.name.ToLower ().Trim ()).First ().SetSelected (true);
+		missionButtons.Where (m => m.missionName.ToLower ().Trim () == mission.name.ToLower ().Trim ()).First ().SetSelected (true);
 		selectedMissionName = mission.name;
 
 		this.buttonPlay.SetSelectedMission (mission);
