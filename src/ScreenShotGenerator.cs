@@ -6,7 +6,7 @@ public class ScreenShotGenerator : MonoBehaviour
 {
 	public GameObject[] airplanes;
 
-    private GameObject obj;
+    private GameObject currentAirplane;
     private int count = 0;
     // Start is called before the first frame update
     void Start()
@@ -17,13 +17,13 @@ public class ScreenShotGenerator : MonoBehaviour
     private void CreateAirplane()
     {
         Camera.main.GetComponent<AudioListener>().enabled = false;
-        obj = Instantiate(airplanes[count]) as GameObject;
-        obj.GetComponent<TGAircraftCreator>().install();
-        obj.GetComponent<Rigidbody>().isKinematic = true;
-        Rigidbody[] objs = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
-        for(int i = 0; i < objs.Length; i++)
+        currentAirplane = Instantiate(airplanes[count]) as GameObject;
+        currentAirplane.GetComponent<TGAircraftCreator>().install();
+        currentAirplane.GetComponent<Rigidbody>().isKinematic = true;
+        Rigidbody[] rigidbodies = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
+        for(int i = 0; i < rigidbodies.Length; i++)
         {
-            objs[i].isKinematic = true;
+            rigidbodies[i].isKinematic = true;
         }
         Invoke("ProcessAirplane", 0.1f);
     }
@@ -31,17 +31,17 @@ public class ScreenShotGenerator : MonoBehaviour
     private void ProcessAirplane()
     {
         Camera.main.GetComponent<AudioListener>().enabled = true;
-        GearManager gm = obj.GetComponent<GearManager>();
+        GearManager gm = currentAirplane.GetComponent<GearManager>();
         gm.CloseGearNow();
 
         if(FindObjectOfType<ShadowManager>() != null)
         {
             FindObjectOfType<ShadowManager>().gameObject.SetActive(false);
         }
-        LightBlinking[] sms = obj.GetComponentsInChildren<LightBlinking>();
-        foreach(LightBlinking sm in sms)
+        LightBlinking[] blinkingLights = currentAirplane.GetComponentsInChildren<LightBlinking>();
+        foreach(LightBlinking blinkingLight in blinkingLights)
         {
-            sm.gameObject.SetActive(false);
+            blinkingLight.gameObject.SetActive(false);
         }
         
         FindObjectOfType<GameCamera>().gameObject.SetActive(false);
@@ -75,90 +75,90 @@ public class ScreenShotGenerator : MonoBehaviour
 
         }
 
-        GameObject[] list = FindObjectsOfType(typeof(GameObject)) as GameObject[];
+        GameObject[] allObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
         AircraftInfo info = FindObjectOfType(typeof(AircraftInfo)) as AircraftInfo;
         if (Camera.main.name == "AirplaneButtons")
         {
-            for (int i = 0; i < list.Length; i++)
+            for (int i = 0; i < allObjects.Length; i++)
             {
-                if (list[i].name.Contains("[PIVOT_CENTER_OF_GRAVITY]"))
+                if (allObjects[i].name.Contains("[PIVOT_CENTER_OF_GRAVITY]"))
                 {
                     switch (info.aircraftType)
                     {
                         case AircraftBuilder.AircraftPadrao.WW2:
-                            Camera.main.transform.LookAt(list[i].transform);
+                            Camera.main.transform.LookAt(allObjects[i].transform);
 
                             maxY /= 2.5f;
-                            if(obj.name.Contains("foker") || obj.name.Contains("richtofe"))
+                            if(currentAirplane.name.Contains("foker") || currentAirplane.name.Contains("richtofe"))
                             {
-                                obj.transform.position = -new Vector3(-0.75f, 0.5f, 0);
+                                currentAirplane.transform.position = -new Vector3(-0.75f, 0.5f, 0);
                             }
                             else
                             {
-                                obj.transform.position -= new Vector3(1, 1, 0);
+                                currentAirplane.transform.position -= new Vector3(1, 1, 0);
                             }
                         
                             break;
                         case AircraftBuilder.AircraftPadrao.Cessna:
-                            Camera.main.transform.LookAt(list[i].transform);
-                            if(obj.name.Contains("bart_g58"))
+                            Camera.main.transform.LookAt(allObjects[i].transform);
+                            if(currentAirplane.name.Contains("bart_g58"))
                             {
                                 Debug.Log("ACHOU");
                                 maxY /= 4;
-                                obj.transform.position -= new Vector3(1, 1, 0);
+                                currentAirplane.transform.position -= new Vector3(1, 1, 0);
                             }
                             else
                             {
                                 maxY /= 2f;
-                                obj.transform.position -= new Vector3(1, 2, 0);
+                                currentAirplane.transform.position -= new Vector3(1, 2, 0);
                             }
                             break;
                         case AircraftBuilder.AircraftPadrao.Fighter:
-                            Camera.main.transform.LookAt(list[i].transform);
-                            obj.transform.position -= new Vector3(1, 1, 0);
+                            Camera.main.transform.LookAt(allObjects[i].transform);
+                            currentAirplane.transform.position -= new Vector3(1, 1, 0);
                             maxY /= 2.2f; 
-                            if(obj.name.Contains("fighter_15"))
+                            if(currentAirplane.name.Contains("fighter_15"))
                             {
-                                obj.transform.position -= new Vector3(6, 6, 0);
+                                currentAirplane.transform.position -= new Vector3(6, 6, 0);
                             }
                             break;
                         case AircraftBuilder.AircraftPadrao.Jato:
                             maxY /= 3;
-                            if (obj.name.Contains("space"))
+                            if (currentAirplane.name.Contains("space"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(4, 6, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(4, 6, 0);
                             }
-                            else if (obj.name.Contains("leerjet"))
+                            else if (currentAirplane.name.Contains("leerjet"))
                             {
-                                obj.transform.position = - list[i].transform.position - new Vector3(1, 1, 0);
+                                currentAirplane.transform.position = - allObjects[i].transform.position - new Vector3(1, 1, 0);
                                 maxY *= 0.775f;
                             }
-                            else if (obj.name.Contains("arbus_380"))
+                            else if (currentAirplane.name.Contains("arbus_380"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(28, 25, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(28, 25, 0);
                             }
-                            else if (obj.name.Contains("drone"))
+                            else if (currentAirplane.name.Contains("drone"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(6, 3.5f, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(6, 3.5f, 0);
                                 maxY *= 1.15f;
                             }
-                            else if (obj.name.Contains("boing_777_300_america"))
+                            else if (currentAirplane.name.Contains("boing_777_300_america"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(14, 18f, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(14, 18f, 0);
                                 maxY *= 3f;
                             }
-                            else if (obj.name.Contains("embrar"))
+                            else if (currentAirplane.name.Contains("embrar"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(9, 8f, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(9, 8f, 0);
                                 maxY *= 0.8f;
                             }
-                            else if (obj.name.Contains("_777"))
+                            else if (currentAirplane.name.Contains("_777"))
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(14, 18f, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(14, 18f, 0);
                             }
                             else
                             {
-                                obj.transform.position = -list[i].transform.position - new Vector3(9, 10f, 0);
+                                currentAirplane.transform.position = -allObjects[i].transform.position - new Vector3(9, 10f, 0);
                             }
                             
                             break;
@@ -172,17 +172,17 @@ public class ScreenShotGenerator : MonoBehaviour
         Camera.main.backgroundColor = new Color(0, 0, 0, 0);
         if(Camera.main.name == "AirplanePreviews")
         {
-            TakeScreenShot(obj.name, 2048, 1024); //2.048x1.024
+            TakeScreenShot(currentAirplane.name, 2048, 1024); //2.048x1.024
         }
         else
         {
             Camera.main.orthographicSize = maxY * 1.25f;
-            TakeScreenShot(obj.name, 444, 238); //444x238
+            TakeScreenShot(currentAirplane.name, 444, 238); //444x238
         }
         Camera.main.clearFlags = CameraClearFlags.Skybox;
         if (count < airplanes.Length - 1)
         {
-            DestroyImmediate(obj);
+            DestroyImmediate(currentAirplane);
             DestroyImmediate(GameObject.Find("Joystick"));
             DestroyImmediate(GameObject.Find("AircraftShadow(Clone)"));
             DestroyImmediate(GameObject.Find("ATCFakeAudios(Clone)"));
@@ -327,7 +327,7 @@ public class ScreenShotGenerator : MonoBehaviour
                 }
 
                 //*** Average Color
-                aColor[i] = oColorTemp / (float)xGridCount;
+                aColor[i] = oColorTemp / xGridCount;
             }
         }
 
