@@ -107,10 +107,10 @@ public class MenuController : MonoBehaviour
 
 	public static string GetFormattedTime (float totaltime, bool remove0Hour = false)
 	{
-		float minutes = totaltime / 60.0f / 60.0f;
-		float hour = Mathf.Floor (minutes);
+		float totalHours = totaltime / 60.0f / 60.0f;
+		float hour = Mathf.Floor (totalHours);
 
-		float aftervirgula = minutes - hour;
+		float aftervirgula = totalHours - hour;
 
 		float restominutes = aftervirgula * 60.0f;
 

@@ -11,7 +11,7 @@ public class PlayerPrefsHelper
 
 	public static MissionStatus GetMissionStatus (string airplaneName, string missionName)
 	{
-		return (MissionStatus)PlayerPrefs.GetInt (airplaneName + "_" + missionName, 2);
+		return (MissionStatus)PlayerPrefs.GetInt (airplaneName + "_" + missionName, (int)MissionStatus.Locked);
 	}
 
 	#endregion
