@@ -46,14 +46,14 @@ namespace UnityEngine
 		/// A prefab or asset: built once by its registered builder, kept out of the scene, never woken.
 		public static Object Prefab(string path)
 		{
-			Object go;
-			if (prefabs.TryGetValue(path, out go)) return go;
-			Func<Object> b;
-			if (!prefabBuilders.TryGetValue(path, out b)) return null;
+			Object asset;
+			if (prefabs.TryGetValue(path, out asset)) return asset;
+			Func<Object> builder;
+			if (!prefabBuilders.TryGetValue(path, out builder)) return null;
 			prefabBuild++;
-			try { go = b(); } finally { prefabBuild--; }
-			prefabs[path] = go;
-			return go;
+			try { asset = builder(); } finally { prefabBuild--; }
+			prefabs[path] = asset;
+			return asset;
 		}
 
 		/// Builds a scene now: every object is built first, then all of them get Awake and OnEnable.
