@@ -11,7 +11,7 @@ namespace UnityEngine
 
 		class Shape
 		{
-			public Collider col; public Rigidbody rb; public Vector3 c, h; public Quaternion r; public Bounds b;
+			public Collider col; public Rigidbody rb; public Vector3 c, h; public Quaternion r; public Bounds bounds;
 			public Vector3 Axis(int i) { return r * (i == 0 ? Vector3.right : i == 1 ? Vector3.up : Vector3.forward); }
 		}
 		class PairComparer : IEqualityComparer<(Collider, Collider)>
@@ -29,7 +29,7 @@ namespace UnityEngine
 				if (!col.enabled) continue;
 				var s = new Shape { col = col, rb = withBody ? col.attachedRigidbody : null };
 				col.Box(out s.c, out s.r, out s.h);
-				s.b = col.bounds;
+				s.bounds = col.bounds;
 				l.Add(s);
 			}
 			return l;
@@ -74,7 +74,7 @@ namespace UnityEngine
 				{
 					Shape b = shapes[j];
 					if (i == j || (b.rb != null && j < i) || ReferenceEquals(a.rb, b.rb) || !(a.col.isTrigger || b.col.isTrigger)) continue;
-					if (a.b.Intersects(b.b) && Overlap(a, b)) now.Add(i < j ? (a.col, b.col) : (b.col, a.col));
+					if (a.bounds.Intersects(b.bounds) && Overlap(a, b)) now.Add(i < j ? (a.col, b.col) : (b.col, a.col));
 				}
 			}
 			var before = new HashSet<(Collider, Collider)>(touching, new PairComparer());
