@@ -84,9 +84,9 @@ namespace UnityEngine
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static bool GetButtonDown(string name) { return buttonsDown.Contains(name); }
-		public static bool GetMouseButton(int b) { return b == 0 && (mouseHeld || held.Contains(KeyCode.Mouse0)); }
-		public static bool GetMouseButtonDown(int b) { return b == 0 && down.Contains(KeyCode.Mouse0); }
-		public static bool GetMouseButtonUp(int b) { return b == 0 && up.Contains(KeyCode.Mouse0); }
+		public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || held.Contains(KeyCode.Mouse0)); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && down.Contains(KeyCode.Mouse0); }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && up.Contains(KeyCode.Mouse0); }
 		public static float GetAxis(string name)
 		{
 			float v;
