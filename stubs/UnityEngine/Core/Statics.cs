@@ -11,24 +11,24 @@ namespace UnityEngine
 	{
 		static float scale = 1f;
 		static bool inFixed;
-		static float frameDelta, frameTime, fixedTime;
+		static float frameDelta, frameTime, fixedStepTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale { get { return scale; } set { scale = Mathf.Max(0f, value); } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
-		public static float time { get { return inFixed ? fixedTime : frameTime; } }
+		public static float time { get { return inFixed ? fixedStepTime : frameTime; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float timeSinceLevelLoad { get { return frameTime; } }
 		public static int frameCount { get; private set; }
-		public static float fixedTimeStep { get { return fixedTime; } }
-		internal static void Reset() { scale = 1f; inFixed = false; frameDelta = frameTime = fixedTime = 0; unscaledDeltaTime = unscaledTime = 0; frameCount = 0; fixedDeltaTime = 0.02f; }
+		public static float fixedTime { get { return fixedStepTime; } }
+		internal static void Reset() { scale = 1f; inFixed = false; frameDelta = frameTime = fixedStepTime = 0; unscaledDeltaTime = unscaledTime = 0; frameCount = 0; fixedDeltaTime = 0.02f; }
 		internal static void BeginFrame(float real)
 		{
 			unscaledDeltaTime = real; unscaledTime += real;
 			frameDelta = real * scale; frameTime += frameDelta; frameCount++;
 		}
-		internal static void InFixedStep(bool on) { inFixed = on; if (on) fixedTime += fixedDeltaTime; }
+		internal static void InFixedStep(bool on) { inFixed = on; if (on) fixedStepTime += fixedDeltaTime; }
 	}
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
