@@ -92,12 +92,11 @@ public class MissionController : MonoBehaviour
         {
             if (idMission[i] > 0)
             {
-                idMission[i] = idMission[i];
                 manouverDisplay[i].SetActive(true);
                 starCompletedBtn[i].GetComponent<Image>().sprite = starCompletedImg[0];
                 manouverName[i].text = missionDescription(idMission[i]);
                 manouverTime[i].text = xCompleted[i] + "/" + xTime[i];
-                if (idMission[i] >= 10)
+                if (idMission[i] >= (int)DefinitionMission.MissionType.PassBehindPole)
                 {
                     for (int j = 0; j < xTime[i]; j++)
                     {
@@ -110,7 +109,7 @@ public class MissionController : MonoBehaviour
                             posy = UnityEngine.Random.Range(150, 350);
                         }
                         posz = UnityEngine.Random.Range(-200, 500);
-                        GameObject missionobj = Instantiate(manouverPrefs[idMission[i] - 10], new Vector3(posx, posy, posz), Quaternion.Euler(0, 0, 0));
+                        GameObject missionobj = Instantiate(manouverPrefs[idMission[i] - (int)DefinitionMission.MissionType.PassBehindPole], new Vector3(posx, posy, posz), Quaternion.Euler(0, 0, 0));
                         missionobj.transform.Rotate(0, UnityEngine.Random.Range(0f, 180f), 0);
                     }
                 }

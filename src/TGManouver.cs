@@ -31,7 +31,7 @@ public class TGManouver : MonoBehaviour
             damp = 5,
             ctdDamp = 0,
             resetOthers = true,
-            idManouver = 1,
+            idManouver = (int)DefinitionMission.MissionType.Loop,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_60_90 },
@@ -50,7 +50,7 @@ public class TGManouver : MonoBehaviour
             damp = 0,
             ctdDamp = 0,
             resetOthers = true,
-            idManouver = 2,
+            idManouver = (int)DefinitionMission.MissionType.InvertedLoop,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_DOWN, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_180_240 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_DOWN, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_240_300 },
@@ -68,7 +68,7 @@ public class TGManouver : MonoBehaviour
             name = "Barrel Roll",
             damp = 5,
             ctdDamp = 0,
-            idManouver = 3,
+            idManouver = (int)DefinitionMission.MissionType.BarrelRoll,
             resetOthers = true,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_CANT_BE, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
@@ -88,7 +88,7 @@ public class TGManouver : MonoBehaviour
             damp = 0,
             ctdDamp = 0,
             resetOthers = true,
-            idManouver = 4,
+            idManouver = (int)DefinitionMission.MissionType.Roll,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_ZERO, MOVEMENT_CANT_BE, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_ZERO, MOVEMENT_CANT_BE, MOVEMENT_ROLL_ZERO, LOOP_60_90 },
@@ -107,7 +107,7 @@ public class TGManouver : MonoBehaviour
             damp = 3,
             ctdDamp = 0,
             resetOthers = true,
-            idManouver = 7,
+            idManouver = (int)DefinitionMission.MissionType.Immelmann,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_60_90 },
@@ -126,7 +126,7 @@ public class TGManouver : MonoBehaviour
             damp = 5,
             ctdDamp = 0,
             resetOthers = false,
-            idManouver = 5,
+            idManouver = (int)DefinitionMission.MissionType.HalfCuban,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_60_90 },
@@ -145,7 +145,7 @@ public class TGManouver : MonoBehaviour
             damp = 5,
             ctdDamp = 0,
             resetOthers = true,
-            idManouver = 6,
+            idManouver = (int)DefinitionMission.MissionType.CubanEight,
             manouverSteps = new int[,] {
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_0_60 },
                 { MOVEMENT_MANDATORY, MOVEMENT_PITCH_UP, MOVEMENT_MANDATORY, MOVEMENT_ROLL_ZERO, LOOP_60_90 },

@@ -403,7 +403,7 @@ public class TGPlaneControl : MonoBehaviour {
                 if (timerToLand > timeToEndMission && !isCompleted && Speed <= 15 && isGrounded) {
                     isCompleted = true;
                     isLanded = true;
-                    missionController.CheckMissionIsCompleted(9);
+                    missionController.CheckMissionIsCompleted((int)DefinitionMission.MissionType.LandAircraft);
                 }
             }        
         } else {
