@@ -77,12 +77,12 @@ public class GearManager : MonoBehaviour {
 
 		if (gKeyPressed && !animating || changeState && !animating) {
 			if (gearUp) {
-				//Gear goes up (Play in reverse)
+				//Gear goes down (Play in reverse)
 				animAircraft[animationName].normalizedTime = 1.0f;
 				animAircraft[animationName].speed = -speed;
 				GEAR_STATE = GEAR_UP_TO_DOWN;
 			} else {
-				//Gear goes down (start from 0 and play)
+				//Gear goes up (start from 0 and play)
 				animAircraft[animationName].normalizedTime = 0.0f;
 				animAircraft[animationName].speed = speed;
 				GEAR_STATE = GEAR_DOWN_TO_UP;
