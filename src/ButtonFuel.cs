@@ -94,7 +94,7 @@ public class ButtonFuel : MonoBehaviour
 
         for (int i = 0; i < refilCount; i++)
         {
-            GameObject refill = GameObject.Instantiate(litFuelPrefab) as GameObject;
+            GameObject refill = GameObject.Instantiate(litFuelPrefab);
 
             RectTransform refillRectTransform = refill.GetComponent<RectTransform>();
 

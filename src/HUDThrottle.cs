@@ -75,7 +75,7 @@ public class HUDThrottle : MonoBehaviour
 
         PlayerPrefs.SetInt("Tutorial", tut);
 
-        newPhantom = Instantiate(phantomTuto, phantomTuto.transform.position, Quaternion.identity) as GameObject;
+        newPhantom = Instantiate(phantomTuto, phantomTuto.transform.position, Quaternion.identity);
         newPhantom.transform.SetParent(phantomTuto.transform, true);
 
 

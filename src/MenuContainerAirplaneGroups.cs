@@ -94,7 +94,7 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 			buttonObject.transform.SetParent(this.contentRectTransform);
 			RectTransform buttonTransform = buttonObject.GetComponent<RectTransform>();
 			buttonTransform.localScale = Vector3.one;
-			buttonTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			buttonTransform.anchoredPosition = new Vector2(offsetContent, 0f);
 			offsetContent += (int)buttonTransform.sizeDelta.x + leftOffsetPixels;
 			groupButtons.Add(buttonObject.GetComponent<MenuButtonAirplaneGroup>());
 			TextAsset airplanesXML = Resources.Load<TextAsset>("Menu/Data/Airplanes/" + this.airplaneGroupsDefinitions[i].name.ToLower() + "_airplanes");
@@ -104,7 +104,7 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 		}
 		this.GetComponent<RectTransform>().SetSiblingIndex(2);
 		offsetContent += leftOffsetPixels * -1 - canvasWidth;
-		this.contentRectTransform.offsetMax = new Vector2((float)offsetContent, 0f);
+		this.contentRectTransform.offsetMax = new Vector2(offsetContent, 0f);
 		this.airplaneGroupsButtonObjects = groupButtons.ToArray();
 		this.OnDrag();
 		this.airplaneGroupsButtonObjects[lastGroupIndex].OnClick();
@@ -202,7 +202,7 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 		}
 		if (this.movingItemIndex == this.selectedAirplaneGroup)
 		{
-			if (Mathf.Abs(this.movingAirplaneGroup.myTransform.anchoredPosition.x - ((float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f)) > 0.1f)
+			if (Mathf.Abs(this.movingAirplaneGroup.myTransform.anchoredPosition.x - (this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f)) > 0.1f)
 			{
 				this.movedAwayItems++;
 				this.airplaneGroupsButtonObjects[this.selectedAirplaneGroup - this.movedAwayItems].myTransform.anchoredPosition = this.awayItemsPosition;
@@ -239,13 +239,13 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 		}
 		if (index == 0)
 		{
-			this.airplaneGroupsButtonObjects[index].desiredX = (float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
+			this.airplaneGroupsButtonObjects[index].desiredX = this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
 		}
 		else if (index == this.selectedAirplaneGroup)
 		{
-			if ((float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f > this.airplaneGroupsButtonObjects[index - this.movedAwayItems - 1].originalXPosition)
+			if (this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f > this.airplaneGroupsButtonObjects[index - this.movedAwayItems - 1].originalXPosition)
 			{
-				this.airplaneGroupsButtonObjects[index].desiredX = (float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
+				this.airplaneGroupsButtonObjects[index].desiredX = this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
 			}
 			else
 			{
@@ -263,7 +263,7 @@ public class MenuContainerAirplaneGroups : MonoBehaviour
 	{
 		this.itemPositionLeft = this.contentRectTransform.offsetMin.x + this.airplaneGroupsButtonObjects[index].originalXPosition;
 		this.itemPositionRight = this.itemPositionLeft + this.airplaneGroupsButtonObjects[index].myTransform.sizeDelta.x;
-		return this.itemPositionRight >= 0f && this.itemPositionLeft <= (float)this.parentCanvasWidth;
+		return this.itemPositionRight >= 0f && this.itemPositionLeft <= this.parentCanvasWidth;
 	}
 
 	public void OnDrag()

@@ -62,7 +62,7 @@ public class MenuContainerAirplanes : MonoBehaviour
 			buttonObject.transform.SetParent(this.contentRectTransform);
 			rectTransform = buttonObject.GetComponent<RectTransform>();
 			rectTransform.localScale = Vector3.one;
-			rectTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			rectTransform.anchoredPosition = new Vector2(offsetContent, 0f);
 			offsetContent += leftOffsetPixels + (int)Mathf.Ceil(rectTransform.sizeDelta.x);
 			airplaneButtonsList[airplaneButtonsList.Count - 1].Initialize(this, airplaneButtonsList.Count - 1, this.airplanes[i]);
 		}
@@ -74,10 +74,10 @@ public class MenuContainerAirplanes : MonoBehaviour
 		{
 			offsetContent -= this.menuController.canvasX;
 		}
-		this.contentRectTransform.offsetMax = new Vector2((float)(offsetContent - leftOffsetPixels), 0f);
+		this.contentRectTransform.offsetMax = new Vector2(offsetContent - leftOffsetPixels, 0f);
 		this.airplaneButtons = airplaneButtonsList.ToArray();
 		this.SelectAirplane(this.airplanes[lastAirplaneIndex]);
-		float scrollPosition = ((float)lastAirplaneIndex - 1.5f) * rectTransform.sizeDelta.x + ((float)lastAirplaneIndex - 1.5f) * (float)leftOffsetPixels;
+		float scrollPosition = (lastAirplaneIndex - 1.5f) * rectTransform.sizeDelta.x + (lastAirplaneIndex - 1.5f) * leftOffsetPixels;
 		if (scrollPosition > 0f)
 		{
 			scrollPosition = Mathf.Clamp(scrollPosition, 0f, this.contentRectTransform.offsetMax.x);
@@ -101,9 +101,9 @@ public class MenuContainerAirplanes : MonoBehaviour
 		this.itemPositionRight = this.itemPositionLeft + this.airplaneButtons[index].myTransform.sizeDelta.x;
 		if (this.menuController.hasMultipleAirplaneGroups)
 		{
-			return this.itemPositionRight >= 0f && this.itemPositionLeft <= (float)this.menuController.canvasX - this.airplaneButtons[index].myTransform.sizeDelta.x + (float)this.leftOffsetPixels * -2f;
+			return this.itemPositionRight >= 0f && this.itemPositionLeft <= this.menuController.canvasX - this.airplaneButtons[index].myTransform.sizeDelta.x + this.leftOffsetPixels * -2f;
 		}
-		return this.itemPositionRight >= 0f && this.itemPositionLeft <= (float)this.menuController.canvasX + (float)this.leftOffsetPixels * -2f;
+		return this.itemPositionRight >= 0f && this.itemPositionLeft <= this.menuController.canvasX + this.leftOffsetPixels * -2f;
 	}
 
 	public void SelectAirplane(DefinitionAirplane airplane)

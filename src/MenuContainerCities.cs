@@ -88,17 +88,17 @@ public class MenuContainerCities : MonoBehaviour
 			Image buttonImage = buttonObject.GetComponent<Image>();
 			buttonImage.sprite = this.menuController.citiesTexturesDictionary["city" + MenuController.citiesDefinitions[i].name.ToLower()];
 			buttonTransform.localScale = Vector3.one;
-			buttonTransform.anchoredPosition = new Vector2((float)offsetContent, 0f);
+			buttonTransform.anchoredPosition = new Vector2(offsetContent, 0f);
 			offsetContent += (int)buttonTransform.sizeDelta.x + leftOffsetPixels;
 			cityButtons.Add(buttonObject.GetComponent<MenuButtonCity>());
 			cityButtons[cityButtons.Count - 1].Initialize(this, cityButtons.Count - 1, leftOffsetPixels, MenuController.citiesDefinitions[i].name);
 		}
 		this.GetComponent<RectTransform>().SetSiblingIndex(2);
 		offsetContent += leftOffsetPixels * -1 - canvasWidth;
-		this.contentRectTransform.offsetMax = new Vector2((float)offsetContent, 0f);
+		this.contentRectTransform.offsetMax = new Vector2(offsetContent, 0f);
 		this.cityButtonObjects = cityButtons.ToArray();
 		this.OnDrag();
-		float scrollPosition = ((float)lastCityIndex - 2.5f) * rectTransform.sizeDelta.x + ((float)lastCityIndex - 2.5f) * (float)leftOffsetPixels;
+		float scrollPosition = (lastCityIndex - 2.5f) * rectTransform.sizeDelta.x + (lastCityIndex - 2.5f) * leftOffsetPixels;
 		if (scrollPosition > 0f)
 		{
 			scrollPosition = Mathf.Clamp(scrollPosition, 0f, this.contentRectTransform.offsetMax.x);
@@ -224,7 +224,7 @@ public class MenuContainerCities : MonoBehaviour
 		}
 		if (this.movingItemIndex == this.selectedCity)
 		{
-			if (Mathf.Abs(this.movingCity.myTransform.anchoredPosition.x - ((float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f)) > 0.1f)
+			if (Mathf.Abs(this.movingCity.myTransform.anchoredPosition.x - (this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f)) > 0.1f)
 			{
 				this.movedAwayItems++;
 				this.cityButtonObjects[this.selectedCity - this.movedAwayItems].myTransform.anchoredPosition = this.awayItemsPosition;
@@ -270,17 +270,17 @@ public class MenuContainerCities : MonoBehaviour
 		}
 		if (index == 0)
 		{
-			this.cityButtonObjects[index].desiredX = (float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
+			this.cityButtonObjects[index].desiredX = this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
 		}
 		else if (index == this.selectedCity)
 		{
 			if (index - this.movedAwayItems - 1 < 0)
 			{
-				this.cityButtonObjects[index].desiredX = (float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
+				this.cityButtonObjects[index].desiredX = this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
 			}
-			else if ((float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f > this.cityButtonObjects[index - this.movedAwayItems - 1].originalXPosition)
+			else if (this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f > this.cityButtonObjects[index - this.movedAwayItems - 1].originalXPosition)
 			{
-				this.cityButtonObjects[index].desiredX = (float)this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
+				this.cityButtonObjects[index].desiredX = this.leftOffsetPixels + this.contentRectTransform.offsetMin.x * -1f;
 			}
 			else
 			{
@@ -298,7 +298,7 @@ public class MenuContainerCities : MonoBehaviour
 	{
 		this.itemPositionLeft = this.contentRectTransform.offsetMin.x + this.cityButtonObjects[index].originalXPosition;
 		this.itemPositionRight = this.itemPositionLeft + this.cityButtonObjects[index].myTransform.sizeDelta.x;
-		return this.itemPositionRight >= 0f && this.itemPositionLeft <= (float)this.parentCanvasWidth;
+		return this.itemPositionRight >= 0f && this.itemPositionLeft <= this.parentCanvasWidth;
 	}
 
 	public void OnDrag()

@@ -17,7 +17,7 @@ public class ScreenShotGenerator : MonoBehaviour
     private void CreateAirplane()
     {
         Camera.main.GetComponent<AudioListener>().enabled = false;
-        currentAirplane = Instantiate(airplanes[count]) as GameObject;
+        currentAirplane = Instantiate(airplanes[count]);
         currentAirplane.GetComponent<TGAircraftCreator>().install();
         currentAirplane.GetComponent<Rigidbody>().isKinematic = true;
         Rigidbody[] rigidbodies = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
@@ -235,8 +235,8 @@ public class ScreenShotGenerator : MonoBehaviour
         Vector2 vSourceSize = new Vector2(pSource.width, pSource.height);
 
         //*** Calculate New Size
-        float xWidth = (float)(newWidth);
-        float xHeight = (float)(newHeight);
+        float xWidth = newWidth;
+        float xHeight = newHeight;
 
         //*** Make New
         Texture2D oNewTex = new Texture2D((int)xWidth, (int)xHeight, TextureFormat.RGBA32, false);
@@ -252,8 +252,8 @@ public class ScreenShotGenerator : MonoBehaviour
         for (i = 0; i < xLength; i++)
         {
             //*** Figure out x&y
-            float xX = (float)i % xWidth;
-            float xY = Mathf.Floor((float)i / xWidth);
+            float xX = i % xWidth;
+            float xY = Mathf.Floor(i / xWidth);
 
             //*** Calculate Center
             vCenter.x = (xX / xWidth) * vSourceSize.x;
@@ -319,7 +319,7 @@ public class ScreenShotGenerator : MonoBehaviour
                     {
 
                         //*** Get Color
-                        oColorTemp += aSourceColor[(int)(((float)iy * vSourceSize.x) + ix)];
+                        oColorTemp += aSourceColor[(int)((iy * vSourceSize.x) + ix)];
 
                         //*** Sum
                         xGridCount++;

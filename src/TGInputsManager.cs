@@ -39,7 +39,7 @@ public class TGInputsManager : MonoBehaviour
 			}
 			
 			if (autoTrim){
-				trimauto = trimCurve.Evaluate((float)planeControl.IAS);
+				trimauto = trimCurve.Evaluate(planeControl.IAS);
 			}
 			
 			shipRudder = Input.GetAxis("shipRudder");
