@@ -23,7 +23,7 @@ public class ConfigControl : MonoBehaviour {
     {
         joystickEnabled = true;
         doneButton.SetActive(true);
-        PauseScript.whatControl = joystickEnabled;
+        PauseScript.useArrows = joystickEnabled;
         setaDireita.SetActive(joystickEnabled);
         setaEsquerda.SetActive(joystickEnabled);
         if (botaoAtivaTeclado != null) {
@@ -58,7 +58,7 @@ public class ConfigControl : MonoBehaviour {
     {
         joystickEnabled = false;
         doneButton.SetActive(true);
-        PauseScript.whatControl = joystickEnabled;
+        PauseScript.useArrows = joystickEnabled;
         setaDireita.SetActive(joystickEnabled);
         setaEsquerda.SetActive(joystickEnabled);
         botaoAtivaTeclado.SetActive(joystickEnabled);

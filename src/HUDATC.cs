@@ -325,8 +325,8 @@ public class HUDATC : MonoBehaviour
             setDialog(ATC_DIALOG_1);
             canAskTakeOff = false;
         }
-        // Fires once the altimeter reading exceeds ATC_DIALOG_1's value, 100.
-        if(canTakeOffAnnouce && planeControl.altimeterAltitude > ATC_DIALOG_1)
+        // Fires once the altimeter reading exceeds 100.
+        if(canTakeOffAnnouce && planeControl.altimeterAltitude > 100)
         {
             setDialog(ATC_DIALOG_2);
             canAskTakeOff = false;

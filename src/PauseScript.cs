@@ -29,7 +29,7 @@ public class PauseScript : MonoBehaviour
     public GameObject imagemTeclado;
 
     // Variável estática para armazenar o estado do controle: true para setas, false para teclado
-    public static bool whatControl;
+    public static bool useArrows;
 
     // Método para garantir que as setas não mostrem uma imagem ruim quando acessadas pelo menu pausa
     private bool joystickEnabled = false;  // Estado inicial para manter as setas conforme o estado atual de controle
@@ -41,7 +41,7 @@ public class PauseScript : MonoBehaviour
     {
         joystickEnabled = false;
         // Atualiza a variável estática para refletir a escolha do usuário
-        whatControl = true;
+        useArrows = true;
 
         setaDireita.SetActive(joystickEnabled);
         setaEsquerda.SetActive(joystickEnabled);
@@ -85,7 +85,7 @@ public class PauseScript : MonoBehaviour
     {
         joystickEnabled = false;
         // Atualiza a variável estática para refletir a escolha do usuário
-        whatControl = false;
+        useArrows = false;
 
         setaDireita.SetActive(joystickEnabled);
         setaEsquerda.SetActive(joystickEnabled);
@@ -123,7 +123,7 @@ public class PauseScript : MonoBehaviour
         {
             joysticks[i].SetActive(false);
         }
-        if (whatControl == true)
+        if (useArrows == true)
         {
             setaDireita.SetActive(true);
             setaEsquerda.SetActive(true);
@@ -138,7 +138,7 @@ public class PauseScript : MonoBehaviour
 
             }
         }
-        else if (whatControl == false)
+        else if (useArrows == false)
         {
             setaDireita.SetActive(false);
             setaEsquerda.SetActive(false);

@@ -9,15 +9,15 @@ public class TGLightManager : MonoBehaviour
 	
 	private void Start () 
 	{
-		InvokeRepeating("findSkydome",0.1f,1.0f);
+		InvokeRepeating("findHudBotoes",0.1f,1.0f);
 	}
 	
-	private void findSkydome()
+	private void findHudBotoes()
 	{
 		hudBotoes=FindObjectOfType<HUDBotoes>();
 		if(hudBotoes!=null)
 		{
-			CancelInvoke("findSkydome");
+			CancelInvoke("findHudBotoes");
 		}
 	}
 }
