@@ -6,9 +6,9 @@ public class DebugSceneScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        GameObject teste = Instantiate(prefabToInstall);
-        teste.GetComponent<TGAircraftCreator>().install();
-        teste.transform.position = new Vector3(0, 0, 0);
+        GameObject aircraft = Instantiate(prefabToInstall);
+        aircraft.GetComponent<TGAircraftCreator>().install();
+        aircraft.transform.position = new Vector3(0, 0, 0);
     }
 
     // Update is called once per frame
